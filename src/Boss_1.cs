@@ -1,0 +1,829 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Boss state machine driven by Update plus iTween callbacks; iTween invokes oncomplete and onstart
+/// methods by name, so renaming run_zhankai, DashPlayerSelect, SwimFire, AnimationPlayFanZhuan or
+/// UpdateAni silently breaks the sequence.
+/// </summary>
+public class Boss_1 : BossAI
+{
+	/// <summary>
+	/// Indexed by damage stage 0..2, so shenti and jiyi each need at least three entries.
+	/// </summary>
+	public Texture[] shenti;
+	public Texture[] jiyi;
+	private const int state_wait = -1;
+	private const int state_normal = 0;
+	private const int state_enter_1 = 1;
+	private const int state_enter_2 = 2;
+	private const int state_enter_3 = 3;
+	private const int state_run_shuiping = 4;
+	private const int state_run_left = 5;
+	private const int state_run_right = 6;
+	private const int state_run_zhankai = 7;
+	private const int state_run_impact_vertical = 8;
+	private const int state_run_impact_vertical_up = 9;
+	private const int state_run_impact_left_down = 10;
+	private const int state_run_impact_right_down = 11;
+	private const int state_run_impact_left_up = 12;
+	private const int state_run_impact_right_up = 13;
+	private const int state_return = 14;
+	/// <summary>
+	/// Count of texture stages already applied; the HP thresholds in Update compare against it so
+	/// each stage fires once.
+	/// </summary>
+	private int changed;
+	public List<ParticleSystem> maoyan = new List<ParticleSystem>();
+	public List<ParticleSystem> damageeffect = new List<ParticleSystem>();
+	public ParticleSystem fengdun;
+	public Vector3 BossPosition;
+	private float playerz;
+	private BossControl Boss;
+	private float BossHPStart;
+	public List<BossFireControl> FireList = new List<BossFireControl>();
+	private int hitCount;
+	private string fireName;
+	private Camera cameramain;
+	private Camera camerascence;
+	private int mark;
+	private bool tempTag;
+	private int shuiPingPath = 1;
+	private int anim;
+	private AnimationState Ani_youzou;
+	private AnimationState Ani_fanzhuan;
+	private AnimationState Ani_zhankai;
+	/// <summary>
+	/// Horizontal sweep waypoints at 70% screen height: centre, quarter, centre, three quarters,
+	/// centre. enter_run moves to path[1]..path[4] in turn.
+	/// </summary>
+	private Vector3[] path = new Vector3[5];
+	private Vector3[] path_impact_vertical = new Vector3[2];
+
+	/// <summary>
+	/// Swaps textures on every child material named shenti or jiyi, matching both the shared name
+	/// and the "(Instance)" name Unity gives copied materials.
+	/// </summary>
+	private void ChangeTexture(int count)
+	{
+		Renderer[] componentsInChildren = gameObject.GetComponentsInChildren<Renderer>();
+		Renderer[] array = componentsInChildren;
+		foreach (Renderer renderer in array)
+		{
+			Material[] materials = renderer.materials;
+			Material[] array2 = materials;
+			foreach (Material material in array2)
+			{
+				string name = material.name;
+				if (name.Equals("shenti (Instance)") || name.Equals("shenti"))
+				{
+					material.mainTexture = shenti[count];
+				}
+				if (name.Equals("jiyi (Instance)") || name.Equals("jiyi"))
+				{
+					material.mainTexture = jiyi[count];
+				}
+			}
+		}
+		// maoyan and damageeffect are indexed by the same stage, so both lists must have at least
+		// count+1 entries.
+		Maoyan(count);
+		changed++;
+	}
+
+	public void Maoyan(int count)
+	{
+		if (count < 0)
+		{
+			Debug.LogError("count <0;" + $"count:{count}");
+			return;
+		}
+		if (count >= maoyan.Count)
+		{
+			Debug.LogError("count out of range:" + count);
+			return;
+		}
+		ParticleSystem particleSystem = maoyan[count];
+		particleSystem.gameObject.SetActive(value: true);
+		particleSystem.Play();
+		// Only maoyan is range-checked; damageeffect must be at least as long.
+		ParticleSystem particleSystem2 = damageeffect[count];
+		particleSystem2.gameObject.SetActive(value: true);
+		particleSystem2.Play();
+	}
+
+	private void hideMaoyan()
+	{
+		if (maoyan != null && maoyan.Count > 0)
+		{
+			foreach (ParticleSystem item in maoyan)
+			{
+				item.gameObject.SetActive(value: false);
+			}
+		}
+		if (damageeffect != null && damageeffect.Count > 0)
+		{
+			foreach (ParticleSystem item2 in damageeffect)
+			{
+				item2.gameObject.SetActive(value: false);
+			}
+		}
+	}
+
+	public void Awake()
+	{
+		hideMaoyan();
+		foreach (AnimationState item in animation)
+		{
+			if (item.name == "youzou")
+			{
+				Ani_youzou = item;
+				Ani_youzou.speed = 0.5f;
+			}
+			else if (item.name == "fanzhuan")
+			{
+				Ani_fanzhuan = item;
+				Ani_fanzhuan.speed = 0.2f;
+			}
+			else if (item.name == "zhankai")
+			{
+				Ani_zhankai = item;
+				Ani_zhankai.speed = 0.2f;
+			}
+		}
+		// Reset sets state to 0, so state is forced back to the waiting state afterwards.
+		Reset();
+		state = -1;
+		fengdun.gameObject.SetActive(value: false);
+	}
+
+	private void Update()
+	{
+		if (Boss.HealthPoint <= 0f)
+		{
+			// Firing is switched off once on death; fireName becomes empty so later frames skip
+			// the call.
+			if (fireName != string.Empty)
+			{
+				FireControl(string.Empty);
+			}
+			return;
+		}
+		// Thresholds are checked in order; with BossHPStart 1000, HP 450 applies stage 0 on one
+		// frame and stage 1 on the next, because changed only rises by one per call.
+		if (Boss.HealthPoint <= BossHPStart * 0.8f && changed < 1)
+		{
+			ChangeTexture(0);
+		}
+		if (Boss.HealthPoint <= BossHPStart * 0.5f && changed < 2)
+		{
+			ChangeTexture(1);
+		}
+		if (Boss.HealthPoint <= BossHPStart * 0.3f && changed < 3)
+		{
+			ChangeTexture(2);
+		}
+		switch (state)
+		{
+		case -1:
+			// Waits until the level has scrolled distance_run before appearing.
+			if (distance_run <= SystemControl.instance.Distance)
+			{
+				state = 0;
+			}
+			break;
+		case 0:
+			// Reset also moves the boss off to (1000,1000,1000) and re-reads BossHPStart every
+			// frame spent in this state until enter switches to state 1.
+			Reset();
+			SystemControl.instance.Enemys.AddRange(bossControls);
+			// An iTween component exists while a tween runs, so this check means "no tween in
+			// progress".
+			if (base.GetComponent<iTween>() == null)
+			{
+				SystemControl.instance.CameraScence.GetComponent<CameraControl>().Shake(2f);
+				enter();
+				mark = 0;
+			}
+			break;
+		case 1:
+			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan"))
+			{
+				if (anim == 0)
+				{
+					animation.Play("fanzhuan");
+					anim++;
+				}
+				else
+				{
+					animation.Play("youzou");
+				}
+			}
+			// mark makes the move above the screen start only once; the next idle frame moves to
+			// state 2.
+			if (base.GetComponent<iTween>() == null && mark == 0)
+			{
+				SystemControl.instance.Player.GetComponent<PlayerFireControl>().SetFire(value: true);
+				// Screen.height / 3 * 4 uses integer division first, so a 1080 high screen gives
+				// 360*4 = 1440, above the top edge.
+				Vector3 vector = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 3 * 4, playerz + 15f));
+				iTween.MoveTo(base.gameObject, iTween.Hash("position", vector, "speed", 40, "easetype", iTween.EaseType.linear));
+				mark++;
+			}
+			if (base.GetComponent<iTween>() == null && mark == 1)
+			{
+				state = 2;
+			}
+			break;
+		case 2:
+			if (base.GetComponent<iTween>() == null)
+			{
+				foreach (AnimationState item in animation)
+				{
+					if (item.name == "youzou")
+					{
+						item.speed = 0.1f;
+					}
+					// Starts every clip halfway through its length.
+					item.time = item.length / 2f;
+				}
+				Vector3 eulerAngles = new Vector3(0f, 180f, 0f);
+				base.transform.eulerAngles = eulerAngles;
+				Vector3 vector2 = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
+				iTween.MoveTo(base.gameObject, iTween.Hash("position", vector2, "movetopath", false, "time", 2, "oncomplete", "run_zhankai", "easetype", iTween.EaseType.easeInOutQuad));
+				tempTag = true;
+			}
+			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan"))
+			{
+				animation.Play("youzou");
+			}
+			break;
+		case 4:
+			enter_run();
+			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
+			{
+				animation.Play("youzou");
+			}
+			break;
+		case 5:
+			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
+			{
+				animation.Play("youzou");
+			}
+			break;
+		case 6:
+			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
+			{
+				animation.Play("youzou");
+			}
+			break;
+		case 7:
+			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai") && tempTag)
+			{
+				// BossHPStart * 0 is 0, and Update returns earlier when HP is 0 or below, so this
+				// branch and the others like it are not taken while this code runs.
+				if (Boss.HealthPoint <= BossHPStart * 0f)
+				{
+					FireControl("middle");
+				}
+				else
+				{
+					FireControl("yulin");
+				}
+				// Speed of length/3 makes the clip run in about 3 seconds whatever its length.
+				Ani_zhankai.speed = Ani_zhankai.length / 3f;
+				animation.Play("zhankai");
+				tempTag = false;
+			}
+			// tempTag false means the zhankai pass was already started, so this waits for it to
+			// finish before the sweep.
+			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai") && !tempTag)
+			{
+				state = 4;
+			}
+			break;
+		case 8:
+			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
+			{
+				animation.Play("youzou");
+			}
+			break;
+		case 9:
+			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
+			{
+				animation.Play("youzou");
+			}
+			break;
+		case 10:
+			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
+			{
+				animation.Play("youzou");
+			}
+			break;
+		case 11:
+			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
+			{
+				animation.Play("youzou");
+			}
+			break;
+		case 12:
+			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
+			{
+				animation.Play("youzou");
+			}
+			break;
+		case 13:
+			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
+			{
+				animation.Play("youzou");
+			}
+			break;
+		case 14:
+			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
+			{
+				animation.Play("youzou");
+			}
+			break;
+		}
+	}
+
+	private void Reset()
+	{
+		state = 0;
+		foreach (BossControl bossControl in bossControls)
+		{
+			bossControl.AttackPower = 0f;
+			bossControl.status = BodyStatus.notBeHit;
+		}
+		FireControl(string.Empty);
+		// Parks the boss far off screen until enter places it.
+		base.transform.position = new Vector3(1000f, 1000f, 1000f);
+		Boss = base.gameObject.GetComponent<BossControl>();
+		BossHPStart = Boss.HealthPoint;
+	}
+
+	private void enter()
+	{
+		state = 1;
+		cameramain = SystemControl.instance.CameraMain;
+		camerascence = SystemControl.instance.CameraScence;
+		// Depth 8 units past the player; the paths add 15 more so the boss moves behind the player
+		// plane.
+		playerz = cameramain.WorldToScreenPoint(SystemControl.instance.Player.transform.position).z + 8f;
+		path[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
+		path[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 4, Screen.height / 10 * 7, playerz + 15f));
+		path[2] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
+		path[3] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 4 * 3, Screen.height / 10 * 7, playerz + 15f));
+		path[4] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
+		path_impact_vertical[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
+		path_impact_vertical[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, -Screen.height, playerz + 15f));
+		Vector3[] array = new Vector3[2];
+		// Starts below the screen (-1.5 screen heights); array[1] is not used later.
+		array[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, -Screen.height / 2 * 3, playerz + 15f));
+		array[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 3, playerz));
+		base.transform.position = array[0];
+		Vector3[] path = iTweenPath.GetPath("bosspath_2");
+		Vector3[] array2 = new Vector3[path.Length];
+		MapBlock[] array3 = SystemControl.instance.mapUpdate.CurrentBlocks.ToArray();
+		// This value is overwritten on the first loop pass, where it becomes path[0] - path[0],
+		// which is zero, so array2 equals the bosspath_2 points.
+		Vector3 vector = array3[array3.Length - 1].Block.transform.position - new Vector3(0f, 0f, array3[array3.Length - 1].Height);
+		for (int i = 0; i < path.Length; i++)
+		{
+			if (i == 0)
+			{
+				array2[i] = path[i];
+				vector = path[i] - array2[i];
+			}
+			else
+			{
+				array2[i] = path[i] - vector;
+			}
+		}
+		animation.Play("youzou");
+		iTween.MoveTo(base.gameObject, iTween.Hash("path", array2, "movetopath", false, "time", 6f, "easetype", iTween.EaseType.linear, "orienttopath", true));
+	}
+
+	private void enter_1()
+	{
+		Vector3 position = camerascence.WorldToScreenPoint(base.transform.position);
+		position = cameramain.ScreenToWorldPoint(position);
+		base.transform.position = position;
+		Vector3 vector = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 3 * 4, playerz + 15f));
+		iTween.MoveTo(base.gameObject, iTween.Hash("position", vector, "speed", 40, "easetype", iTween.EaseType.linear));
+	}
+
+	private void enter_2()
+	{
+		state = 3;
+		foreach (AnimationState item in animation)
+		{
+			if (item.name == "youzou")
+			{
+				item.speed = 0.2f;
+			}
+		}
+		Vector3 eulerAngles = new Vector3(0f, 180f, 0f);
+		base.transform.eulerAngles = eulerAngles;
+		Vector3 vector = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
+		iTween.MoveTo(base.gameObject, iTween.Hash("position", vector, "movetopath", false, "time", 2, "oncomplete", "run_zhankai", "easetype", iTween.EaseType.easeInOutQuad));
+		tempTag = true;
+	}
+
+	private void enter_run()
+	{
+		// Only starts the next leg once the previous tween has finished.
+		if (base.GetComponent<iTween>() == null)
+		{
+			float num = 2f;
+			float num2 = 3f;
+			if (shuiPingPath == 1)
+			{
+				num = 1.5f;
+				// At half HP or lower the pause before the first leg drops from 6 s to 0.01 s.
+				if (Boss.HealthPoint <= BossHPStart * 0.5f)
+				{
+					num2 = 0.01f;
+				}
+				else
+				{
+					num2 = 6f;
+				}
+				// Negative speed plays fanzhuan backwards from its end, turning the other way on
+				// legs 1 and 4.
+				Ani_fanzhuan.speed = (0f - Ani_fanzhuan.length) / num;
+				Ani_fanzhuan.time = Ani_fanzhuan.length;
+			}
+			else if (shuiPingPath == 2)
+			{
+				num = 1.5f;
+				num2 = 6f;
+				Ani_fanzhuan.speed = Ani_fanzhuan.length / num;
+				if (Boss.HealthPoint <= BossHPStart * 0f)
+				{
+					FireControl("left");
+				}
+				else
+				{
+					FireControl("laser");
+				}
+			}
+			else if (shuiPingPath == 3)
+			{
+				num = 1.5f;
+				num2 = 16f;
+				Ani_fanzhuan.speed = Ani_fanzhuan.length / num;
+				if (Boss.HealthPoint <= BossHPStart * 0f)
+				{
+					FireControl("middle2");
+				}
+				else
+				{
+					FireControl("aim");
+				}
+			}
+			else if (shuiPingPath == 4)
+			{
+				num = 1.5f;
+				num2 = 6f;
+				Ani_fanzhuan.speed = (0f - Ani_fanzhuan.length) / num;
+				if (Boss.HealthPoint <= BossHPStart * 0f)
+				{
+					FireControl("right");
+				}
+				else
+				{
+					FireControl("laser");
+				}
+			}
+			// shuiPingPath 1..4 indexes path[1]..path[4]; at 5 the sweep ends, wraps to 1 and
+			// starts a dash.
+			if (shuiPingPath <= 4)
+			{
+				// The delay is the pause before the leg; onstart flips the boss and turns on
+				// rocket fire when it begins moving.
+				iTween.MoveTo(base.gameObject, iTween.Hash("delay", num2, "onstart", "AnimationPlayFanZhuan", "position", path[shuiPingPath], "movetopath", false, "time", num, "easetype", iTween.EaseType.linear));
+				shuiPingPath++;
+			}
+			else
+			{
+				shuiPingPath = 1;
+				if (Boss.HealthPoint <= BossHPStart * 0f)
+				{
+					state = 7;
+					animation.Stop("youzou");
+				}
+				else
+				{
+					impact_verticle();
+				}
+				FireControl(string.Empty);
+			}
+		}
+		if (Boss.HealthPoint <= BossHPStart * 0f)
+		{
+			FireControl(string.Empty);
+		}
+	}
+
+	private void AnimationPlayFanZhuan()
+	{
+		animation.Stop("youzou");
+		animation.Play("fanzhuan");
+		// A reversed clip must start at its end or it stops at once.
+		if (Ani_fanzhuan.speed <= 0f)
+		{
+			Ani_fanzhuan.time = Ani_fanzhuan.length;
+		}
+		if (Boss.HealthPoint <= BossHPStart * 0f)
+		{
+			FireControl("rolling");
+		}
+		else
+		{
+			FireControl("rocket");
+		}
+	}
+
+	private void run_zhankai()
+	{
+		SystemControl.instance.ShowBossHPPrg();
+		// Completion callback of the entry and return moves. Above half HP it opens with the
+		// zhankai attack and makes the body hittable; at or below half it goes straight to the
+		// sweep.
+		if (Boss.HealthPoint <= BossHPStart * 0.5f)
+		{
+			state = 4;
+		}
+		else
+		{
+			state = 7;
+			tempTag = true;
+			foreach (BossControl bossControl in bossControls)
+			{
+				bossControl.status = BodyStatus.canBeHit;
+			}
+		}
+	}
+
+	private void UpdateAni(float speed)
+	{
+		Ani_youzou.speed = speed;
+	}
+
+	private void OnStartFengDun()
+	{
+		fengdun.gameObject.SetActive(value: true);
+		fengdun.Play();
+	}
+
+	private void OnCompleteFengDun()
+	{
+		if (fengdun.gameObject.activeSelf)
+		{
+			fengdun.Clear();
+			fengdun.gameObject.SetActive(value: false);
+		}
+	}
+
+	private void ChangeAngle(float angle)
+	{
+		float startRotation = AngleToRadian(angle);
+		// ParticleSystem.startRotation takes radians.
+		fengdun.startRotation = startRotation;
+	}
+
+	private void return_screen()
+	{
+		OnCompleteFengDun();
+		Ani_youzou.speed = 0.1f;
+		state = 14;
+		FireControl(string.Empty);
+		Vector3 eulerAngles = new Vector3(0f, 180f, 0f);
+		base.transform.eulerAngles = eulerAngles;
+		ChangeAngle(180f);
+		Vector3[] array = new Vector3[2];
+		array[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2 * 3, playerz + 15f));
+		array[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
+		iTween.MoveTo(base.gameObject, iTween.Hash("path", array, "movetopath", false, "speed", 40, "oncomplete", "run_zhankai", "easetype", iTween.EaseType.easeInOutQuad));
+	}
+
+	public float AngleToRadian(float ang)
+	{
+		return ang * (float)Math.PI / 180f;
+	}
+
+	/// <summary>
+	/// Speeds youzou from 0.1 to 0.8 over 3 s while waiting, then charges straight down at speed
+	/// 150 and off the bottom.
+	/// </summary>
+	private void impact_verticle()
+	{
+		fengdun.gameObject.SetActive(value: true);
+		ChangeAngle(180f);
+		fengdun.Play();
+		state = 8;
+		// onUpdate passes each interpolated value to UpdateAni.
+		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0.1f, "to", 0.8f, "time", 3, "onUpdate", "UpdateAni"));
+		tempTag = true;
+		FireControl(string.Empty);
+		iTween.MoveTo(base.gameObject, iTween.Hash("delay", 3, "path", path_impact_vertical, "speed", 150, "oncomplete", "DashPlayerSelect", "easetype", iTween.EaseType.linear));
+	}
+
+	private void impact_vertical_up()
+	{
+		tempTag = true;
+		state = 9;
+		Ani_youzou.speed = 0.8f;
+		SetArrowActive(0f, 180f);
+		FireControl(string.Empty);
+		Vector3[] array = new Vector3[2];
+		// -Screen.height / 2 is below the screen and Screen.height / 2 * 3 is above it, so the
+		// dash crosses the whole view.
+		array[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, -Screen.height / 2, playerz + 15f));
+		array[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2 * 3, playerz + 15f));
+		Vector3 eulerAngles = new Vector3(0f, 0f, 0f);
+		base.transform.eulerAngles = eulerAngles;
+		ChangeAngle(0f);
+		iTween.MoveTo(base.gameObject, iTween.Hash("delay", 1, "path", array, "movetopath", false, "orienttopath", true, "time", 3, "onstart", "SwimFire", "easetype", iTween.EaseType.linear, "oncomplete", "DashPlayerSelect"));
+	}
+
+	private void impact_vertical_left_down()
+	{
+		state = 10;
+		SetArrowActive(2.5f, 135f);
+		FireControl(string.Empty);
+		Vector3 eulerAngles = new Vector3(0f, 135f, 0f);
+		base.transform.eulerAngles = eulerAngles;
+		ChangeAngle(135f);
+		Vector3[] array = new Vector3[2];
+		// Width/3 past each side, so diagonal dashes start and end off screen.
+		array[0] = cameramain.ScreenToWorldPoint(new Vector3(-Screen.width / 3, Screen.height, playerz + 15f));
+		array[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 3 * 4, 0f, playerz + 15f));
+		iTween.MoveTo(base.gameObject, iTween.Hash("delay", 1, "path", array, "movetopath", false, "orienttopath", true, "time", 4, "onstart", "SwimFire", "oncomplete", "DashPlayerSelect", "easetype", iTween.EaseType.linear));
+	}
+
+	private void impact_vertical_right_down()
+	{
+		Vector3 eulerAngles = new Vector3(0f, -135f, 0f);
+		SetArrowActive(-2.5f, -135f);
+		FireControl(string.Empty);
+		base.transform.eulerAngles = eulerAngles;
+		ChangeAngle(-135f);
+		state = 11;
+		Vector3[] array = new Vector3[2];
+		array[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 3 * 4, Screen.height, playerz + 15f));
+		array[1] = cameramain.ScreenToWorldPoint(new Vector3(-Screen.width / 3, 0f, playerz + 15f));
+		iTween.MoveTo(base.gameObject, iTween.Hash("delay", 1, "path", array, "movetopath", false, "orienttopath", true, "time", 4, "onstart", "SwimFire", "oncomplete", "DashPlayerSelect", "easetype", iTween.EaseType.linear));
+	}
+
+	private void impact_vertical_left_up()
+	{
+		Vector3 eulerAngles = new Vector3(0f, 45f, 0f);
+		SetArrowActive(-2.5f, 45f);
+		FireControl(string.Empty);
+		base.transform.eulerAngles = eulerAngles;
+		ChangeAngle(45f);
+		state = 12;
+		Vector3[] array = new Vector3[2];
+		array[0] = cameramain.ScreenToWorldPoint(new Vector3(-Screen.width / 3, 0f, playerz + 15f));
+		array[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 3 * 4, Screen.height, playerz + 15f));
+		iTween.MoveTo(base.gameObject, iTween.Hash("delay", 1, "path", array, "movetopath", false, "orienttopath", true, "time", 3, "onstart", "SwimFire", "oncomplete", "DashPlayerSelect", "easetype", iTween.EaseType.linear));
+	}
+
+	private void impact_vertical_right_up()
+	{
+		Vector3 eulerAngles = new Vector3(0f, 315f, 0f);
+		SetArrowActive(2.5f, -45f);
+		FireControl(string.Empty);
+		base.transform.eulerAngles = eulerAngles;
+		ChangeAngle(315f);
+		state = 13;
+		Vector3[] array = new Vector3[2];
+		array[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 3 * 4, 0f, playerz + 15f));
+		array[1] = cameramain.ScreenToWorldPoint(new Vector3(-Screen.width / 3, Screen.height, playerz + 15f));
+		iTween.MoveTo(base.gameObject, iTween.Hash("delay", 1, "path", array, "movetopath", false, "orienttopath", true, "time", 3, "onstart", "SwimFire", "oncomplete", "DashPlayerSelect", "easetype", iTween.EaseType.linear));
+	}
+
+	private void SwimFire()
+	{
+		FireControl(string.Empty);
+		OnStartFengDun();
+	}
+
+	private void SetArrowActive(float x, float angle)
+	{
+		if ((bool)Arrow.Instance)
+		{
+			Arrow.Instance.Active(x, angle);
+		}
+		Debug.Log("--------SetArrowActive----------angle:" + angle);
+	}
+
+	/// <summary>
+	/// Overload that is never called in this class.
+	/// </summary>
+	private void SetArrowActive(float x, float y, float angle)
+	{
+		ArrowBoss.Instance.gameObject.SetActive(value: true);
+		Vector3 position = cameramain.ScreenToWorldPoint(new Vector3(x, y, playerz + 15f));
+		position.y = ArrowBoss.Instance.transform.position.y;
+		position.z -= 2f;
+		ArrowBoss.Instance.transform.position = position;
+	}
+
+	/// <summary>
+	/// Chooses the next dash after each one ends. Since hitCount is capped below 2 only cases 1 and
+	/// 2 run: left-down, right-down, then a return to the top.
+	/// </summary>
+	private void DashPlayerSelect()
+	{
+		Debug.Log("----------DashPlayerSelect-----------");
+		ChangeAngle(180f);
+		if (Boss.HealthPoint <= BossHPStart * 0f)
+		{
+			return_screen();
+		}
+		else if (hitCount < 2)
+		{
+			hitCount++;
+			switch (hitCount)
+			{
+			case 1:
+				impact_vertical_left_down();
+				break;
+			case 2:
+				impact_vertical_right_down();
+				break;
+			case 3:
+				impact_vertical_up();
+				break;
+			case 4:
+				impact_vertical_left_up();
+				break;
+			case 5:
+				impact_vertical_right_up();
+				break;
+			}
+		}
+		else
+		{
+			hitCount = 0;
+			return_screen();
+		}
+	}
+
+	/// <summary>
+	/// Stops all weapons and then starts at most one. Names map to fixed slots, so FireList must
+	/// hold at least ten entries in this order. An empty or unknown name leaves everything off.
+	/// </summary>
+	private void FireControl(string name)
+	{
+		fireName = name;
+		for (int i = 0; i < FireList.Count; i++)
+		{
+			FireList[i].SetFire(value: false);
+		}
+		if (name == "rocket")
+		{
+			FireList[2].SetFire(value: true);
+		}
+		else if (name == "aim")
+		{
+			FireList[4].SetFire(value: true);
+		}
+		else if (name == "laser")
+		{
+			FireList[0].SetFire(value: true);
+		}
+		else if (name == "follow")
+		{
+			FireList[1].SetFire(value: true);
+		}
+		else if (name == "yulin")
+		{
+			FireList[3].SetFire(value: true);
+		}
+		else if (name == "middle")
+		{
+			FireList[5].SetFire(value: true);
+		}
+		else if (name == "left")
+		{
+			FireList[6].SetFire(value: true);
+		}
+		else if (name == "middle2")
+		{
+			FireList[7].SetFire(value: true);
+		}
+		else if (name == "right")
+		{
+			FireList[8].SetFire(value: true);
+		}
+		else if (name == "rolling")
+		{
+			FireList[9].SetFire(value: true);
+		}
+	}
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+using System;
+using System.Xml.XPath;
+
+/// <summary>
+/// Opens the mail client with a feedback subject and device details in the body.
+/// </summary>
+public class Email : MonoBehaviour 
+{
+	string MailToAddress="support@mailhost.example";
+	string Subject="雷电3D_反馈";
+	string Content=string.Empty;
+	
+	public	void	SendEmail()
+	{                
+		Content="\r\n\r\n\r\n————————————————\r\n设备名：" + SystemInfo.deviceModel + "\r\n显卡信息：" + SystemInfo.graphicsDeviceName + "\r\n系统信息：" + SystemInfo.operatingSystem;			
+		Content+="\r\n软件版本：1.0.0";				
+		// Each part is URL-escaped so line breaks and non-ASCII text survive in the mailto link.
+		Content=WWW.EscapeURL(Content);		
+		Subject=WWW.EscapeURL(Subject);
+		// Escaping rewrites the fields, so a second call escapes already-escaped text.
+		MailToAddress=WWW.EscapeURL(MailToAddress);                String uriString=string.Format("mailto:{0}?subject={1}&body={2}",MailToAddress,Subject,Content);
+		uriString="mailto:"+MailToAddress+"?subject="+Subject+"&body="+Content;                
+		Application.OpenURL( uriString );		
+		
+		
+		
+	}
+	
+	void OnClick()
+	{
+		if(enabled){				
+			SendEmail();		
+		}
+	}
+}

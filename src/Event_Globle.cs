@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty state type parameterised on GuidEventControl.
+/// </summary>
+public  class Event_Globle :State<GuidEventControl> {
+}

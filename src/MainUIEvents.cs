@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members; attaching it adds no behaviour to a GameObject.
+/// </summary>
+public class MainUIEvents : MonoBehaviour {
+}

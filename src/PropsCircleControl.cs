@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Registers itself in SystemControl.propsCircle each time it is enabled.
+/// </summary>
+public class PropsCircleControl : MonoBehaviour {
+	
+	public float AttackPower ;
+	public float AttackPowerSecond ;
+
+	NcCurveAnimation animaControl;
+	
+	private bool canbeUse ;
+	
+	void Start()
+	{
+		canbeUse = true ;
+		// OnEnable runs before Start, when canbeUse is still false, so the first registration
+		// happens here.
+		OnEnable ();
+	}
+	
+	void OnEnable ()
+	{
+		if (canbeUse) {
+			PropsCircleControl pccThis = gameObject.GetComponent<PropsCircleControl>();
+			
+			SystemControl.instance.propsCircle.Add(pccThis);
+
+		}
+	}
+
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class TestHttp : MonoBehaviour
+{
+
+	// Use this for initialization
+	void Start () {
+		
+		// Prints "acdef g" letters joined with no separator, as a string-construction check.
+		char[] charArry = new char[]{'a', 'c', 'd', 'e', 'f', 'g'};
+		
+		string a = new string(charArry);
+		
+		print(a);
+	}
+}
