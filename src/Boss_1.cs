@@ -224,7 +224,7 @@ public class Boss_1 : BossAI
 			// state 2.
 			if (base.GetComponent<iTween>() == null && mark == 0)
 			{
-				SystemControl.instance.Player.GetComponent<PlayerFireControl>().SetFire(value: true);
+				SystemControl.instance.Player.GetComponent<PlayerFireControl>().SetFire(true);
 				// Screen.height / 3 * 4 uses integer division first, so a 1080 high screen gives
 				// 360*4 = 1440, above the top edge.
 				Vector3 vector = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 3 * 4, playerz + 15f));
@@ -371,11 +371,11 @@ public class Boss_1 : BossAI
 		// Depth 8 units past the player; the paths add 15 more so the boss moves behind the player
 		// plane.
 		playerz = cameramain.WorldToScreenPoint(SystemControl.instance.Player.transform.position).z + 8f;
-		path[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
-		path[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 4, Screen.height / 10 * 7, playerz + 15f));
-		path[2] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
-		path[3] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 4 * 3, Screen.height / 10 * 7, playerz + 15f));
-		path[4] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
+		this.path[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
+		this.path[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 4, Screen.height / 10 * 7, playerz + 15f));
+		this.path[2] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
+		this.path[3] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 4 * 3, Screen.height / 10 * 7, playerz + 15f));
+		this.path[4] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
 		path_impact_vertical[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
 		path_impact_vertical[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, -Screen.height, playerz + 15f));
 		Vector3[] array = new Vector3[2];

@@ -58,7 +58,7 @@ public class LevelScoreManager {
 		{
 		case 1:
 			level_1_score = score;
-			if(type==DifficultyType.easy)
+			if(type==DifficultyType.Easy)
 			{
 				this.Level_1_easy_score = score;
 			}else
@@ -68,7 +68,7 @@ public class LevelScoreManager {
 			break;
 		case 2:
 			level_2_score = score;
-			if(type==DifficultyType.easy)
+			if(type==DifficultyType.Easy)
 			{
 				this.Level_2_easy_score = score;
 			}
@@ -79,7 +79,7 @@ public class LevelScoreManager {
 			break;
 		case 3:
 			level_3_score = score;
-			if(type==DifficultyType.easy)
+			if(type==DifficultyType.Easy)
 			{
 				this.Level_3_easy_score = score;
 			}
@@ -90,7 +90,7 @@ public class LevelScoreManager {
 			break;
 		case 4:
 			level_4_score = score;
-			if(type==DifficultyType.easy)
+			if(type==DifficultyType.Easy)
 			{
 				this.Level_4_easy_score = score;
 			}else
@@ -99,7 +99,7 @@ public class LevelScoreManager {
 			}
 			break;
 		case 5:
-			if(type==DifficultyType.easy)
+			if(type==DifficultyType.Easy)
 			{
 				this.Level_5_easy_score = score;
 			}
@@ -120,31 +120,31 @@ public class LevelScoreManager {
 		switch(level)
 		{
 		case 1:
-			if(type==DifficultyType.easy)
+			if(type==DifficultyType.Easy)
 			{
 				return Level_1_easy_score;
 			}
 			return Level_1_hard_score;
 		case 2:
-			if(type==DifficultyType.easy)
+			if(type==DifficultyType.Easy)
 			{
 				return Level_2_easy_score;
 			}
 			return Level_2_hard_score;
 		case 3:
-			if(type==DifficultyType.easy)
+			if(type==DifficultyType.Easy)
 			{
 				return Level_3_easy_score;
 			}
 			return Level_3_hard_score;
 		case 4:
-			if(type==DifficultyType.easy)
+			if(type==DifficultyType.Easy)
 			{
 				return Level_4_easy_score;
 			}
 			return Level_4_hard_score;
 		case 5:
-			if(type==DifficultyType.easy)
+			if(type==DifficultyType.Easy)
 			{
 				return Level_5_easy_score;
 			}

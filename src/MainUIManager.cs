@@ -116,8 +116,8 @@ public class MainUIManager : MonoBehaviour {
 
 
 		foreach(var item in StoreItemInfo.StoreItems){
-			// Only items whose state is SamePaidType are shown.
-			if(item.state == StoreItemInfo.StorePaidType.SamePaidType){
+			// Only items whose state is show are shown.
+			if(item.state == StoreItemInfo.ItemInfoState.show){
 				
 				item.gameObject.SetActive(true);
 				

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CrossBorder = CrossBorderDetector.CrossBorder;
 
 /// <summary>
 /// Coin motion: random initial speed, then deceleration, until it leaves the world bounds.

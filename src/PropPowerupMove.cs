@@ -1,5 +1,4 @@
 using UnityEngine;
-using CrossBorder = CrossBorderDetector.CrossBorder;
 
 /// <summary>
 /// Power-up motion: bounces straight inside the screen for LineMoveTime, blinks during the last

@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;//使用List
 using System;
-public enum GameState
-{
-    EnterScence,GameRunning,GameFail,ExitScence
-}
 
 public class SystemControl : MonoBehaviour {
 
@@ -127,7 +123,7 @@ public class SystemControl : MonoBehaviour {
             // The saved plane choice is cast to CarEdition and mapped to a prefab index.
             // PlayerModel must hold 4 entries in the Yellow, Green, Purple, Blue order that
             // SelectAModel uses.
-            CarEdition GOCarEdition = (CarEdition)PlayerData.GetCurrentPlayerPlane();
+            PlayerData.PlaneType GOCarEdition = (PlayerData.PlaneType)PlayerData.GetCurrentPlayerPlane();
             GameObject GOPlanel = SelectAModel((int)GOCarEdition);
             Player = (GameObject)Instantiate(GOPlanel);
             Player.name = "Player";
@@ -143,13 +139,13 @@ public class SystemControl : MonoBehaviour {
         // 0.
         switch (bulletType)
         {
-            case (int)CarEdition.GreenEdition:
+            case (int)PlayerData.PlaneType.ZHIDAN:
                 return this.PlayerModel[1];
-            case (int)CarEdition.YellowEdition:
+            case (int)PlayerData.PlaneType.SANDAN:
                 return this.PlayerModel[0];
-            case (int)CarEdition.PurpleEdition:
+            case (int)PlayerData.PlaneType.ZHIJIGUANG:
                 return this.PlayerModel[2];
-            case (int)CarEdition.BlueEditon:
+            case (int)PlayerData.PlaneType.WANJIGUANG:
                 return this.PlayerModel[3];
             default:
                 Debug.LogError("no find model-->bulletType:" + bulletType);
@@ -165,7 +161,7 @@ public class SystemControl : MonoBehaviour {
 
         // Only the Blue edition gets a bomb power bonus from its level. Every other plane keeps a
         // factor of 1.
-        BombPowerPercent = DataManager.GetInt("Key_CurrentPlaneType") == (int)CarEdition.BlueEditon ? PlaneLevelControl.Instance().SetPlaneLevel(PlaneLevelControl.Instance().FourthPlaneLevel).BombPowerPlus : 1;
+        BombPowerPercent = DataManager.GetInt("Key_CurrentPlaneType") == (int)PlayerData.PlaneType.WANJIGUANG ? PlaneLevelControl.Instance().SetPlaneLevel(PlaneLevelControl.Instance().FourthPlaneLevel).BombPowerPlus : 1;
         CreatModel();
         if (Player)
         {
@@ -342,7 +338,7 @@ public class SystemControl : MonoBehaviour {
             Player.SetActive(true);
         }
         int CurrentPlaneType = DataManager.GetSavedInt("Key_CurrentPlaneType");
-        if (CurrentPlaneType == (int)CarEdition.BlueEditon)
+        if (CurrentPlaneType == (int)PlayerData.PlaneType.WANJIGUANG)
         {
             Transform temptrans = Player.transform.FindChild("Fire_04_WANJIGUANG");
             int childcount = temptrans.GetChildCount();

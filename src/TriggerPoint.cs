@@ -163,7 +163,7 @@ public class TriggerPoint : MonoBehaviour
         op.propsList.AddRange(propsList);
 
         //皮肤二等级作用部分
-        if (DataManager.GetInt("Key_CurrentPlaneType") == (int)PlayerData.PlaneType.PlaneType_2)
+        if (DataManager.GetInt("Key_CurrentPlaneType") == (int)PlayerData.PlaneType.SANDAN)
         {
             switch (PlaneLevelControl.Instance().SecondPlaneLevel)
             {

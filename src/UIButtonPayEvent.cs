@@ -1,12 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public enum MoneyType
-{
-    Gold,
-    Diamond,
-	None,
-}
 
 
 /// <summary>
