@@ -196,11 +196,11 @@ public class AttributeItems : MonoBehaviour
 
     public void BuyWeiXing()
     {
-        if (DataManager.GetSavedInt("Key_AutoBoom_Count") <= 0)
+        if (DataManager.GetSavedInt("Key_FANGYUWEIXING") <= 0)
         {
             TalkingDataManager.OnPurchase("WeiXing", 2, 800);
 
-            DataManager.SaveValue("Key_AutoBoom_Count", 2);
+            DataManager.SaveValue("Key_FANGYUWEIXING", 2);
         }
     }
 

@@ -627,8 +627,7 @@ public class Boss04Control : MonoBehaviour {
 			/ bodyRotateTime.x;
 		bodyRotateSpeed.y = (flyRotationStart.y - transform.eulerAngles.y)
 			/ bodyRotateTime.y;
-		// The z term keeps the sign of the current angle rather than negating it as x does.
-		bodyRotateSpeed.z = (0 + (transform.eulerAngles.z <= 180 ? transform.eulerAngles.z : (transform.eulerAngles.z - 360)))
+		bodyRotateSpeed.z = (0 - (transform.eulerAngles.z <= 180 ? transform.eulerAngles.z : (transform.eulerAngles.z - 360)))
 			/ bodyRotateTime.z;
 	}
 	

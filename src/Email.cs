@@ -17,10 +17,9 @@ public class Email : MonoBehaviour
 		Content+="\r\n软件版本：1.0.0";				
 		// Each part is URL-escaped so line breaks and non-ASCII text survive in the mailto link.
 		Content=WWW.EscapeURL(Content);		
-		Subject=WWW.EscapeURL(Subject);
-		// Escaping rewrites the fields, so a second call escapes already-escaped text.
-		MailToAddress=WWW.EscapeURL(MailToAddress);                String uriString=string.Format("mailto:{0}?subject={1}&body={2}",MailToAddress,Subject,Content);
-		uriString="mailto:"+MailToAddress+"?subject="+Subject+"&body="+Content;                
+		string subject=WWW.EscapeURL(Subject);
+		string mailTo=WWW.EscapeURL(MailToAddress);                String uriString=string.Format("mailto:{0}?subject={1}&body={2}",mailTo,subject,Content);
+		uriString="mailto:"+mailTo+"?subject="+subject+"&body="+Content;                
 		Application.OpenURL( uriString );		
 		
 		

@@ -38,8 +38,7 @@ public class FirePointPlayer : FireControl {
     }
     public override void Reset() {
         IsFire = true;
-        // Each call starts another repeating invoke without cancelling the old one, so repeated
-        // Reset calls increase the fire rate.
+        CancelInvoke("Onfire");
         InvokeRepeating("Onfire", 0.1f, intervalTime);
     }
     public override void BeginFire() {

@@ -62,12 +62,11 @@ public class GoldWindow : MonoBehaviour {
         GameUIControl.instance.Leftbutton.ButtonCanClick();
 		this.gameObject.SetActive (false);
 
-        // Objects added by GoToGoldWindow stay in this list, so every later close reactivates them
-        // as well.
         foreach (var t in HideGameobjects)
         {
             t.SetActive(true);
         }
+        HideGameobjects.Clear();
 	}
 
 	public void ShowWindow()

@@ -72,7 +72,7 @@ public class PlayerUpdateWindow : MonoBehaviour
     {
         // Saving 0 owns the satellite for one run. StartGame reads it as active only at 1 or
         // above, then resets it to -1.
-        DataManager.SaveValue("Key_FANGYUWEIXING", 0);
+        DataManager.SaveValue("Key_FANGYUWEIXING", 1);
     }
 
 }

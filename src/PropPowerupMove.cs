@@ -196,14 +196,14 @@ public class PropPowerupMove : PropMoveControl {
       float ang =  Vector3.Angle(drect,Vector3.right);
       if (ang <= 20)
           return true;
-      if (ang < 110 && ang > 10)
+      if (ang < 110 && ang > 70)
           return true;
       if (ang > 160)
           return true;
       float angForward = Vector3.Angle(drect, Vector3.forward);
       if (angForward <= 20)
           return true;
-      if (angForward < 110 && ang > 70)
+      if (angForward < 110 && angForward > 70)
           return true;
       if (angForward > 160)
           return true;

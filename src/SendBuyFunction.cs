@@ -65,7 +65,7 @@ public class SendBuyFunction : MonoBehaviour {
 			return;
 		}
 		
-		// Unlike BuyBoom, this method takes no gems itself.
+		DataManager.GetInstance().Value_Gold_Count -= cost;
 		AttributeItems.Instance.BuyAutoBoom();
 		if(isPrepareWindow)
 		{

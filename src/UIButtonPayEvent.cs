@@ -58,8 +58,8 @@ public class UIButtonPayEvent : MonoBehaviour
 
     public void Send()
     {
-        // The result of Pay is ignored, so onClick runs even if the charge is refused.
-        Pay();
+        if (!Pay())
+            return;
         MainUIControl.UpdateGold();
         EventDelegate.Execute(onClick);
 
