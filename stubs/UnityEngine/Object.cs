@@ -146,10 +146,22 @@ namespace UnityEngine
 			}
 		}
 
+		static readonly MethodInfo CloneMethod = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+
 		static object Remap(object value, Dictionary<object, object> map)
 		{
 			if (value is Object)
 				return map.TryGetValue(value, out object mapped) ? mapped : value;
+			Type type = value.GetType();
+			if (type.IsClass && type.IsSerializable && !(value is string) && !(value is Delegate) && !type.IsArray && !type.IsGenericType)
+			{
+				// Serializable plain classes are values in Unity: each clone gets its own copy.
+				object copy = CloneMethod.Invoke(value, null);
+				for (Type t = type; t != null; t = t.BaseType)
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (f.GetValue(copy) is object v && !(v is ValueType)) f.SetValue(copy, Remap(v, map));
+				return copy;
+			}
 			if (value is Array array)
 			{
 				Array copy = (Array)array.Clone();
