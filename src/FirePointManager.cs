@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 public class FirePointManager : MonoBehaviour {
-    public List<FirePointDiffuse> firePointDiffuses = new List<FirePointDiffuse>();
+    public List<FirePointViewMode> firePointDiffuses = new List<FirePointViewMode>();
     private static FirePointManager Instance;
     /// <summary>
     /// This is a lazy singleton. The first caller creates a GameObject holding the manager.
@@ -21,7 +21,7 @@ public class FirePointManager : MonoBehaviour {
     /// only if something calls it by name.
     /// </summary>
     void _LateUpdate() {
-        foreach (FirePointDiffuse fire in firePointDiffuses) {
+        foreach (FirePointViewMode fire in firePointDiffuses) {
             if (fire.IsFire) {
                 fire.Onfire();
             }

@@ -1,0 +1,36 @@
+/// <summary>
+/// The one purchase waiting for enough gems; CallBuyEventFunction raises it until it goes through.
+/// </summary>
+public class BuyEventHandler
+{
+	static BuyEventHandler mInstance;
+
+	public static BuyEventHandler GetInstance()
+	{
+		if (mInstance == null)
+		{
+			mInstance = new BuyEventHandler();
+		}
+		return mInstance;
+	}
+
+	public event System.Action BuyEvent;
+
+	public void Reset()
+	{
+		BuyEvent = null;
+	}
+
+	public bool isNull()
+	{
+		return BuyEvent == null;
+	}
+
+	public void OnBuyEvent()
+	{
+		if (BuyEvent != null)
+		{
+			BuyEvent();
+		}
+	}
+}

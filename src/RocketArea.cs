@@ -1,0 +1,6 @@
+/// <summary>
+/// Element of a SystemControl cache list.
+/// </summary>
+public class RocketArea
+{
+}
