@@ -1,0 +1,407 @@
+using System;
+using Device;
+using UnityEngine;
+using Xunit;
+
+// The menu and save jobs (jobs.md 1-3, 8-12, 16, 33, 36) through the game's own classes.
+public class DataJobsTests : GameTest
+{
+	#region scene building
+	static GameObject Go(string name, bool active = true)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(active);
+		return go;
+	}
+
+	static T Add<T>(string name) where T : Component
+	{
+		return new GameObject(name).AddComponent<T>();
+	}
+
+	// Inspector fields are set before Awake/OnEnable, as a scene would have them.
+	static T Build<T>(string name, Action<T> set, bool active = true) where T : Component
+	{
+		GameObject go = Go(name, false);
+		T c = go.AddComponent<T>();
+		set(c);
+		go.SetActive(active);
+		return c;
+	}
+
+	static PhoneActivity Boot()
+	{
+		PhoneActivity phone = new PhoneActivity();
+		EngineHost.AndroidActivity = phone;
+		new GameObject("Start").AddComponent<FirstScenceUI>();
+		return phone;
+	}
+
+	static MainUIControl BuildMenu()
+	{
+		DataConfigs.MainUIID = 1;
+		MainUIControl menu = Build<MainUIControl>("UI Root", m =>
+		{
+			m.Label_Gold_Count = Add<UILabel>("Gold");
+			m.Store_Window_BuyGold = Go("BuyGold", false);
+			m.Store_Window_BuyPlane_List = Go("PlaneList", false);
+			m.Store_Window_BuyProp_List = Go("PropList", false);
+			m.Button_CloseGoldWindow = Go("CloseGold");
+			m.FirstWindow = Go("FirstWindow", false);
+			m.VersionLabel = Add<UILabel>("Version");
+			m.HideBuyPlane = Go("HideBuyPlane");
+			m.Confirm_Window = Go("Confirm", false);
+			m.NotEnough_Gold_Window = Go("NotEnough", false);
+			m.BackgroundMusicClip = new AudioClip("bgm_menu", 60f);
+		});
+		EngineHost.Step();
+		return menu;
+	}
+
+	// A behaviour's exception is logged by the engine, as Unity does; none may happen here.
+	static void NoExceptions()
+	{
+		Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Exception"));
+	}
+
+	static int Gold { get { return DataManager.GetInstance().Value_Gold_Count; } set { DataManager.GetInstance().Value_Gold_Count = value; } }
+	#endregion
+
+	[Fact]
+	public void Boot_SetsUpANewSaveAndWipesOneFromAnotherDevice()
+	{
+		MainUIControl.FirstIn = false;
+		PhoneActivity phone = Boot();
+		Assert.Equal(1, DataManager.GetSavedInt("Key_First_RUN"));
+		Assert.True(MainUIControl.FirstIn);
+		Assert.Equal(PlayerData.PlaneType.ZHIDAN, PlayerData.GetCurrentPlayerPlane());
+		Assert.True(DataManager.GetInstance().GetPerpetualItemState("Key_Plane_ZHIDAN"));
+		Assert.Equal(-1, DataManager.GetSavedInt("Key_Plane_WANJIGUANG"));
+		Assert.Equal(1, LevelManager.GetInstance().CurrentHighestLevelOfPassed);
+		Assert.Equal(SystemInfo.deviceUniqueIdentifier, DataManager.GetDeviceUniqueIdentifier());
+
+		// Same phone, sound off in its settings: the save stays, the sound follows the phone.
+		Gold = 500;
+		MainUIControl.FirstIn = false;
+		phone.MusicOn = false;
+		new GameObject("Start").AddComponent<FirstScenceUI>();
+		Assert.Equal(500, Gold);
+		Assert.False(MainUIControl.FirstIn);
+		Assert.False(DataManager.SoundState);
+		Assert.False(DataManager.MusicState);
+
+		// A save made on another phone is reset.
+		DataManager.SaveValue("Key_Plane_SANDAN", 1);
+		DataManager.SaveValue("Key_DeviceUniqueIdentifier", "another-phone");
+		new GameObject("Start").AddComponent<FirstScenceUI>();
+		Assert.Equal(0, Gold);
+		Assert.Equal(-1, DataManager.GetSavedInt("Key_Plane_SANDAN"));
+		Assert.Equal(SystemInfo.deviceUniqueIdentifier, DataManager.GetDeviceUniqueIdentifier());
+		NoExceptions();
+	}
+
+	[Fact]
+	public void LoginDays_CountConsecutiveDays()
+	{
+		DataManager.LastLoginTime = DateTime.Now.AddDays(-1).ToString();
+		DataManager.SaveValue("Key_SeriesLoginDays", 3);
+		Boot();
+		EngineHost.Step();
+		Assert.Equal(4, DataManager.GetSavedInt("Key_SeriesLoginDays"));
+		Assert.Equal(DateTime.Now.Date, Convert.ToDateTime(DataManager.LastLoginTime).Date);
+
+		Boot();
+		EngineHost.Step();
+		Assert.Equal(4, DataManager.GetSavedInt("Key_SeriesLoginDays"));
+
+		DataManager.LastLoginTime = DateTime.Now.AddDays(-3).ToString();
+		Boot();
+		EngineHost.Step();
+		Assert.Equal(1, DataManager.GetSavedInt("Key_SeriesLoginDays"));
+		NoExceptions();
+	}
+
+	[Fact]
+	public void WelcomeGift_OnceOnANewSave()
+	{
+		Boot();
+		MainUIControl menu = BuildMenu();
+		Assert.True(menu.FirstWindow.activeSelf);
+
+		menu.FirstInGame();
+		Assert.Equal(888, Gold);
+		Assert.Equal("888", menu.Label_Gold_Count.text);
+		Assert.Equal(2, DataManager.BoomCount);
+		Assert.Equal(2, DataManager.Shield);
+		Assert.Equal(2, DataManager.HealthPots);
+
+		Assert.False(BuildMenu().FirstWindow.activeSelf);
+		NoExceptions();
+	}
+
+	static HangarControl BuildHangar()
+	{
+		ViewUIControl view = Build<ViewUIControl>("ViewUI", v =>
+		{
+			v.PlaneName = Add<UILabel>("PlaneName");
+			v.zhixiandanliaoji = Go("l1", false);
+			v.sandanliaoji = Go("l2", false);
+			v.zhijiguangliaoji = Go("l3", false);
+			v.wanjiguangliaoji = Go("l4", false);
+		}, false);
+		return Build<HangarControl>("Hangar", h =>
+		{
+			h.ViewUI = h.ViewControl = view;
+			h.ViewPlanes = new GameObject[] { Go("p0"), Go("p1"), Go("p2"), Go("p3") };
+			h.Describes = new GameObject[] { Go("d1"), Go("d2"), Go("d3") };
+			h.PlaneLevel = Add<UISprite>("Badge");
+			h.AttackLevelIcon = Add<UISprite>("Attack");
+			h.AttackBackground = Add<UISprite>("AttackBg");
+			h.BloodLevelIcon = Add<UISprite>("Blood");
+			h.BloodBackground = Add<UISprite>("BloodBg");
+			h.ButtonEquiePlane = Go("Equip");
+			h.ButtonEquiedPlane = Add<HangerButtonInfo>("Equipped");
+			h.BuyPlaneButton = Go("BuyPlane");
+			h.PlaneCostLabel = Add<UILabel>("PlaneCost");
+			h.StrengthenButton = Go("Strengthen");
+			h.MaxStrengthenButton = Go("Max");
+			h.NoStrengthenButtonParent = Go("NoStrengthen");
+			h.NoStrenthenButton = Go("NoStrengthenButton");
+			h.NoStrengthenButtonSprite = Add<UISprite>("NoStrengthenSprite");
+			h.ConfirmBuyPlaneWindow = Go("ConfirmBuyPlane", false);
+			h.GoldWindow = Go("GoldWindow", false);
+			h.PopBuyPlaneButton = Go("PopBuyPlane");
+			h.StrenthenCostGold = Add<UILabel>("Cost");
+			h.StrenthenCostGoldNotEnough = Add<UILabel>("CostShort");
+			h.PropertyLabel = Add<UILabel>("Property");
+			h.AmountLabel = Add<UILabel>("Amount");
+			h.PercentLabel = Add<UILabel>("Percent");
+			h.DurationLabel = Add<UILabel>("Duration");
+		});
+	}
+
+	[Fact]
+	public void Hangar_ChooseEquipAndStrengthenPlanes()
+	{
+		Boot();
+		HangarControl hangar = BuildHangar();
+		Assert.Equal(DataConfigs.PlaneName[0], hangar.ViewUI.PlaneName.text);
+		Assert.True(hangar.ButtonEquiedPlane.gameObject.activeSelf);
+		// No gold: the strengthen button gives way to the gold window with the upgrade pending.
+		Assert.False(hangar.StrengthenButton.activeSelf);
+		Assert.Equal(SendBuyFunction.Type.StrengthenPlane, hangar.NoStrenthenButton.GetComponent<SendBuyFunction>().RegistType);
+
+		// Plane 2 is locked and sold; once unlocked it is equipped.
+		hangar.NextPlane();
+		Assert.True(hangar.BuyPlaneButton.activeSelf);
+		Assert.Equal(DataConfigs.PlaneMoneyCost[1], hangar.PlaneCostLabel.text);
+		hangar.BuyPlane();
+		Assert.Equal(PlayerData.PlaneType.SANDAN, PlayerData.GetCurrentPlayerPlane());
+		Assert.False(hangar.BuyPlaneButton.activeSelf);
+
+		hangar.PreviousPlane();
+		Assert.True(hangar.ButtonEquiePlane.activeSelf);
+		hangar.EquidPlane();
+		Assert.Equal(PlayerData.PlaneType.ZHIDAN, PlayerData.GetCurrentPlayerPlane());
+		Assert.True(hangar.ButtonEquiedPlane.gameObject.activeSelf);
+
+		// Plane 1 jumps to level 3, then 4, the top; each step takes its price.
+		Gold = 10000;
+		hangar.UpdateStrengthenButton();
+		Assert.True(hangar.StrengthenButton.activeSelf);
+		hangar.Strenthen();
+		Assert.Equal(3, PlayerData.GetCurrentPlayerLevel());
+		Assert.Equal(10000 - DataConfigs.StrengthenCostGold[0, 0], Gold);
+		Assert.True(hangar.ViewControl.zhixiandanliaoji.activeSelf);
+		hangar.Strenthen();
+		hangar.Strenthen();
+		Assert.Equal(4, PlayerData.GetCurrentPlayerLevel());
+		Assert.Equal(10000 - DataConfigs.StrengthenCostGold[0, 0] - DataConfigs.StrengthenCostGold[0, 3], Gold);
+		Assert.True(hangar.MaxStrengthenButton.activeSelf);
+		EngineHost.Step();
+		Assert.Equal(4, PlaneLevelControl.Instance().Levels[0]);
+		Assert.Equal("lv3", hangar.PlaneLevel.spriteName);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Wingman_BuyEquipAndLevelUp()
+	{
+		Boot();
+		const string key = "Key_Liaoji_ZhuiZongDaoDanLiaoJi";
+		UIImageButton equip = Add<UIImageButton>("Equip");
+		Add<UILabel>("EquipLabel").transform.parent = equip.transform;
+		LiaojiItem item = Build<LiaojiItem>("Row", l =>
+		{
+			l.m_Key = key;
+			l.m_Type = PlayerData.LiaojiType.ZHUIZONGDAODAN;
+			l.m_BuyItemButton = Add<UIImageButton>("Buy");
+			l.m_EquipButton = equip;
+		});
+		EngineHost.Step();
+		Assert.True(item.m_BuyItemButton.gameObject.activeSelf);
+		Assert.False(equip.gameObject.activeSelf);
+
+		item.BuyItem();
+		EngineHost.Step();
+		Assert.Equal("装备", equip.GetComponentInChildren<UILabel>().text);
+		item.EquidItem();
+		EngineHost.Step();
+		Assert.Equal(PlayerData.LiaojiType.ZHUIZONGDAODAN, PlayerData.GetCurrentLiaojiType());
+		Assert.Equal("已装备", equip.GetComponentInChildren<UILabel>().text);
+		Assert.False(equip.isEnabled);
+
+		GameObject list = Go("Liaojis");
+		Func<string, LiaoJIToggleInfo> toggle = k => Build<LiaoJIToggleInfo>(k, t =>
+		{
+			t.transform.parent = list.transform;
+			t.gameObject.AddComponent<BoxCollider>();
+			t.gameObject.AddComponent<UIToggle>();
+			t.m_KeyLiaoji = k;
+			t.m_LabelLevel = Add<UILabel>("Level");
+		});
+		LiaoJIToggleInfo bought = toggle(key);
+		LiaoJIToggleInfo locked = toggle("Key_Liaoji_ZhiXianJiGuangLiaoJI");
+		Assert.True(bought.GetComponent<UIToggle>().value);
+		Assert.Equal("1", bought.m_LabelLevel.text);
+		Assert.False(locked.GetComponent<Collider>().enabled);
+		Assert.False(locked.m_LabelLevel.gameObject.activeSelf);
+
+		locked.UpdateCurrentLiaoji();
+		locked.UpdateCurrentLiaoji();
+		Assert.Equal(2, PlayerData.GetCurrentLiaojiPowerLevel());
+		Assert.Equal("2", bought.m_LabelLevel.text);
+		Assert.Equal(-1, PlayerData.GetLiaojiLevel("Key_Liaoji_ZhiXianJiGuangLiaoJI"));
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Store_BuyAfterConfirmAndRefuseWhenShort()
+	{
+		Boot();
+		MainUIControl menu = BuildMenu();
+		Gold = 3000;
+		UIButtonPayEvent pay = Build<UIButtonPayEvent>("BuyBomb", b =>
+		{
+			b.m_Type = MoneyType.Gold;
+			b.m_PayCount = 2000;
+		});
+		StoreDisposableItem row = Build<StoreDisposableItem>("BombRow", s =>
+		{
+			s.m_KeyForItem = "Key_Boom_Count";
+			s.m_LabelCount = Add<UILabel>("Count");
+			s.m_StringBack = "x";
+		});
+		EventDelegate.Add(pay.onClick, row.BuyItem);
+
+		EngineHost.Run(1f);
+		pay.gameObject.SendMessage("OnClick");
+		Assert.True(menu.Confirm_Window.activeSelf);
+		Assert.Equal(3000, Gold);
+		menu.ConfirmBuyItem();
+		EngineHost.Step();
+		Assert.Equal(1000, Gold);
+		Assert.Equal("1000", menu.Label_Gold_Count.text);
+		Assert.Equal(1, DataManager.BoomCount);
+		Assert.Equal("x1", row.m_LabelCount.text);
+
+		EngineHost.Run(1f);
+		pay.gameObject.SendMessage("OnClick");
+		Assert.True(menu.NotEnough_Gold_Window.activeSelf);
+		Assert.Equal(1000, Gold);
+		Assert.Equal(1, DataManager.BoomCount);
+		Assert.False(DataManager.GetInstance().CostGold(2000));
+		Assert.Equal(1000, Gold);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Settings_SwitchesApplyAndClearDataRestoresDefaults()
+	{
+		Boot();
+		MainUIControl menu = BuildMenu();
+		AudioSource music = GameObject.FindGameObjectWithTag("sounds").GetComponent<AudioSource>();
+		Assert.True(music.isPlaying);
+		Assert.Equal(1f, NGUITools.soundVolume);
+		Setting setting = Build<Setting>("Setting", s =>
+		{
+			s.SoundOnButton = Go("SoundOn");
+			s.SoundOffButton = Go("SoundOff");
+			s.MusicOnButton = Go("MusicOn");
+			s.MusicOffButton = Go("MusicOff");
+			s.LeftObjects = new GameObject[] { Go("Left") };
+			s.RightObjects = new GameObject[] { Go("Right") };
+		});
+		Assert.True(setting.SoundOnButton.activeSelf);
+		Assert.False(setting.RightObjects[0].activeSelf);
+
+		setting.SoundOff();
+		setting.MusicOff();
+		setting.TrunSide();
+		Assert.Equal(0f, NGUITools.soundVolume);
+		Assert.False(music.isPlaying);
+		Assert.True(DataManager.LeftButtonIsRight);
+		Assert.True(setting.RightObjects[0].activeSelf);
+		// The saved switches hold when the menu applies them again.
+		menu.ReloadSetting();
+		Assert.Equal(0f, NGUITools.soundVolume);
+		Assert.False(music.isPlaying);
+		setting.gameObject.SetActive(false);
+		setting.gameObject.SetActive(true);
+		Assert.True(setting.SoundOffButton.activeSelf);
+		Assert.True(setting.MusicOffButton.activeSelf);
+
+		Gold = 500;
+		setting.ClearSaveData();
+		menu.ReloadSetting();
+		Assert.Equal(0, Gold);
+		Assert.False(DataManager.LeftButtonIsRight);
+		Assert.Equal(1f, NGUITools.soundVolume);
+		Assert.True(music.isPlaying);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void BestScores_KeptPerLevelAndDifficulty()
+	{
+		Boot();
+		LevelScoreManager scores = LevelScoreManager.GetInstance();
+		scores.InitScore();
+		scores.RecordScore(2, 1500, DifficultyType.Easy);
+		scores.RecordScore(2, 900, DifficultyType.Easy);
+		scores.RecordScore(2, 2500, DifficultyType.Normal);
+		scores.RecordScore(3, 700, DifficultyType.Easy);
+		Assert.Equal(1500, scores.GetRecoredScore(2, DifficultyType.Easy));
+		Assert.Equal(2500, scores.GetRecoredScore(2, DifficultyType.Normal));
+		Assert.Equal(2500 + 700, scores.GetTotalScore());
+
+		scores.InitScore();
+		Assert.Equal(0, scores.GetTotalScore());
+		Assert.Equal(1500, scores.GetRecoredScore(2, DifficultyType.Easy));
+		DataManager.InitData();
+		Assert.Equal(0, scores.GetRecoredScore(2, DifficultyType.Easy));
+		NoExceptions();
+	}
+
+	[Fact]
+	public void PercentTables_SeededSavedAndReadBack()
+	{
+		Boot();
+		AllPercentInfos tables = new AllPercentInfos();
+		tables.LoadeFromFile();
+		Assert.Equal(11, tables.percentInfos.Length);
+		Assert.NotNull(tables.GetPercentInfo(5, (int)DifficultyType.Normal));
+		Assert.True(string.IsNullOrEmpty(DataManager.GetString("key_lastDropdown")));
+
+		tables.GetPercentInfo(3, (int)DifficultyType.Normal).scores = new int[] { 100, 200, 300 };
+		tables.SaveData();
+		Assert.Equal(DateTime.Now.ToShortDateString(), DataManager.GetString("key_lastDropdown"));
+
+		AllPercentInfos again = new AllPercentInfos();
+		again.LoadeFromFile();
+		Assert.Equal(11, again.percentInfos.Length);
+		Assert.Equal(new int[] { 100, 200, 300 }, again.GetPercentInfo(3, (int)DifficultyType.Normal).scores);
+		Assert.Equal(tables.GetPercentInfo(3, (int)DifficultyType.Easy).scores, again.GetPercentInfo(3, (int)DifficultyType.Easy).scores);
+		NoExceptions();
+	}
+}
