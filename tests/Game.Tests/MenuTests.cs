@@ -1,0 +1,421 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Device;
+using UnityEngine;
+using Xunit;
+
+// Jobs 7, 9, 13, 14, 30, 32, 33, 35, 36: carrier billing, pending purchases, revive, the result
+// window, the score server and the loading screen, through the game's own classes.
+public class MenuTests : GameTest
+{
+	#region scene building
+	static GameObject Go(string name, bool active = true)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(active);
+		return go;
+	}
+
+	static T Add<T>(string name, bool active = true) where T : Component
+	{
+		return Go(name, active).AddComponent<T>();
+	}
+
+	// Inspector fields are set before Awake/OnEnable, as a scene would have them.
+	static T Build<T>(string name, Action<T> set) where T : Component
+	{
+		GameObject go = Go(name, false);
+		T c = go.AddComponent<T>();
+		set(c);
+		go.SetActive(true);
+		return c;
+	}
+
+	// A saved game on a phone whose carrier answers unpaid; PluginsManager receives its answers.
+	static PhoneActivity Phone()
+	{
+		PhoneActivity phone = new PhoneActivity();
+		EngineHost.AndroidActivity = phone;
+		DataManager.InitData();
+		Add<PluginsManager>("PluginsManager");
+		return phone;
+	}
+
+	static MainUIControl BuildMenu()
+	{
+		DataConfigs.MainUIID = 1;
+		return Build<MainUIControl>("UI Root", m =>
+		{
+			m.Label_Gold_Count = Add<UILabel>("Gold");
+			m.Store_Window_BuyGold = Go("BuyGold", false);
+			m.Store_Window_BuyPlane_List = Go("PlaneList", false);
+			m.Store_Window_BuyProp_List = Go("PropList");
+			m.Button_CloseGoldWindow = Go("CloseGold");
+			m.FirstWindow = Go("FirstWindow", false);
+			m.VersionLabel = Add<UILabel>("Version");
+			m.HideBuyPlane = Go("HideBuyPlane");
+			m.UnlockPlaneSuccessWindow = Go("UnlockPlaneSuccess", false);
+			m.PlaneDescribe = Add<UILabel>("Describe");
+			m.PlaneProperty = Add<UILabel>("Property");
+			m.PlaneMaxLevel = Add<UILabel>("MaxLevel");
+		});
+	}
+
+	static HangarControl BuildHangar()
+	{
+		ViewUIControl view = Build<ViewUIControl>("ViewUI", v =>
+		{
+			v.gameObject.SetActive(false);
+			v.PlaneName = Add<UILabel>("PlaneName");
+		});
+		GameObject buyPlane = Go("BuyPlane");
+		Add<AdroidBuyProps>("Pay").transform.parent = buyPlane.transform;
+		return Build<HangarControl>("Hangar", h =>
+		{
+			h.ViewUI = h.ViewControl = view;
+			h.ViewPlanes = new GameObject[] { Go("p0"), Go("p1"), Go("p2"), Go("p3") };
+			h.Describes = new GameObject[] { Go("d1"), Go("d2"), Go("d3") };
+			h.PlaneLevel = Add<UISprite>("Badge");
+			h.AttackLevelIcon = Add<UISprite>("Attack");
+			h.AttackBackground = Add<UISprite>("AttackBg");
+			h.BloodLevelIcon = Add<UISprite>("Blood");
+			h.BloodBackground = Add<UISprite>("BloodBg");
+			h.ButtonEquiePlane = Go("Equip");
+			h.ButtonEquiedPlane = Add<HangerButtonInfo>("Equipped");
+			h.BuyPlaneButton = buyPlane;
+			h.PlaneCostLabel = Add<UILabel>("PlaneCost");
+			h.StrengthenButton = Go("Strengthen");
+			h.MaxStrengthenButton = Go("Max");
+			h.NoStrengthenButtonParent = Go("NoStrengthen");
+			h.NoStrenthenButton = Go("NoStrengthenButton");
+			h.NoStrengthenButtonSprite = Add<UISprite>("NoStrengthenSprite");
+			h.ConfirmBuyPlaneWindow = Go("ConfirmBuyPlane", false);
+			h.GoldWindow = Go("GoldWindow", false);
+			h.PopBuyPlaneButton = Go("PopBuyPlane");
+			h.StrenthenCostGold = Add<UILabel>("Cost");
+			h.StrenthenCostGoldNotEnough = Add<UILabel>("CostShort");
+			h.PropertyLabel = Add<UILabel>("Property");
+			h.AmountLabel = Add<UILabel>("Amount");
+			h.PercentLabel = Add<UILabel>("Percent");
+			h.DurationLabel = Add<UILabel>("Duration");
+		});
+	}
+
+	// A carrier buy button of the given product.
+	static AdroidBuyProps PayButton(AdroidBuyProps.BuyType type)
+	{
+		AdroidBuyProps pay = Add<AdroidBuyProps>("Pay_" + type);
+		pay.buyType = type;
+		return pay;
+	}
+
+	// A click as NGUI sends it; the buy buttons ignore clicks within 2 s of the last one.
+	static void Click(Component button)
+	{
+		EngineHost.Run(2.1f);
+		button.gameObject.SendMessage("OnClick");
+	}
+
+	// Steps frames until the condition holds (for answers that arrive over the network).
+	static void Until(Func<bool> done)
+	{
+		for (int i = 0; i < 500 && !done(); i++)
+		{
+			EngineHost.Step();
+			Thread.Sleep(5);
+		}
+		Assert.True(done());
+	}
+
+	static int Gold { get { return DataManager.GetInstance().Value_Gold_Count; } set { DataManager.GetInstance().Value_Gold_Count = value; } }
+
+	// A level whose score window carries ShowScoreItems and whose fail window is the strengthen tip.
+	static LevelScene Level()
+	{
+		LevelScene s = LevelScene.Load("Level_01_Easy", scene =>
+		{
+			ShowScoreItems items = scene.UI.ScoreUI.AddComponent<ShowScoreItems>();
+			items.ScoreLabel = LevelScene.Part<UILabel>("Score", scene.UI.ScoreUI);
+			items.BestScoreLabel = LevelScene.Part<UILabel>("Best", scene.UI.ScoreUI);
+			items.AppraiseLabel = LevelScene.Part<UILabel>("Grade", scene.UI.ScoreUI);
+			items.KillPercent = LevelScene.Part<PersentAnimation>("Kill", scene.UI.ScoreUI);
+			items.KillPercent.ScoreLabel = items.KillPercent.gameObject.AddComponent<UILabel>();
+			GameObject fail = LevelScene.Part("StrengthenUI", scene.UI.gameObject);
+			fail.SetActive(false);
+			FirstTimeAdjust tip = fail.AddComponent<FirstTimeAdjust>();
+			tip.cancel = LevelScene.Part<UIButton>("Cancel", fail);
+			tip.sure = LevelScene.Part<UIButton>("Sure", fail);
+			scene.UI.StrengthenUI = tip;
+			LevelScene.Part<PluginsManager>("PluginsManager", scene.Root);
+			DataConfigs.CurrentLevelNum = 0;
+			DataConfigs.BuyReviveNum = 0;
+		});
+		s.Enter();
+		return s;
+	}
+
+	static void Die(LevelScene s)
+	{
+		DataConfigs.LifeNum = 0;
+		s.PlayerControl.HealthPoint = 0;
+		s.PlayerControl.CheckHealthPoint();
+	}
+
+	// The stand-in score server on a free port, named by the SCORE_SERVER_URL setting.
+	static void WithServer(Action<ScoreServer.Server> test)
+	{
+		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		string setting = Environment.GetEnvironmentVariable("SCORE_SERVER_URL");
+		Environment.SetEnvironmentVariable("SCORE_SERVER_URL", "http://127.0.0.1:" + port);
+		try
+		{
+			using (ScoreServer.Server server = new ScoreServer.Server())
+			{
+				Assert.Equal(port, server.Port);
+				test(server);
+			}
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("SCORE_SERVER_URL", setting);
+		}
+	}
+	#endregion
+
+	[Fact]
+	public void CarrierPlane_UnpaidGrantsNothing_PaidUnlocksAndEquips()
+	{
+		PhoneActivity phone = Phone();
+		MainUIControl menu = BuildMenu();
+		HangarControl hangar = BuildHangar();
+		EngineHost.Step();
+		hangar.NextPlane();
+		AdroidBuyProps pay = hangar.BuyPlaneButton.GetComponentInChildren<AdroidBuyProps>();
+		Assert.Equal(AdroidBuyProps.BuyType.Fighter_2, pay.buyType);
+
+		Click(pay);
+		EngineHost.Step();
+		EngineHost.Step();
+		Assert.Equal(new[] { "4" }, phone.Payments);
+		Assert.Equal(-1, DataManager.GetSavedInt("Key_Plane_SANDAN"));
+		Assert.False(menu.UnlockPlaneSuccessWindow.activeSelf);
+		Assert.True(hangar.BuyPlaneButton.activeSelf);
+
+		phone.AnswerPaid = true;
+		Click(pay);
+		Assert.Equal(-1, DataManager.GetSavedInt("Key_Plane_SANDAN"));
+		EngineHost.Step();
+		EngineHost.Step();
+		Assert.True(DataManager.GetInstance().GetPerpetualItemState("Key_Plane_SANDAN"));
+		Assert.Equal(PlayerData.PlaneType.SANDAN, PlayerData.GetCurrentPlayerPlane());
+		Assert.False(hangar.BuyPlaneButton.activeSelf);
+		Assert.True(menu.UnlockPlaneSuccessWindow.activeSelf);
+		Assert.Equal("L v 4", menu.PlaneMaxLevel.text);
+		Assert.False(hangar.ViewUI.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void CarrierGoldAndMagnet_GrantedOnlyWhenPaid()
+	{
+		PhoneActivity phone = Phone();
+		MainUIControl menu = BuildMenu();
+		AdroidBuyProps coins = PayButton(AdroidBuyProps.BuyType.Coin_4);
+		AdroidBuyProps magnet = PayButton(AdroidBuyProps.BuyType.Magnet_2);
+		Click(coins);
+		Click(magnet);
+		EngineHost.Step();
+		Assert.Equal(0, Gold);
+		Assert.False(DataManager.IsGetCiTie);
+
+		phone.AnswerPaid = true;
+		Click(coins);
+		Click(magnet);
+		EngineHost.Step();
+		Assert.Equal(2000, Gold);
+		Assert.Equal("2000", menu.Label_Gold_Count.text);
+		Assert.True(DataManager.IsGetCiTie);
+		Assert.Equal(new[] { "2", "7", "2", "7" }, phone.Payments);
+	}
+
+	[Fact]
+	public void PendingPurchase_CompletesOnceCrystalsAreToppedUp()
+	{
+		PhoneActivity phone = Phone();
+		MainUIControl menu = BuildMenu();
+		Build<AttributeItems>("PrepareWindow", a =>
+		{
+			a.PropsItem3 = Go("Item3");
+			a.PropsItem4 = Go("Item4");
+			a.m_BoomCountLabel = new UILabel[] { Add<UILabel>("Booms") };
+			a.m_HealthPotsCountLabel = new UILabel[0];
+			a.m_ShieldCountLabel = new UILabel[0];
+			a.ShowButtons = a.hideButtons = new GameObject[0];
+		});
+		SendBuyFunction buyBooms = Add<SendBuyFunction>("BuyBooms");
+		buyBooms.RegistType = SendBuyFunction.Type.BuyBoom;
+		Add<CallBuyEventFunction>("GoldWindow");
+		EngineHost.Step();
+		menu.Store_Window_BuyProp_List.SetActive(true);
+
+		// Short of crystals: the purchase waits.
+		buyBooms.gameObject.SendMessage("OnClick");
+		EngineHost.Run(1f);
+		Assert.Equal(0, DataManager.BoomCount);
+		Assert.True(menu.Store_Window_BuyProp_List.activeSelf);
+
+		// 3000 crystals from the carrier; the waiting purchase then goes through once.
+		phone.AnswerPaid = true;
+		Click(PayButton(AdroidBuyProps.BuyType.Coin_6));
+		EngineHost.Run(1f);
+		Assert.Equal(3, DataManager.BoomCount);
+		Assert.Equal(3000 - JewelCostTab.GetInstance().Boom_3, Gold);
+		Assert.False(menu.Store_Window_BuyProp_List.activeSelf);
+		EngineHost.Run(1f);
+		Assert.Equal(3, DataManager.BoomCount);
+	}
+
+	[Fact]
+	public void Revive_PaidRevivesAndDecliningOpensTheFailWindow()
+	{
+		LevelScene s = Level();
+		Die(s);
+		Assert.True(s.UI.ReviveUI.activeSelf);
+		AdroidBuyProps revive = LevelScene.Part<AdroidBuyProps>("Revive", s.UI.ReviveUI);
+		revive.buyType = AdroidBuyProps.BuyType.Revive_2;
+
+		Click(revive);
+		EngineHost.Step();
+		EngineHost.Step();
+		Assert.True(s.PlayerControl.IsDie);
+		s.Phone.AnswerPaid = true;
+		Click(revive);
+		EngineHost.Step();
+		Assert.False(s.PlayerControl.IsDie);
+		Assert.False(s.UI.ReviveUI.activeSelf);
+		Assert.True(s.PlayerFire.fire);
+		Assert.Equal(1, DataConfigs.BuyReviveNum);
+
+		EngineHost.Run(4f);
+		Die(s);
+		ReviveUIControl.instance.NotRevive();
+		Assert.True(GameUIControl.NotReviveAfterDead);
+		EngineHost.Run(1.2f);
+		Assert.True(s.UI.StrengthenUI.gameObject.activeSelf);
+		Assert.False(s.UI.ScoreUI.activeSelf);
+		Assert.Contains(s.Phone.Events, e => e.Contains("mission1") && e.Contains("failed"));
+	}
+
+	[Fact]
+	public void LevelResult_AfterTheExit_SavesBestScoreAndOpensTheNextLevel()
+	{
+		WithServer(server =>
+		{
+		LevelScene s = Level();
+		s.System.AddScore(1500);
+		s.System.AddGold(40);
+		s.System.ExitScence();
+		EngineHost.Run(9f);
+		Assert.False(s.UI.ScoreUI.activeSelf);
+		EngineHost.Run(1.5f);
+		Assert.True(s.UI.ScoreUI.activeSelf);
+		ShowScoreItems items = s.UI.ScoreUI.GetComponent<ShowScoreItems>();
+		Assert.Equal("1500", items.ScoreLabel.text);
+		Assert.Equal("1500", items.BestScoreLabel.text);
+		Assert.Equal("D", items.AppraiseLabel.text);
+		Assert.Equal(1500, LevelScoreManager.GetInstance().GetRecoredScore(1, DifficultyType.Easy));
+		Assert.Equal(40, Gold);
+		Assert.Equal(2, LevelManager.GetInstance().CurrentHighestLevelOfPassed);
+		Until(() => server.Scores.Count == 1);
+		Assert.Equal(1500, server.Scores[0].score);
+		Assert.Equal(1, server.Scores[0].level);
+		Assert.Equal((int)DifficultyType.Easy, server.Scores[0].difficulty);
+
+		// The level map shows level 2 open and level 3 locked.
+		UpdateCurrentLevelButton map = Build<UpdateCurrentLevelButton>("LevelMap", m =>
+		{
+			m.StartItem_Window = Go("StartItem");
+			m.LockSprites = new GameObject[10];
+			m.PlaySprites = new GameObject[10];
+			m.LevelSprites = new GameObject[10];
+			for (int i = 0; i < 10; i++)
+			{
+				m.LockSprites[i] = Go("Lock" + i);
+				m.PlaySprites[i] = Go("Play" + i);
+				m.LevelSprites[i] = Go("Level" + i);
+				StartLoadLevel card = Add<StartLoadLevel>("Card" + i);
+				card.DiifficultyObjects = new GameObject[] { Go("Easy"), Go("Normal") };
+				m.list.Add(card.transform);
+			}
+		});
+		Assert.True(map.list[1].GetComponent<StartLoadLevel>().CanLoad);
+		Assert.False(map.LockSprites[1].activeSelf);
+		Assert.False(map.list[2].GetComponent<StartLoadLevel>().CanLoad);
+		Assert.True(map.LockSprites[2].activeSelf);
+		});
+	}
+
+	[Fact]
+	public void ScoreServer_KeepsPostedScoresAndTheMenuFetchesItsTables()
+	{
+		WithServer(server =>
+		{
+			Phone();
+			foreach (int score in new[] { 400, 100, 300, 200, 500 })
+			{
+				ScoreInfo info = new ScoreInfo();
+				info.id = info.name = "phone";
+				info.score = score;
+				info.level = 2;
+				info.difficulty = (int)DifficultyType.Easy;
+				Add<UpScore>("UpScore").jsonstring = info.ToJSON().serialized;
+			}
+			Until(() => server.Scores.Count == 5 && GameObject.Find("UpScore") == null);
+			Assert.Equal(new[] { 100, 200, 300, 400, 500 }, server.Scores.Select(x => x.score).OrderBy(x => x));
+
+			BuildMenu();
+			Until(() => DataManager.GetString("Key_AllPercentInfos") != "");
+			AllPercentInfos tables = new AllPercentInfos();
+			tables.LoadeFromFile();
+			Assert.Single(tables.percentInfos);
+			Assert.Equal(new[] { 100, 200, 300, 400, 500 }, tables.GetPercentInfo(2, (int)DifficultyType.Easy).scores);
+			Assert.Equal(DateTime.Now.ToShortDateString(), DataManager.GetString("key_lastDropdown"));
+		});
+	}
+
+	[Fact]
+	public void LoadingScreen_ActivatesTheLevelAfterItsMinimumTime()
+	{
+		LoadingManager loading = null;
+		EngineHost.RegisterScene("Start", () => Add<MainUIManager>("MainUIManager").MainUIBtns = new BoxCollider[0]);
+		EngineHost.RegisterScene("MainUI", () => { });
+		EngineHost.RegisterScene("LoadingScence", () => loading = Build<LoadingManager>("Loading", l =>
+		{
+			l.m_ProgressTween = Add<LoadingSpriteTween>("Progress");
+			l.m_ProgressTween.m_TargetSlider = l.m_ProgressTween.gameObject.AddComponent<UISlider>();
+			l.Tween = l.m_ProgressTween.gameObject.AddComponent<TweenAlpha>();
+			l.Sprite = Go("Sprite");
+			l.Sprite.transform.parent = l.m_ProgressTween.transform.parent = l.transform;
+		}));
+		EngineHost.RegisterScene("Level_01_Easy", () => Go("Level"));
+		EngineHost.LoadFirstScene();
+		GameObject.FindObjectOfType<MainUIManager>().LoadLevel("Level_01_Easy");
+		EngineHost.Run(1f);
+		Assert.Equal("LoadingScence", Application.loadedLevelName);
+
+		EngineHost.Run(3.5f);
+		Assert.Equal("LoadingScence", Application.loadedLevelName);
+		Assert.InRange(loading.m_ProgressTween.m_TargetSlider.value, 0.6f, 0.99f);
+
+		EngineHost.Run(1.5f);
+		Assert.Equal("Level_01_Easy", Application.loadedLevelName);
+		Assert.NotNull(GameObject.Find("Level"));
+		Assert.True(loading);
+		Assert.False(loading.Sprite.activeSelf);
+	}
+}
