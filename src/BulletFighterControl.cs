@@ -21,23 +21,6 @@ public class BulletFighterControl : ObjectControl
 		}
 	}
 	
-	public override void InCollision(ObjectControl other)
-	{
-	}
-	
-	public override int CheckHealthPoint()
-	{
-		return 0;
-	}
-	
-	public override void AutoDestroy()
-	{
-	}
-	
-	public override void GetDestroy()
-	{
-	}
-	
 	public override void Reset()
 	{
 		AttackPower = 0;

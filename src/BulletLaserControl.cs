@@ -17,23 +17,6 @@ public class BulletLaserControl : ObjectControl
 	
 	public GameObject Spring;//枪口
 	
-	public override void InCollision(ObjectControl other)
-	{
-	}
-	
-	public override int CheckHealthPoint()
-	{
-		return 0;
-	}
-	
-	public override void AutoDestroy()
-	{
-	}
-	
-	public override void GetDestroy()
-	{
-	}
-	
 	//光束恢复到碰撞盒全长
 	public override void Reset()
 	{

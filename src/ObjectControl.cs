@@ -22,17 +22,28 @@ public abstract class ObjectControl : MonoBehaviour
 	public bool UpdatePoly;
 	
 	//被对方撞到
-	public abstract void InCollision(ObjectControl other);
+	public virtual void InCollision(ObjectControl other)
+	{
+	}
 	
 	//血量检查，死亡返回-1
-	public abstract int CheckHealthPoint();
+	public virtual int CheckHealthPoint()
+	{
+		return 0;
+	}
 	
 	//离开场景
-	public abstract void AutoDestroy();
+	public virtual void AutoDestroy()
+	{
+	}
 	
 	//被消灭
-	public abstract void GetDestroy();
+	public virtual void GetDestroy()
+	{
+	}
 	
 	//从对象池取出后重设
-	public abstract void Reset();
+	public virtual void Reset()
+	{
+	}
 }

@@ -84,10 +84,6 @@ public class PlayerControl : ObjectControl
 		return 0;
 	}
 	
-	public override void AutoDestroy()
-	{
-	}
-	
 	//死亡：有剩余生命则稍后复活，否则弹出复活窗口
 	public override void GetDestroy()
 	{

@@ -30,26 +30,4 @@ public class ProtectorControl : ObjectControl
 			SystemControl.instance.Protectors.Remove(this);
 		}
 	}
-	
-	//子弹撞上后被消灭（由子弹的InCollision扣血），卫星本身不掉血
-	public override void InCollision(ObjectControl other)
-	{
-	}
-	
-	public override int CheckHealthPoint()
-	{
-		return 0;
-	}
-	
-	public override void AutoDestroy()
-	{
-	}
-	
-	public override void GetDestroy()
-	{
-	}
-	
-	public override void Reset()
-	{
-	}
 }
