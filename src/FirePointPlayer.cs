@@ -12,6 +12,7 @@ public class FirePointPlayer : FireControl {
         IsFire = true;
         // The repeat interval is read once here. Changing intervalTime later does not change the
         // fire rate until InvokeRepeating runs again.
+        CancelInvoke("Onfire");
         InvokeRepeating("Onfire", 0.1f, intervalTime);
     }
 

@@ -162,6 +162,7 @@ public class SendBuyFunction : MonoBehaviour {
 		{
 			return;
 		}
+		DataManager.GetInstance().Value_Gold_Count -= cost;
 		ReviveUIControl.instance.Revive();
 		GameUIControl.instance.BuyGoldWindow.SetActive(false);
 		SystemControl.instance.mGameUIControl.Leftbutton.gameObject.SetActive(true);

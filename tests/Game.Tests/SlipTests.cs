@@ -1,0 +1,220 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Issue 9: each plain slip, through the job it spoiled.
+public class SlipTests : GameTest
+{
+	static GameObject Go(string name, bool active = true)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(active);
+		return go;
+	}
+
+	// Inspector fields are set before Awake/OnEnable, as a scene would have them.
+	static T Build<T>(string name, Action<T> set) where T : Component
+	{
+		GameObject go = Go(name, false);
+		T c = go.AddComponent<T>();
+		set(c);
+		go.SetActive(true);
+		return c;
+	}
+
+	// A saved game and the menu with its store windows.
+	static MainUIControl Menu()
+	{
+		EngineHost.AndroidActivity = new Device.PhoneActivity();
+		DataManager.InitData();
+		DataConfigs.MainUIID = 1;
+		MainUIControl menu = Build<MainUIControl>("UI Root", m =>
+		{
+			m.Label_Gold_Count = Go("Gold").AddComponent<UILabel>();
+			m.Store_Window_BuyGold = Go("BuyGold", false);
+			m.Store_Window_BuyPlane_List = Go("PlaneList", false);
+			m.Store_Window_BuyProp_List = Go("PropList");
+			m.Button_CloseGoldWindow = Go("CloseGold");
+			m.FirstWindow = Go("FirstWindow", false);
+			m.VersionLabel = Go("Version").AddComponent<UILabel>();
+			m.HideBuyPlane = Go("HideBuyPlane");
+		});
+		EngineHost.Step();
+		return menu;
+	}
+
+	// The prepare window, which holds the one-run items.
+	static AttributeItems PrepareWindow()
+	{
+		return Build<AttributeItems>("PrepareWindow", a =>
+		{
+			a.PropsItem3 = Go("Item3");
+			a.PropsItem4 = Go("Item4");
+			a.m_BoomCountLabel = new UILabel[0];
+			a.m_HealthPotsCountLabel = new UILabel[0];
+			a.m_ShieldCountLabel = new UILabel[0];
+			a.ShowButtons = a.hideButtons = new GameObject[0];
+		});
+	}
+
+	static int Gold { get { return DataManager.GetInstance().Value_Gold_Count; } set { DataManager.GetInstance().Value_Gold_Count = value; } }
+
+	[Fact]
+	public void Satellite_BoughtInThePrepareWindow_IsOnForTheRun()
+	{
+		Menu();
+		AttributeItems items = PrepareWindow();
+		items.BuyWeiXing();
+		items.StartGame();
+		Assert.True(DataConfigs.WeiXingAttribute);
+		Assert.False(DataConfigs.AutoBoomAttribute);
+	}
+
+	[Fact]
+	public void Satellite_BoughtInTheUpgradeWindow_IsOnForTheRun()
+	{
+		MainUIControl menu = Menu();
+		Go("UpgradeWindow").AddComponent<PlayerUpdateWindow>().BuyWEIXING();
+		menu.FirstStartGame();
+		Assert.True(DataConfigs.WeiXingAttribute);
+	}
+
+	[Fact]
+	public void Boss04_ReturningToItsStartPose_LevelsTheRoll()
+	{
+		// Its flight runs only in the boss fight; the return step and the frames of flight are
+		// driven by name.
+		Boss04Control boss = Go("Boss04").AddComponent<Boss04Control>();
+		boss.enabled = false;
+		boss.transform.eulerAngles = new Vector3(0f, 0f, 30f);
+		boss.gameObject.SendMessage("BossReturnBack");
+		for (int i = 0; i < 60; i++)
+		{
+			EngineHost.Step();
+			boss.gameObject.SendMessage("FlyBodyMoveRotate");
+		}
+		Assert.InRange(Mathf.DeltaAngle(boss.transform.eulerAngles.z, 0f), -1f, 1f);
+	}
+
+	[Fact]
+	public void PowerUp_StartDirections_AreDiagonal()
+	{
+		PropPowerupMove move = Go("PowerUp").AddComponent<PropPowerupMove>();
+		Func<float, Vector3> dir = deg => new Vector3(Mathf.Cos(deg * Mathf.Deg2Rad), 0f, Mathf.Sin(deg * Mathf.Deg2Rad));
+		foreach (float deg in new[] { 45f, 135f, 225f, 315f })
+			Assert.False(move.PerpendicularToNormal(dir(deg)), deg + "° rejected");
+		foreach (float deg in new[] { 0f, 10f, 80f, 90f, 100f, 170f, 180f, 260f, 280f, 350f })
+			Assert.True(move.PerpendicularToNormal(dir(deg)), deg + "° accepted");
+	}
+
+	[Fact]
+	public void PlayerGun_ResetAgain_KeepsItsFireRate()
+	{
+		LevelScene s = LevelScene.Load();
+		s.Enter();
+		EngineHost.Step();
+		FirePointPlayer point = s.Player.GetComponentInChildren<FirePointPlayer>();
+		Assert.Equal(0.1f, point.intervalTime);
+		// Shots from now on stay at the muzzle, so a second's shots can be counted.
+		point.speed = 0f;
+		for (int i = 0; i < 3; i++)
+			point.Reset();
+		EngineHost.Run(1f);
+		Assert.InRange(s.System.EnemyBullets.Count(b => b.CompareTag("PlayerBullet") && b.speed == 0f), 8, 11);
+	}
+
+	[Fact]
+	public void AutoBomb_FromTheStore_TakesItsPrice()
+	{
+		Menu();
+		PrepareWindow();
+		Go("GoldWindow").AddComponent<CallBuyEventFunction>();
+		SendBuyFunction buy = Go("BuyAutoBomb").AddComponent<SendBuyFunction>();
+		buy.RegistType = SendBuyFunction.Type.BuyAutoBoom;
+		Gold = 1000;
+		buy.gameObject.SendMessage("OnClick");
+		EngineHost.Run(1f);
+		Assert.Equal(2, DataManager.GetSavedInt("Key_AutoBoom_Count"));
+		Assert.Equal(1000 - JewelCostTab.GetInstance().AutoBoom, Gold);
+	}
+
+	[Fact]
+	public void PayButtonWithoutConfirm_ShortOfGold_GrantsNothing()
+	{
+		Menu();
+		Gold = 100;
+		UIButtonPayEvent pay = Build<UIButtonPayEvent>("BuyBomb", b =>
+		{
+			b.m_Type = MoneyType.Gold;
+			b.m_PayCount = 2000;
+			b.ShowConfirmWindow = false;
+		});
+		StoreDisposableItem row = Build<StoreDisposableItem>("BombRow", r =>
+		{
+			r.m_KeyForItem = "Key_Boom_Count";
+			r.m_LabelCount = Go("Count").AddComponent<UILabel>();
+		});
+		EventDelegate.Add(pay.onClick, row.BuyItem);
+		EngineHost.Run(1f);
+		int bombs = DataManager.BoomCount;
+		pay.gameObject.SendMessage("OnClick");
+		Assert.Equal(100, Gold);
+		Assert.Equal(bombs, DataManager.BoomCount);
+	}
+
+	[Fact]
+	public void Feedback_SecondTap_SendsTheSameMail()
+	{
+		Email email = Go("Feedback").AddComponent<Email>();
+		email.gameObject.SendMessage("OnClick");
+		string first = EngineHost.OpenedURL;
+		email.gameObject.SendMessage("OnClick");
+		Assert.StartsWith("mailto:support%40mailhost.example?subject=", first);
+		Assert.Equal(first, EngineHost.OpenedURL);
+	}
+
+	[Fact]
+	public void GoldWindow_LaterClose_LeavesAClosedWindowClosed()
+	{
+		LevelScene s = LevelScene.Load(setup: scene =>
+			scene.UI.BuyGoldWindow.AddComponent<GoldWindow>().label = LevelScene.Part<UILabel>("Gold", scene.UI.BuyGoldWindow));
+		s.Enter();
+		GameObject boomWindow = s.UI.BuyBoomUI;
+		boomWindow.SetActive(true);
+		GoToGoldWindow toGold = LevelScene.Part<GoToGoldWindow>("ToGold", boomWindow);
+		toGold.CurruntWindow = boomWindow;
+		toGold.gameObject.SendMessage("OnClick");
+		GoldWindow gold = s.UI.BuyGoldWindow.GetComponent<GoldWindow>();
+		Assert.False(boomWindow.activeSelf);
+		gold.CloseWindow();
+		Assert.True(boomWindow.activeSelf);
+
+		boomWindow.SetActive(false);
+		s.UI.ShowGoldWindow();
+		EngineHost.Step();
+		gold.CloseWindow();
+		Assert.False(boomWindow.activeSelf);
+	}
+
+	[Fact]
+	public void Revive_CompletedAfterTopUp_TakesItsPrice()
+	{
+		LevelScene s = LevelScene.Load(setup: scene =>
+			scene.UI.BuyGoldWindow.AddComponent<GoldWindow>().label = LevelScene.Part<UILabel>("Gold", scene.UI.BuyGoldWindow));
+		s.Enter();
+		DataConfigs.LifeNum = 0;
+		s.PlayerControl.HealthPoint = 0;
+		s.PlayerControl.CheckHealthPoint();
+		SendBuyFunction buy = LevelScene.Part<SendBuyFunction>("ReviveWithGold", s.UI.ReviveUI);
+		buy.RegistType = SendBuyFunction.Type.Revive;
+		buy.gameObject.SendMessage("OnClick");
+		LevelScene.Part<CallBuyEventFunction>("Pending", s.UI.BuyGoldWindow);
+		s.UI.ShowGoldWindow();
+		Gold = 5000;
+		EngineHost.Run(1f);
+		BuyEventHandler.GetInstance().Reset();
+		Assert.False(s.PlayerControl.IsDie);
+		Assert.Equal(5000 - JewelCostTab.GetInstance().Revive_Endless, Gold);
+	}
+}
