@@ -2,33 +2,12 @@ using System;
 using Device;
 using UnityEngine;
 using Xunit;
+using static MenuScene;
 
 // The menu and save jobs (jobs.md 1-3, 8-12, 16, 33, 36) through the game's own classes.
 public class DataJobsTests : GameTest
 {
 	#region scene building
-	static GameObject Go(string name, bool active = true)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(active);
-		return go;
-	}
-
-	static T Add<T>(string name) where T : Component
-	{
-		return new GameObject(name).AddComponent<T>();
-	}
-
-	// Inspector fields are set before Awake/OnEnable, as a scene would have them.
-	static T Build<T>(string name, Action<T> set, bool active = true) where T : Component
-	{
-		GameObject go = Go(name, false);
-		T c = go.AddComponent<T>();
-		set(c);
-		go.SetActive(active);
-		return c;
-	}
-
 	static PhoneActivity Boot()
 	{
 		PhoneActivity phone = new PhoneActivity();
@@ -37,34 +16,12 @@ public class DataJobsTests : GameTest
 		return phone;
 	}
 
-	static MainUIControl BuildMenu()
-	{
-		DataConfigs.MainUIID = 1;
-		MainUIControl menu = Build<MainUIControl>("UI Root", m =>
-		{
-			m.Label_Gold_Count = Add<UILabel>("Gold");
-			m.Store_Window_BuyGold = Go("BuyGold", false);
-			m.Store_Window_BuyPlane_List = Go("PlaneList", false);
-			m.Store_Window_BuyProp_List = Go("PropList", false);
-			m.Button_CloseGoldWindow = Go("CloseGold");
-			m.FirstWindow = Go("FirstWindow", false);
-			m.VersionLabel = Add<UILabel>("Version");
-			m.HideBuyPlane = Go("HideBuyPlane");
-			m.Confirm_Window = Go("Confirm", false);
-			m.NotEnough_Gold_Window = Go("NotEnough", false);
-			m.BackgroundMusicClip = new AudioClip("bgm_menu", 60f);
-		});
-		EngineHost.Step();
-		return menu;
-	}
-
 	// A behaviour's exception is logged by the engine, as Unity does; none may happen here.
 	static void NoExceptions()
 	{
 		Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Exception"));
 	}
 
-	static int Gold { get { return DataManager.GetInstance().Value_Gold_Count; } set { DataManager.GetInstance().Value_Gold_Count = value; } }
 	#endregion
 
 	[Fact]
@@ -125,7 +82,7 @@ public class DataJobsTests : GameTest
 	public void WelcomeGift_OnceOnANewSave()
 	{
 		Boot();
-		MainUIControl menu = BuildMenu();
+		MainUIControl menu = StartMenu();
 		Assert.True(menu.FirstWindow.activeSelf);
 
 		menu.FirstInGame();
@@ -135,49 +92,8 @@ public class DataJobsTests : GameTest
 		Assert.Equal(2, DataManager.Shield);
 		Assert.Equal(2, DataManager.HealthPots);
 
-		Assert.False(BuildMenu().FirstWindow.activeSelf);
+		Assert.False(StartMenu().FirstWindow.activeSelf);
 		NoExceptions();
-	}
-
-	static HangarControl BuildHangar()
-	{
-		ViewUIControl view = Build<ViewUIControl>("ViewUI", v =>
-		{
-			v.PlaneName = Add<UILabel>("PlaneName");
-			v.zhixiandanliaoji = Go("l1", false);
-			v.sandanliaoji = Go("l2", false);
-			v.zhijiguangliaoji = Go("l3", false);
-			v.wanjiguangliaoji = Go("l4", false);
-		}, false);
-		return Build<HangarControl>("Hangar", h =>
-		{
-			h.ViewUI = h.ViewControl = view;
-			h.ViewPlanes = new GameObject[] { Go("p0"), Go("p1"), Go("p2"), Go("p3") };
-			h.Describes = new GameObject[] { Go("d1"), Go("d2"), Go("d3") };
-			h.PlaneLevel = Add<UISprite>("Badge");
-			h.AttackLevelIcon = Add<UISprite>("Attack");
-			h.AttackBackground = Add<UISprite>("AttackBg");
-			h.BloodLevelIcon = Add<UISprite>("Blood");
-			h.BloodBackground = Add<UISprite>("BloodBg");
-			h.ButtonEquiePlane = Go("Equip");
-			h.ButtonEquiedPlane = Add<HangerButtonInfo>("Equipped");
-			h.BuyPlaneButton = Go("BuyPlane");
-			h.PlaneCostLabel = Add<UILabel>("PlaneCost");
-			h.StrengthenButton = Go("Strengthen");
-			h.MaxStrengthenButton = Go("Max");
-			h.NoStrengthenButtonParent = Go("NoStrengthen");
-			h.NoStrenthenButton = Go("NoStrengthenButton");
-			h.NoStrengthenButtonSprite = Add<UISprite>("NoStrengthenSprite");
-			h.ConfirmBuyPlaneWindow = Go("ConfirmBuyPlane", false);
-			h.GoldWindow = Go("GoldWindow", false);
-			h.PopBuyPlaneButton = Go("PopBuyPlane");
-			h.StrenthenCostGold = Add<UILabel>("Cost");
-			h.StrenthenCostGoldNotEnough = Add<UILabel>("CostShort");
-			h.PropertyLabel = Add<UILabel>("Property");
-			h.AmountLabel = Add<UILabel>("Amount");
-			h.PercentLabel = Add<UILabel>("Percent");
-			h.DurationLabel = Add<UILabel>("Duration");
-		});
 	}
 
 	[Fact]
@@ -279,7 +195,7 @@ public class DataJobsTests : GameTest
 	public void Store_BuyAfterConfirmAndRefuseWhenShort()
 	{
 		Boot();
-		MainUIControl menu = BuildMenu();
+		MainUIControl menu = StartMenu();
 		Gold = 3000;
 		UIButtonPayEvent pay = Build<UIButtonPayEvent>("BuyBomb", b =>
 		{
@@ -319,7 +235,7 @@ public class DataJobsTests : GameTest
 	public void Settings_SwitchesApplyAndClearDataRestoresDefaults()
 	{
 		Boot();
-		MainUIControl menu = BuildMenu();
+		MainUIControl menu = StartMenu();
 		AudioSource music = GameObject.FindGameObjectWithTag("sounds").GetComponent<AudioSource>();
 		Assert.True(music.isPlaying);
 		Assert.Equal(1f, NGUITools.soundVolume);

@@ -6,104 +6,13 @@ using System.Threading;
 using Device;
 using UnityEngine;
 using Xunit;
+using static MenuScene;
 
 // Jobs 7, 9, 13, 14, 30, 32, 33, 35, 36: carrier billing, pending purchases, revive, the result
 // window, the score server and the loading screen, through the game's own classes.
 public class MenuTests : GameTest
 {
 	#region scene building
-	static GameObject Go(string name, bool active = true)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(active);
-		return go;
-	}
-
-	static T Add<T>(string name, bool active = true) where T : Component
-	{
-		return Go(name, active).AddComponent<T>();
-	}
-
-	// Inspector fields are set before Awake/OnEnable, as a scene would have them.
-	static T Build<T>(string name, Action<T> set) where T : Component
-	{
-		GameObject go = Go(name, false);
-		T c = go.AddComponent<T>();
-		set(c);
-		go.SetActive(true);
-		return c;
-	}
-
-	// A saved game on a phone whose carrier answers unpaid; PluginsManager receives its answers.
-	static PhoneActivity Phone()
-	{
-		PhoneActivity phone = new PhoneActivity();
-		EngineHost.AndroidActivity = phone;
-		DataManager.InitData();
-		Add<PluginsManager>("PluginsManager");
-		return phone;
-	}
-
-	static MainUIControl BuildMenu()
-	{
-		DataConfigs.MainUIID = 1;
-		return Build<MainUIControl>("UI Root", m =>
-		{
-			m.Label_Gold_Count = Add<UILabel>("Gold");
-			m.Store_Window_BuyGold = Go("BuyGold", false);
-			m.Store_Window_BuyPlane_List = Go("PlaneList", false);
-			m.Store_Window_BuyProp_List = Go("PropList");
-			m.Button_CloseGoldWindow = Go("CloseGold");
-			m.FirstWindow = Go("FirstWindow", false);
-			m.VersionLabel = Add<UILabel>("Version");
-			m.HideBuyPlane = Go("HideBuyPlane");
-			m.UnlockPlaneSuccessWindow = Go("UnlockPlaneSuccess", false);
-			m.PlaneDescribe = Add<UILabel>("Describe");
-			m.PlaneProperty = Add<UILabel>("Property");
-			m.PlaneMaxLevel = Add<UILabel>("MaxLevel");
-		});
-	}
-
-	static HangarControl BuildHangar()
-	{
-		ViewUIControl view = Build<ViewUIControl>("ViewUI", v =>
-		{
-			v.gameObject.SetActive(false);
-			v.PlaneName = Add<UILabel>("PlaneName");
-		});
-		GameObject buyPlane = Go("BuyPlane");
-		Add<AdroidBuyProps>("Pay").transform.parent = buyPlane.transform;
-		return Build<HangarControl>("Hangar", h =>
-		{
-			h.ViewUI = h.ViewControl = view;
-			h.ViewPlanes = new GameObject[] { Go("p0"), Go("p1"), Go("p2"), Go("p3") };
-			h.Describes = new GameObject[] { Go("d1"), Go("d2"), Go("d3") };
-			h.PlaneLevel = Add<UISprite>("Badge");
-			h.AttackLevelIcon = Add<UISprite>("Attack");
-			h.AttackBackground = Add<UISprite>("AttackBg");
-			h.BloodLevelIcon = Add<UISprite>("Blood");
-			h.BloodBackground = Add<UISprite>("BloodBg");
-			h.ButtonEquiePlane = Go("Equip");
-			h.ButtonEquiedPlane = Add<HangerButtonInfo>("Equipped");
-			h.BuyPlaneButton = buyPlane;
-			h.PlaneCostLabel = Add<UILabel>("PlaneCost");
-			h.StrengthenButton = Go("Strengthen");
-			h.MaxStrengthenButton = Go("Max");
-			h.NoStrengthenButtonParent = Go("NoStrengthen");
-			h.NoStrenthenButton = Go("NoStrengthenButton");
-			h.NoStrengthenButtonSprite = Add<UISprite>("NoStrengthenSprite");
-			h.ConfirmBuyPlaneWindow = Go("ConfirmBuyPlane", false);
-			h.GoldWindow = Go("GoldWindow", false);
-			h.PopBuyPlaneButton = Go("PopBuyPlane");
-			h.StrenthenCostGold = Add<UILabel>("Cost");
-			h.StrenthenCostGoldNotEnough = Add<UILabel>("CostShort");
-			h.PropertyLabel = Add<UILabel>("Property");
-			h.AmountLabel = Add<UILabel>("Amount");
-			h.PercentLabel = Add<UILabel>("Percent");
-			h.DurationLabel = Add<UILabel>("Duration");
-		});
-	}
-
 	// A carrier buy button of the given product.
 	static AdroidBuyProps PayButton(AdroidBuyProps.BuyType type)
 	{
@@ -129,8 +38,6 @@ public class MenuTests : GameTest
 		}
 		Assert.True(done());
 	}
-
-	static int Gold { get { return DataManager.GetInstance().Value_Gold_Count; } set { DataManager.GetInstance().Value_Gold_Count = value; } }
 
 	// A level whose score window carries ShowScoreItems and whose fail window is the strengthen tip.
 	static LevelScene Level()
@@ -248,15 +155,7 @@ public class MenuTests : GameTest
 	{
 		PhoneActivity phone = Phone();
 		MainUIControl menu = BuildMenu();
-		Build<AttributeItems>("PrepareWindow", a =>
-		{
-			a.PropsItem3 = Go("Item3");
-			a.PropsItem4 = Go("Item4");
-			a.m_BoomCountLabel = new UILabel[] { Add<UILabel>("Booms") };
-			a.m_HealthPotsCountLabel = new UILabel[0];
-			a.m_ShieldCountLabel = new UILabel[0];
-			a.ShowButtons = a.hideButtons = new GameObject[0];
-		});
+		BuildPrepareWindow(true);
 		SendBuyFunction buyBooms = Add<SendBuyFunction>("BuyBooms");
 		buyBooms.RegistType = SendBuyFunction.Type.BuyBoom;
 		Add<CallBuyEventFunction>("GoldWindow");
@@ -337,22 +236,7 @@ public class MenuTests : GameTest
 		Assert.Equal((int)DifficultyType.Easy, server.Scores[0].difficulty);
 
 		// The level map shows level 2 open and level 3 locked.
-		UpdateCurrentLevelButton map = Build<UpdateCurrentLevelButton>("LevelMap", m =>
-		{
-			m.StartItem_Window = Go("StartItem");
-			m.LockSprites = new GameObject[10];
-			m.PlaySprites = new GameObject[10];
-			m.LevelSprites = new GameObject[10];
-			for (int i = 0; i < 10; i++)
-			{
-				m.LockSprites[i] = Go("Lock" + i);
-				m.PlaySprites[i] = Go("Play" + i);
-				m.LevelSprites[i] = Go("Level" + i);
-				StartLoadLevel card = Add<StartLoadLevel>("Card" + i);
-				card.DiifficultyObjects = new GameObject[] { Go("Easy"), Go("Normal") };
-				m.list.Add(card.transform);
-			}
-		});
+		UpdateCurrentLevelButton map = BuildLevelMap();
 		Assert.True(map.list[1].GetComponent<StartLoadLevel>().CanLoad);
 		Assert.False(map.LockSprites[1].activeSelf);
 		Assert.False(map.list[2].GetComponent<StartLoadLevel>().CanLoad);
