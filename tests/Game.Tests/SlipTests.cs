@@ -2,69 +2,23 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static MenuScene;
 
 // Issue 9: each plain slip, through the job it spoiled.
 public class SlipTests : GameTest
 {
-	static GameObject Go(string name, bool active = true)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(active);
-		return go;
-	}
-
-	// Inspector fields are set before Awake/OnEnable, as a scene would have them.
-	static T Build<T>(string name, Action<T> set) where T : Component
-	{
-		GameObject go = Go(name, false);
-		T c = go.AddComponent<T>();
-		set(c);
-		go.SetActive(true);
-		return c;
-	}
-
-	// A saved game and the menu with its store windows.
+	// A saved game and the menu after its first frame.
 	static MainUIControl Menu()
 	{
-		EngineHost.AndroidActivity = new Device.PhoneActivity();
-		DataManager.InitData();
-		DataConfigs.MainUIID = 1;
-		MainUIControl menu = Build<MainUIControl>("UI Root", m =>
-		{
-			m.Label_Gold_Count = Go("Gold").AddComponent<UILabel>();
-			m.Store_Window_BuyGold = Go("BuyGold", false);
-			m.Store_Window_BuyPlane_List = Go("PlaneList", false);
-			m.Store_Window_BuyProp_List = Go("PropList");
-			m.Button_CloseGoldWindow = Go("CloseGold");
-			m.FirstWindow = Go("FirstWindow", false);
-			m.VersionLabel = Go("Version").AddComponent<UILabel>();
-			m.HideBuyPlane = Go("HideBuyPlane");
-		});
-		EngineHost.Step();
-		return menu;
+		Phone();
+		return StartMenu();
 	}
-
-	// The prepare window, which holds the one-run items.
-	static AttributeItems PrepareWindow()
-	{
-		return Build<AttributeItems>("PrepareWindow", a =>
-		{
-			a.PropsItem3 = Go("Item3");
-			a.PropsItem4 = Go("Item4");
-			a.m_BoomCountLabel = new UILabel[0];
-			a.m_HealthPotsCountLabel = new UILabel[0];
-			a.m_ShieldCountLabel = new UILabel[0];
-			a.ShowButtons = a.hideButtons = new GameObject[0];
-		});
-	}
-
-	static int Gold { get { return DataManager.GetInstance().Value_Gold_Count; } set { DataManager.GetInstance().Value_Gold_Count = value; } }
 
 	[Fact]
 	public void Satellite_BoughtInThePrepareWindow_IsOnForTheRun()
 	{
 		Menu();
-		AttributeItems items = PrepareWindow();
+		AttributeItems items = BuildPrepareWindow(true);
 		items.BuyWeiXing();
 		items.StartGame();
 		Assert.True(DataConfigs.WeiXingAttribute);
@@ -128,7 +82,7 @@ public class SlipTests : GameTest
 	public void AutoBomb_FromTheStore_TakesItsPrice()
 	{
 		Menu();
-		PrepareWindow();
+		BuildPrepareWindow(true);
 		Go("GoldWindow").AddComponent<CallBuyEventFunction>();
 		SendBuyFunction buy = Go("BuyAutoBomb").AddComponent<SendBuyFunction>();
 		buy.RegistType = SendBuyFunction.Type.BuyAutoBoom;
