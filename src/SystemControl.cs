@@ -120,7 +120,7 @@ public class SystemControl : MonoBehaviour {
     {
         if(Player==null)
         {
-            // The saved plane choice is cast to CarEdition and mapped to a prefab index.
+            // The saved plane choice is cast to PlayerData.PlaneType and mapped to a prefab index.
             // PlayerModel must hold 4 entries in the Yellow, Green, Purple, Blue order that
             // SelectAModel uses.
             PlayerData.PlaneType GOCarEdition = (PlayerData.PlaneType)PlayerData.GetCurrentPlayerPlane();

@@ -1,7 +1,12 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Job 38: the visual behaviours that need only the engine, run through the engine loop.
+// Job 38: the visual-effect, animation and layout behaviours, run through the engine loop (the
+// ones needing project code in a level scene).
 public class EffectTests : GameTest
 {
 	static void Near(float expected, float actual, float tolerance = 0.05f)
@@ -81,5 +86,435 @@ public class EffectTests : GameTest
 		start.angleMax = new Vector3(0f, 60f, 0f);
 		go.SetActive(true);
 		Assert.InRange(go.transform.eulerAngles.y, 29.9f, 60.1f);
+	}
+
+	static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.05f)
+	{
+		Assert.True((expected - actual).magnitude <= tolerance, "expected " + expected + ", got " + actual);
+	}
+
+	static void RunUntil(Func<bool> done, float limit = 15f)
+	{
+		for (float t = 0f; !done(); t += 1f / 30f)
+		{
+			Assert.True(t < limit, "timed out");
+			EngineHost.Step();
+		}
+	}
+
+	// The material stand-in keeps texture offsets and scales with no getter (src never reads them).
+	static Vector2 Tex(Material m, string table = "m_Offsets")
+	{
+		var values = (Dictionary<string, Vector2>)typeof(Material).GetField(table, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m);
+		return values["_MainTex"];
+	}
+
+	[Fact]
+	public void AnimationSpeed_SlowsItsClip()
+	{
+		var go = new GameObject("boss");
+		Animation anim = go.AddComponent<Animation>();
+		anim.AddClip("fly", 1f);
+		var speed = go.AddComponent<AnimationSpeed>();
+		speed.aniName = "fly";
+		speed.speed = 0.5f;
+		EngineHost.Step();
+		anim.Play("fly");
+		EngineHost.Run(1.5f);
+		Assert.True(anim.IsPlaying("fly"));
+		EngineHost.Run(0.6f);
+		Assert.False(anim.IsPlaying("fly"));
+	}
+
+	[Fact]
+	public void AniSprites_PlaysTheSheetOnceThenDestroysItself()
+	{
+		var go = new GameObject("sheet");
+		go.AddComponent<Renderer>();
+		var sheet = go.AddComponent<aniSprites>();
+		sheet._uvTieX = 4;
+		sheet._fps = 10;
+		sheet.isloop = false;
+		sheet.playTimes = 1;
+		EngineHost.Step();
+		Material m = go.renderer.material;
+		Assert.Equal(new Vector2(0.25f, 1f), Tex(m, "m_Scales"));
+		var tiles = new List<float> { Tex(m).x };
+		while (go != null && tiles.Count < 10)
+		{
+			EngineHost.Step();
+			if (Tex(m).x != tiles[tiles.Count - 1])
+				tiles.Add(Tex(m).x);
+		}
+		Assert.Equal(new[] { 0f, 0.25f, 0.5f, 0.75f }, tiles);
+		Assert.True(go == null);
+		Assert.InRange(Time.timeSinceLevelLoad, 0.29f, 0.4f);
+	}
+
+	[Fact]
+	public void SmoothUVAni_ScrollsTheTextureBackwards()
+	{
+		var go = new GameObject("river");
+		go.AddComponent<Renderer>();
+		var uv = go.AddComponent<smoothUVAni>();
+		uv.speed = 0.5f;
+		uv.changeDirection = true;
+		EngineHost.Run(1f);
+		Assert.Equal(Vector2.one, Tex(go.renderer.material, "m_Scales"));
+		Near(-0.5f, Tex(go.renderer.material).y, 0.01f);
+	}
+
+	[Fact]
+	public void RendererQueue_SetsTheDrawOrderOfTheSharedMaterial()
+	{
+		var shared = new Material();
+		var other = new GameObject("other").AddComponent<Renderer>();
+		other.sharedMaterial = shared;
+		var go = new GameObject("fx");
+		go.SetActive(false);
+		go.AddComponent<Renderer>().sharedMaterial = shared;
+		go.AddComponent<RendererQueue>().m_RenderQueue = 3100;
+		go.SetActive(true);
+		Assert.Equal(3100, other.sharedMaterial.renderQueue);
+	}
+
+	[Fact]
+	public void ArrowBoss_HidesAtOnceThenFlickersWhenShownAndHidesAgain()
+	{
+		var go = new GameObject("arrow");
+		go.AddComponent<Renderer>();
+		var arrow = go.AddComponent<ArrowBoss>();
+		Assert.Same(arrow, ArrowBoss.Instance);
+		Assert.False(go.activeSelf);
+		arrow.FlickerTime = 1f;
+		go.SetActive(true);
+		float low = 1f, high = 0f;
+		for (int i = 0; i < 27; i++)
+		{
+			EngineHost.Step();
+			low = Mathf.Min(low, go.renderer.material.color.a);
+			high = Mathf.Max(high, go.renderer.material.color.a);
+		}
+		Near(80f / 255f, low, 0.01f);
+		Near(225f / 255f, high, 0.01f);
+		EngineHost.Run(0.2f);
+		Assert.False(go.activeSelf);
+	}
+
+	[Fact]
+	public void BossTip01_ShowsTheTilesAndShiftsTheirTextures()
+	{
+		var tips = new GameObject[4];
+		for (int i = 0; i < tips.Length; i++)
+		{
+			tips[i] = new GameObject("tip" + i);
+			tips[i].AddComponent<Renderer>();
+		}
+		Texture a = new Texture(), b = new Texture();
+		var strip = new GameObject("strip").AddComponent<Boss_Tip_01>();
+		strip.tips = tips;
+		strip.intervaltime = 0.5f;
+		strip.inervalnum = 2;
+		strip.texture_01 = a;
+		strip.texture_02 = b;
+		Func<Texture[]> textures = () => tips.Select(t => t.renderer.material.mainTexture).ToArray();
+		EngineHost.Step();
+		Assert.Equal(new[] { a, b, a, b }, textures());
+		Assert.All(tips, t => Assert.False(t.activeSelf));
+		strip.eneble = true;
+		EngineHost.Run(0.6f);
+		Assert.All(tips, t => Assert.True(t.activeSelf));
+		Assert.Equal(new[] { b, a, b, a }, textures());
+	}
+
+	[Fact]
+	public void FlameThrower_AimsTheEmitterAlongItsFacing()
+	{
+		var go = new GameObject("flame");
+		ParticleEmitter emitter = go.AddComponent<ParticleEmitter>();
+		go.AddComponent<FlameThrower>().mBeeLineSpeed = 10f;
+		go.transform.eulerAngles = new Vector3(0f, 90f, 0f);
+		EngineHost.Step();
+		Near(new Vector3(10f, 0f, 0f), emitter.worldVelocity);
+		go.transform.eulerAngles = new Vector3(30f, 0f, 0f);
+		EngineHost.Step();
+		Near(new Vector3(0f, -5f, 8.66f), emitter.worldVelocity);
+	}
+
+	[Fact]
+	public void GetFather_BoomExpand_HeightBtweenPoints_KeepToTheirAnchor()
+	{
+		var anchor = new GameObject("anchor");
+		var fx = new GameObject("fx");
+		fx.SetActive(false);
+		fx.AddComponent<GetFather>().father = anchor;
+		fx.SetActive(true);
+		Assert.Same(anchor.transform, fx.transform.parent);
+
+		var boom = new GameObject("boom").AddComponent<BoomExpand>();
+		boom.father = anchor;
+		boom.Distance = 4f;
+		var bar = new GameObject("bar");
+		bar.transform.position = new Vector3(5f, 0f, 0f);
+		var follow = bar.AddComponent<HeightBtweenPoints>();
+		follow.TopPoint = anchor.transform;
+		follow.bottom = true;
+		EngineHost.Step();
+		anchor.transform.position = new Vector3(-2f, 6f, 10f);
+		EngineHost.Step();
+		Near(new Vector3(-2f, 6f, 6f), boom.transform.position);
+		Near(new Vector3(5f, 6f, 0f), bar.transform.position);
+	}
+
+	[Fact]
+	public void CameraControlRobin_And_PlayerLaserSpring_MoveSteadily()
+	{
+		var cam = new GameObject("cam").AddComponent<CameraControlRobin>();
+		cam.transform.position = new Vector3(0f, 60f, 0f);
+		cam.positionZ = -20f;
+		cam.speed = 5f;
+		var laser = new GameObject("laser").AddComponent<PlayerLaserSpring>();
+		laser.angleSpeed = 90f;
+		EngineHost.Run(1f);
+		Near(new Vector3(0f, 60f, -15f), cam.transform.position, 0.2f);
+		Near(90f, laser.transform.localEulerAngles.y, 1f);
+	}
+
+	[Fact]
+	public void RotateAroundAnimation_SwingsForthThenBack()
+	{
+		var go = new GameObject("orbit");
+		go.transform.position = new Vector3(1f, 0f, 0f);
+		var swing = go.AddComponent<RotateAroundAnimation>();
+		swing.RotateAxis = Vector3.up;
+		swing.speed = 90f;
+		swing.time = 3f;
+		EngineHost.Run(1f);	// the first pass starts 2 s in: one second forward
+		Near(new Vector3(0f, 0f, -1f), go.transform.position, 0.1f);
+		EngineHost.Run(2f);
+		Near(new Vector3(0f, 0f, 1f), go.transform.position, 0.15f);
+	}
+
+	[Fact]
+	public void SetPositionAndRotation_OffsetsOneRandomGroupAtAwake()
+	{
+		var a = new GameObject("a");
+		var b = new GameObject("b");
+		a.transform.position = new Vector3(1f, 0f, 0f);
+		b.transform.position = new Vector3(-1f, 0f, 0f);
+		var shell = new GameObject("shell");
+		shell.SetActive(false);
+		var set = shell.AddComponent<SetPositionAndRotation>();
+		foreach (GameObject body in new[] { a, b })
+		{
+			var group = new BodysForRandom();
+			group.bodys.Add(new BodyStatusScrap { mBody = body, position = new Vector3(0f, 0f, 2f), rotation = new Vector3(0f, 45f, 0f) });
+			set.RandomStatus.Add(group);
+		}
+		shell.SetActive(true);
+		GameObject moved = a.transform.position.z > 1f ? a : b, still = moved == a ? b : a;
+		Near(new Vector3(moved == a ? 1f : -1f, 0f, 2f), moved.transform.position);
+		Near(45f, moved.transform.eulerAngles.y, 0.1f);
+		Assert.Equal(0f, still.transform.position.z);
+		Assert.Equal(0f, still.transform.eulerAngles.y);
+	}
+
+	[Fact]
+	public void ModelUIAnchor_And_WarningSpriteStretch_FitTheScreen()
+	{
+		EngineHost.SetScreen(960, 1600);
+		var model = new GameObject("model");
+		model.transform.localScale = new Vector3(1f, 2f, 1f);
+		model.AddComponent<ModelUIAnchor>().suitableUI_width = 480f;
+		var warning = new GameObject("warning").AddComponent<WarningSpriteStretch>();
+		EngineHost.Step();
+		Near(new Vector3(2f, 4f, 2f), model.transform.localScale, 0.001f);
+		Near(new Vector3(1.07f, 1f, 1f), warning.transform.localScale, 0.001f);
+	}
+
+	[Fact]
+	public void ParticleEmit_SpawnsItsSmokeFromThePool_TimeToSpoolReturnsIt()
+	{
+		var prefabs = new GameObject("Prefabs");
+		prefabs.SetActive(false);
+		var smoke = LevelScene.Part<ParticleSystem>("Smoke", prefabs);
+		var life = smoke.gameObject.AddComponent<TimeToSpool>();
+		life.lifeTime = 1f;
+		life.toSpool = true;
+		var rocketPrefab = LevelScene.Part<ParticleEmit>("Rocket", prefabs);
+		rocketPrefab.sfx = smoke;
+		rocketPrefab.AddPosition = new Vector3(0f, 0f, -1f);
+
+		GameObject rocket = SystemControl.GetObject(rocketPrefab.gameObject, new Vector3(2f, 0f, 0f), Quaternion.identity);
+		ParticleEmit emit = rocket.GetComponent<ParticleEmit>();
+		emit.CreatYanwu();
+		ParticleSystem fx = emit.sfxObject;
+		Assert.True(SystemControl.GamePool.IsSpawned(fx.transform));
+		rocket.transform.position = new Vector3(2f, 0f, 5f);
+		EngineHost.Step();
+		Near(new Vector3(2f, 0f, 4f), fx.transform.position);
+
+		fx.loop = false;	// as SystemControl does when the rocket dies
+		fx.transform.localScale = new Vector3(3f, 3f, 3f);
+		EngineHost.Run(1f);
+		Assert.False(fx.gameObject.activeSelf);
+		Assert.False(SystemControl.GamePool.IsSpawned(fx.transform));
+
+		emit.CreatYanwu();
+		Assert.Same(fx, emit.sfxObject);
+		Assert.True(fx.gameObject.activeSelf);
+		Assert.True(fx.loop);
+		Assert.Equal(Vector3.one, fx.transform.localScale);
+		EngineHost.Run(1.1f);
+		Assert.False(fx.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void EnemyCaption_TweenEventAbout_And_ComboCounter_DrawComb()
+	{
+		LevelScene s = LevelScene.Load("Level_01_Easy", scene => DataConfigs.maxLianji = 0);
+		s.Enter();
+		TriggerPoint point = s.AddEnemies(new Vector3(0f, 0f, 15f));
+		point.about = "Here they come";
+		point.aboutScale = new Vector3(2f, 2f, 2f);
+		point.ShowTime = 1.5f;
+		RunUntil(() => s.System.Enemys.Count == 1);
+		TweenEventAbout caption = s.UI.panel.GetComponentInChildren<TweenEventAbout>();
+		Assert.Equal("Here they come", caption.label.text);
+		Assert.Equal(new Vector3(2f, 2f, 2f), caption.transform.localScale);
+		TweenAlpha fade = caption.GetComponent<TweenAlpha>();
+		Assert.Equal(1.5f, fade.duration);
+		Assert.True(fade.enabled);
+
+		// The kill counts a combo of 1, which stays hidden; nine more reach 10 and carry a digit.
+		DrawComb comb = s.UI.m_DrawComb;
+		RunUntil(() => s.System.Enemys.Count == 0);
+		Assert.Equal(1, comb.m_DrawNum);
+		Assert.Equal(0f, comb.m_Panel.alpha);
+		for (int i = 0; i < 9; i++)
+			GameUIControl.DrawScoreMultipleLabel(100, Vector3.zero, Color.white, false);
+		Func<UISprite[]> digits = () => comb.GetComponentsInChildren<UISprite>().Where(d => d != comb.m_MiaoShaSprite)
+			.OrderByDescending(d => d.transform.localPosition.x).ToArray();
+		UISprite[] shown = digits();
+		Assert.Equal(new[] { "0", "1" }, shown.Select(d => d.spriteName));
+		Assert.Equal(shown[0].transform.localPosition.x - shown[0].width, shown[1].transform.localPosition.x);
+		Assert.Equal(1f, comb.m_Panel.alpha);
+		Assert.Equal(10, DataConfigs.maxLianji);
+		Assert.Equal("susha", comb.m_MiaoShaSprite.spriteName);
+
+		GameUIControl.DrawScoreMultipleLabel(0, Vector3.zero, Color.white, false);
+		Assert.Empty(digits());
+		Assert.Equal(0f, comb.m_Panel.alpha);
+		Assert.Equal(10, DataConfigs.maxLianji);
+	}
+
+	[Fact]
+	public void RedWarningManager_PulsesWhileThePlayerIsLow()
+	{
+		RedWarningManager red = null;
+		LevelScene s = LevelScene.Load("Level_01_Easy", scene =>
+		{
+			red = LevelScene.Part<RedWarningManager>("RedWarning", scene.UI.gameObject);
+			red.RedWarnings = new[] { LevelScene.Part<UISprite>("Left", red.gameObject), LevelScene.Part<UISprite>("Right", red.gameObject) };
+			red.PlayerHpValueThreshold = 50f;
+		});
+		s.Enter();
+		UISprite left = red.RedWarnings[0];
+		Assert.False(left.gameObject.activeSelf);
+		s.PlayerControl.HealthPoint = 40f;
+		float peak = 0f;
+		for (int i = 0; i < 30; i++)
+		{
+			EngineHost.Step();
+			peak = Mathf.Max(peak, left.color.a);
+		}
+		Assert.All(red.RedWarnings, w => Assert.True(w.gameObject.activeSelf));
+		Assert.Equal(1f, peak);
+		Assert.InRange(left.color.a, 0.01f, 0.99f);
+		Assert.Equal(left.color.a, red.RedWarnings[1].color.a);
+		s.PlayerControl.HealthPoint = s.PlayerControl.PlayerMaxHp;
+		EngineHost.Step();
+		Assert.All(red.RedWarnings, w => Assert.False(w.gameObject.activeSelf));
+	}
+
+	[Fact]
+	public void ScaleForScreen_EnlargesItsBodiesStopsThePlayerAndUndoesPauses()
+	{
+		LevelScene s = LevelScene.Load("Level_01_Easy", scene => EngineHost.SetScreen(720, 1200));
+		s.Enter();
+		InputControl input = s.Player.GetComponent<InputControl>();
+		Assert.True(input.canMove);
+		var body = new GameObject("body");
+		body.transform.localScale = new Vector3(1f, 2f, 1f);
+		var fit = LevelScene.Part<ScaleForScreen>("Guide", s.UI.gameObject);
+		fit.scaleBody.Add(body);
+		fit.scaleX = fit.scaleY = true;
+		EngineHost.Step();
+		Near(new Vector3(1.5f, 3f, 1f), body.transform.localScale, 0.001f);
+		Assert.False(input.canMove);
+
+		s.UI.GamePause();
+		Assert.Equal(0f, Time.timeScale);
+		EngineHost.Step();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(s.UI.PauseUI.activeSelf);
+		Assert.True(input.canMove);
+	}
+
+	[Fact]
+	public void SmoothFollow_SweepsInBehindThePlayerThenHandsOverToTheSceneCamera()
+	{
+		SmoothFollow follow = null;
+		GameObject intro = null;
+		LevelScene s = LevelScene.Load("Level_01_Easy", scene =>
+		{
+			scene.System.animation["enter"].speed = 0.05f;	// the level's fly-in outlasts the sweep
+			scene.SceneCameraPrefab.transform.eulerAngles = new Vector3(60f, 0f, 0f);
+			GameObject p = scene.PlayerPrefab;
+			p.AddComponent<NcCurveAnimation>();
+			p.AddComponent<NcCurveAnimation>();
+			PlayerControl pc = p.GetComponent<PlayerControl>();
+			pc.smokes = new[] { LevelScene.Part<TrailRenderer>("Smoke", p) };
+			pc.flaringback_big = new[] { LevelScene.Part<ParticleEmitter>("FlareBig", p) };
+			pc.flaringback_small = new[] { LevelScene.Part<ParticleEmitter>("FlareSmall", p) };
+			intro = LevelScene.Part("EnterScence", scene.Root);
+			follow = LevelScene.Part<SmoothFollow>("IntroCamera", scene.Root);
+			follow.EnterScence = intro;
+			follow.distance = 20f;
+			follow.finaldistance = 10f;
+			follow.height = 2f;
+			follow.finalheight = 70f;
+			follow.heightDamping = 2f;
+			follow.rotationDamping = 2f;
+		});
+		EngineHost.Step();
+		Camera sceneCam = s.System.CameraScence;
+		PlayerControl player = s.PlayerControl;
+		Assert.Equal(new Vector3(0f, 8f, -215f), follow.transform.position);
+		Assert.False(sceneCam.gameObject.activeSelf);
+		Assert.Equal(3f, player.flaringback_big[0].minSize);
+		Assert.Equal(-1.5f, player.flaringback_small[0].localVelocity.z);
+
+		EngineHost.Run(2f);
+		Assert.Same(player.transform, follow.transform.parent);
+		Vector3 toPlayer = player.transform.position - follow.transform.position;
+		Near(toPlayer.normalized, follow.transform.forward, 0.01f);
+
+		RunUntil(() => !follow.enabled);
+		Assert.Equal(GameState.EnterScence, s.System.CurrentState);
+		Near(sceneCam.transform.position, follow.transform.position);
+		Vector3 onScreen = sceneCam.WorldToScreenPoint(player.transform.position);
+		Near(new Vector3(LevelScene.Width / 2, LevelScene.Height / 3, onScreen.z), onScreen, 1f);
+		Assert.True(sceneCam.gameObject.activeSelf);
+		Assert.Equal(106752, sceneCam.cullingMask);
+		Assert.Equal(28161, s.MainCamera.cullingMask);
+		Assert.Equal(CameraClearFlags.Depth, s.MainCamera.clearFlags);
+		Assert.Equal(1.5f, player.flaringback_big[0].minSize);
+		Assert.Equal(-0.5f, player.flaringback_small[0].localVelocity.z);
+		Assert.Equal(CameraState.Entace, sceneCam.GetComponent<CameraControl>().CurrentState);
+		EngineHost.Step();
+		Assert.True(intro == null);
+		EngineHost.Run(1.6f);
+		Assert.Equal(0f, player.smokes[0].time, 2);
 	}
 }
