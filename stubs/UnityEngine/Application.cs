@@ -9,13 +9,9 @@ namespace UnityEngine
 
 		public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
 
-		public static bool isPlaying { get { return true; } }
-
 		public static int loadedLevel { get { return s_Level; } }
 
 		public static string loadedLevelName { get { return s_Level < 0 ? "" : Engine.Scenes[s_Level].Name; } }
-
-		public static bool isLoadingLevel { get { return Engine.PendingLoad != null; } }
 
 		public static void LoadLevel(int index) { Engine.QueueLoad(index, false); }
 
@@ -40,7 +36,5 @@ namespace UnityEngine
 		public float progress { get; internal set; }
 
 		public bool allowSceneActivation { get; set; } = true;
-
-		public int priority { get; set; }
 	}
 }

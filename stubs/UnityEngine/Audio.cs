@@ -54,15 +54,10 @@ namespace UnityEngine
 			m_Playing = false;
 			m_Paused = false;
 		}
-
-		// A one-shot sound does not change the source's own play state.
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 
 	public class AudioListener : Behaviour
 	{
 		public static bool pause;
-		public static float volume = 1f;
 	}
 }

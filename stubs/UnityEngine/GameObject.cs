@@ -88,13 +88,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_Components)
-				if (!c.m_Destroyed && c.GetType().Name == type) return c;
-			return null;
-		}
-
 		public T[] GetComponents<T>() where T : class
 		{
 			var list = new List<T>();
@@ -151,12 +144,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (MonoBehaviour mb in GetComponentsInChildren<MonoBehaviour>())
-				Engine.Call(mb, methodName, value, true);
-		}
-
 		public static GameObject Find(string name)
 		{
 			foreach (GameObject go in Engine.Objects())
@@ -164,21 +151,11 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-
-		public static GameObject FindWithTag(string tag)
+		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			foreach (GameObject go in Engine.Objects())
 				if (go.tag == tag && go.activeInHierarchy) return go;
 			return null;
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			var list = new List<GameObject>();
-			foreach (GameObject go in Engine.Objects())
-				if (go.tag == tag && go.activeInHierarchy) list.Add(go);
-			return list.ToArray();
 		}
 	}
 }

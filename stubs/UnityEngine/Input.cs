@@ -16,13 +16,7 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get; internal set; }
 
-		public static int touchCount { get { return s_Mouse ? 1 : 0; } }
-
-		public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
-
 		public static bool GetKeyDown(KeyCode key) { return s_Keys.Contains(key) && !s_Last.Contains(key); }
-
-		public static bool GetKeyUp(KeyCode key) { return !s_Keys.Contains(key) && s_Last.Contains(key); }
 
 		public static bool GetMouseButton(int button) { return button == 0 && s_Mouse; }
 
@@ -66,8 +60,6 @@ namespace UnityEngine
 			Object o = Load(path);
 			return systemTypeInstance.IsInstanceOfType(o) ? o : null;
 		}
-
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 
 	public static class Debug

@@ -16,23 +16,15 @@ namespace UnityEngine
 		public static float Tan(float f) { return (float)System.Math.Tan(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-		public static float Min(float a, float b) { return a < b ? a : b; }
+		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
-		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
-
 		public static float Clamp(float value, float min, float max) { return value < min ? min : (value > max ? max : value); }
 		public static int Clamp(int value, int min, int max) { return value < min ? min : (value > max ? max : value); }
 		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-		public static int RoundToInt(float f) { return (int)Math.Round(f); }
-
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+		public static int FloorToInt(float f) { return (int)Math.Floor(f); }		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
 		public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
 
@@ -44,24 +36,5 @@ namespace UnityEngine
 		}
 
 		public static float LerpAngle(float a, float b, float t) { return a + DeltaAngle(a, b) * Clamp01(t); }
-
-		public static bool Approximately(float a, float b)
-		{
-			return Math.Abs(b - a) < Max(1e-6f * Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
-		}
-
-		public static float MoveTowards(float current, float target, float maxDelta)
-		{
-			if (Math.Abs(target - current) <= maxDelta)
-				return target;
-			return current + Sign(target - current) * maxDelta;
-		}
-
-		public static float SmoothStep(float from, float to, float t)
-		{
-			t = Clamp01(t);
-			t = t * t * (3f - 2f * t);
-			return from + (to - from) * t;
-		}
 	}
 }

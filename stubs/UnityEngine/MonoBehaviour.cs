@@ -33,14 +33,6 @@ namespace UnityEngine
 			return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
 		}
 
-		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.m_Name == methodName); }
-
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.m_Stack.Contains(routine)); }
-
-		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
-
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
-
 		internal override void ResetForClone(GameObject owner)
 		{
 			base.ResetForClone(owner);

@@ -15,7 +15,6 @@ namespace UnityEngine
 
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true;
 		public Vector3 localVelocity;
 		public Vector3 worldVelocity;
 		public float minEmission;

@@ -8,7 +8,7 @@ namespace UnityEngine
 		public static void InitState(int seed) { rnd = new System.Random(seed); }
 
 		// 0..1, both ends included.
-		public static float value { get { return rnd.Next(0x1000001) / (float)0x1000000; } }
+		static float value { get { return rnd.Next(0x1000001) / (float)0x1000000; } }
 
 		public static float Range(float min, float max) { return min + value * (max - min); }
 

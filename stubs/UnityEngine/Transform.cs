@@ -75,10 +75,6 @@ namespace UnityEngine
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 
-		public Vector3 up { get { return rotation * Vector3.up; } }
-
-		public Vector3 right { get { return rotation * Vector3.right; } }
-
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 inParent = m_LocalPosition + m_LocalRotation * Vector3.Scale(m_LocalScale, p);
@@ -91,10 +87,6 @@ namespace UnityEngine
 			Vector3 v = Quaternion.Inverse(m_LocalRotation) * (inParent - m_LocalPosition);
 			return new Vector3(Div(v.x, m_LocalScale.x), Div(v.y, m_LocalScale.y), Div(v.z, m_LocalScale.z));
 		}
-
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 
@@ -119,14 +111,6 @@ namespace UnityEngine
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
 
 		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, relativeTo == Space.Self ? TransformDirection(axis) : axis);
-			rotation = q * rotation;
-		}
 
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
@@ -165,13 +149,6 @@ namespace UnityEngine
 				t = next;
 			}
 			return t;
-		}
-
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.m_Parent)
-				if (t == parent) return true;
-			return false;
 		}
 
 		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
