@@ -9,8 +9,6 @@ namespace UnityEngine
 
 		public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
 
-		public static int loadedLevel { get { return s_Level; } }
-
 		public static string loadedLevelName { get { return s_Level < 0 ? "" : Engine.Scenes[s_Level].Name; } }
 
 		public static void LoadLevel(int index) { Engine.QueueLoad(index, false); }

@@ -16,8 +16,6 @@ namespace UnityEngine
 
 		public virtual string name { get { return m_Name; } set { m_Name = value; } }
 
-		public int GetInstanceID() { return m_InstanceId; }
-
 		internal void NewInstanceId() { m_InstanceId = ++s_NextId; }
 
 		static bool Alive(Object o) { return !ReferenceEquals(o, null) && !o.m_Destroyed; }

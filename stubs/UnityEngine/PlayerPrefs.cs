@@ -29,13 +29,9 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
 
-		public static void DeleteKey(string key) { s_Values.Remove(key); Save(); }
-
 		public static void DeleteAll() { s_Values.Clear(); Save(); }
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-
-		public static void SetFloat(string key, float value) { Set(key, value); }
 
 		public static void SetString(string key, string value) { Set(key, value); }
 
@@ -44,13 +40,6 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue)
 		{
 			return s_Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : defaultValue;
-		}
-
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			return s_Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue;
 		}
 
 		public static string GetString(string key) { return GetString(key, ""); }

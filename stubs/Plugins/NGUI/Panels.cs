@@ -114,8 +114,6 @@ public class UICenterOnChild : MonoBehaviour
 	// Public here: the game reads it and sets it when it centres a child itself.
 	public GameObject mCenteredObject;
 
-	public GameObject centeredObject { get { return mCenteredObject; } }
-
 	// What NGUI does when a drag ends: picks the active child nearest the middle of the clip area
 	// and springs the scroll view so that child sits there, calling onFinished when it arrives.
 	public void Recenter()
