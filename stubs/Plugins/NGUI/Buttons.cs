@@ -18,12 +18,14 @@ public class UIButton : UIButtonColor
 	public bool isEnabled
 	{
 		get { return enabled && !mDisabled; }
-		set
-		{
-			mDisabled = !value;
-			Collider col = GetComponent<Collider>();
-			if (col != null) col.enabled = value;
-		}
+		set { mDisabled = SetEnabled(this, value); }
+	}
+
+	internal static bool SetEnabled(Component button, bool value)
+	{
+		Collider col = button.GetComponent<Collider>();
+		if (col != null) col.enabled = value;
+		return !value;
 	}
 
 	void OnClick()
@@ -46,9 +48,7 @@ public class UIImageButton : MonoBehaviour
 		get { return enabled && !mDisabled; }
 		set
 		{
-			mDisabled = !value;
-			Collider col = GetComponent<Collider>();
-			if (col != null) col.enabled = value;
+			mDisabled = UIButton.SetEnabled(this, value);
 			string sprite = value ? normalSprite : disabledSprite;
 			if (target != null && !string.IsNullOrEmpty(sprite)) target.spriteName = sprite;
 		}
