@@ -224,12 +224,7 @@ public class LevelJobsTests : GameTest
 		{
 			DataManager.TryoutedCiTie = false;
 			scene.SceneCameraPrefab.GetComponent<CameraControl>().OrgionSpeed = 5f; // 150 units at 30 s
-			ShowScoreItems items = scene.UI.ScoreUI.AddComponent<ShowScoreItems>();
-			items.ScoreLabel = LevelScene.Part<UILabel>("Score", scene.UI.ScoreUI);
-			items.BestScoreLabel = LevelScene.Part<UILabel>("Best", scene.UI.ScoreUI);
-			items.AppraiseLabel = LevelScene.Part<UILabel>("Grade", scene.UI.ScoreUI);
-			items.KillPercent = LevelScene.Part<PersentAnimation>("Kill", scene.UI.ScoreUI);
-			items.KillPercent.ScoreLabel = items.KillPercent.gameObject.AddComponent<UILabel>();
+			scene.AddScoreItems();
 		});
 		for (int i = 0; i < 1800 && !s.UI.CitieTipUI.activeSelf; i++)
 			EngineHost.Step();

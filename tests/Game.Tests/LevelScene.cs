@@ -137,6 +137,17 @@ public class LevelScene
 		return Part(name, parent).AddComponent<T>();
 	}
 
+	// The score window's ShowScoreItems with its labels and kill-share count.
+	public void AddScoreItems()
+	{
+		ShowScoreItems items = UI.ScoreUI.AddComponent<ShowScoreItems>();
+		items.ScoreLabel = Part<UILabel>("Score", UI.ScoreUI);
+		items.BestScoreLabel = Part<UILabel>("Best", UI.ScoreUI);
+		items.AppraiseLabel = Part<UILabel>("Grade", UI.ScoreUI);
+		items.KillPercent = Part<PersentAnimation>("Kill", UI.ScoreUI);
+		items.KillPercent.ScoreLabel = items.KillPercent.gameObject.AddComponent<UILabel>();
+	}
+
 	void Build()
 	{
 		EngineHost.SetScreen(Width, Height);

@@ -44,12 +44,7 @@ public class MenuTests : GameTest
 	{
 		LevelScene s = LevelScene.Load("Level_01_Easy", scene =>
 		{
-			ShowScoreItems items = scene.UI.ScoreUI.AddComponent<ShowScoreItems>();
-			items.ScoreLabel = LevelScene.Part<UILabel>("Score", scene.UI.ScoreUI);
-			items.BestScoreLabel = LevelScene.Part<UILabel>("Best", scene.UI.ScoreUI);
-			items.AppraiseLabel = LevelScene.Part<UILabel>("Grade", scene.UI.ScoreUI);
-			items.KillPercent = LevelScene.Part<PersentAnimation>("Kill", scene.UI.ScoreUI);
-			items.KillPercent.ScoreLabel = items.KillPercent.gameObject.AddComponent<UILabel>();
+			scene.AddScoreItems();
 			GameObject fail = LevelScene.Part("StrengthenUI", scene.UI.gameObject);
 			fail.SetActive(false);
 			FirstTimeAdjust tip = fail.AddComponent<FirstTimeAdjust>();
