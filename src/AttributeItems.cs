@@ -273,6 +273,7 @@ public class AttributeItems : MonoBehaviour
         // The satellite is active only at 1 or above. Resetting it to -1 below means it must be
         // bought again.
         DataConfigs.WeiXingAttribute = DataManager.GetSavedInt("Key_FANGYUWEIXING") >= 1 ? true : false;
+        GameUIControl.FirstCitie = DataManager.GetSavedInt("Key_GoldCitie_Count") >= 1 ? true : false;
 
         //每次开始游戏之后 将 自动炸弹和财政增幅的值归零
         DataManager.SaveValue("Key_AutoBoom_Count", 0);

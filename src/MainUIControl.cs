@@ -197,6 +197,7 @@ public class MainUIControl : MonoBehaviour {
 		DataConfigs.GoldUpAttribute = (DataManager.GetSavedInt("Key_GoldCountUp_Count")>=1)?true:false;
 		DataConfigs.AutoBoomAttribute = (DataManager.GetSavedInt("Key_AutoBoom_Count")>=1)?true:false;
 		DataConfigs.WeiXingAttribute = (DataManager.GetSavedInt("Key_FANGYUWEIXING")>=1)?true:false;
+		GameUIControl.FirstCitie = (DataManager.GetSavedInt("Key_GoldCitie_Count")>=1)?true:false;
 		
 		DataManager.SaveValue("Key_AutoBoom_Count",0);
 		DataManager.SaveValue("Key_GoldCountUp_Count",0);

@@ -63,6 +63,15 @@ public class PlayerControl : ObjectControl
 		{
 			return;
 		}
+		//自动炸弹：致命一击时自动放雷（放雷后无敌），不掉血
+		if (HealthPoint <= other.AttackPower && DataConfigs.AutoBoomAttribute && DataManager.BoomCount > 0)
+		{
+			GameUIControl.instance.Leftbutton.LauncherBomp();
+			if (status == BodyStatus.invincible)
+			{
+				return;
+			}
+		}
 		HealthPoint -= other.AttackPower;
 		if (HealthPoint < 0)
 		{

@@ -181,6 +181,21 @@ public class CombatTests : GameTest
 	}
 
 	[Fact]
+	public void AutoBomb_WithNoBombLeft_ThePlayerDies()
+	{
+		LevelScene s = Enter(scene =>
+		{
+			Tough(scene);
+			scene.EnemyBullet.GetComponent<BulletControl>().AttackPower = 1000f;
+			DataConfigs.AutoBoomAttribute = true;
+			DataManager.BoomCount = 0;
+		});
+		s.AddEnemies(new Vector3(0f, 0f, 15f), fires: true, interval: 1f);
+		RunUntil(() => s.PlayerControl.IsDie);
+		Assert.False(s.UI.BuyBoomUI.activeSelf);
+	}
+
+	[Fact]
 	public void PauseAndResume_FreezeAndReleaseTime()
 	{
 		LevelScene s = Enter();

@@ -50,6 +50,8 @@ public class LevelScene
 	public static LevelScene Load(string name = "Level_01_Easy", Action<LevelScene> setup = null)
 	{
 		LevelScene scene = Register(name, setup);
+		// Straight into the level: no prepare window has set the run's magnet.
+		GameUIControl.FirstCitie = false;
 		EngineHost.LoadFirstScene();
 		return scene;
 	}
@@ -158,7 +160,6 @@ public class LevelScene
 		// kill statistics are a static singleton the game never resets: start them afresh.
 		DataConfigs.LifeNum = 2;
 		GameUIControl.NotReviveAfterDead = false;
-		GameUIControl.FirstCitie = false;
 		DataManager.TryoutedCiTie = true;
 		if (!PlayerPrefs.HasKey("Key_CurrentLiaoJiType"))
 			DataManager.SaveValue("Key_CurrentLiaoJiType", -1);

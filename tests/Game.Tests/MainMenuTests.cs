@@ -108,6 +108,56 @@ public class MainMenuTests : GameTest
 		Loaded("LoadingScence");
 	}
 
+	// Level 1 reached as a player does: boosts bought in the prepare window, Start, the loading
+	// screen (which then loads the level chosen), the level's entry.
+	static LevelScene PlayFromPrepareWindow(Action<AttributeItems> buy, Action<LevelScene> setup = null)
+	{
+		AttributeItems prepare = null;
+		RegisterMenuScenes(() =>
+		{
+			Phone();
+			prepare = BuildPrepareWindow(true);
+		});
+		LevelScene level = LevelScene.Register("Level_01_Easy", setup);
+		EngineHost.LoadFirstScene();
+		EngineHost.Step();
+		DataConfigs.CurrentLevelNum = 0;
+		buy(prepare);
+		prepare.StartEasyGame();
+		Loaded("LoadingScence");
+		Application.LoadLevel(Global.loadLevelName);
+		Loaded("Level_01_Easy");
+		level.Enter();
+		return level;
+	}
+
+	[Fact]
+	public void PrepareWindow_Magnet_DrawsInACoinFourteenUnitsAway()
+	{
+		LevelScene s = PlayFromPrepareWindow(p => p.BuyCitie());
+		s.Drop(s.Coin, s.Player.transform.position + new Vector3(0f, 0f, 14f));
+		EngineHost.Run(2f);
+		Assert.Equal(SystemControl.Gold_1_Num, s.Gold);
+	}
+
+	[Fact]
+	public void PrepareWindow_AutoBomb_FiresOnALethalHit_AndThePlayerLivesOn()
+	{
+		LevelScene s = PlayFromPrepareWindow(p => p.BuyAutoBoom(), scene =>
+		{
+			scene.EnemyPrefab.GetComponent<EnemyControl>().restoreHP = 1e6f;
+			scene.EnemyBullet.GetComponent<BulletControl>().AttackPower = 1000f;
+		});
+		s.AddEnemies(new Vector3(0f, 0f, 15f), fires: true, interval: 1f);
+		for (int i = 0; i < 90 && DataManager.BoomCount > 0; i++)
+			EngineHost.Step();
+		Assert.Equal(0, DataManager.BoomCount);
+		Assert.Equal(1, DataConfigs.UsetBoomCount);
+		Assert.False(s.PlayerControl.IsDie);
+		Assert.Equal(s.PlayerControl.PlayerMaxHp, s.PlayerControl.HealthPoint);
+		Assert.Equal(BodyStatus.invincible, s.PlayerControl.status);
+	}
+
 	[Fact]
 	public void GoldPack_CreditsCrystalsWithNoPayment()
 	{
