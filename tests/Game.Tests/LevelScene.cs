@@ -50,8 +50,9 @@ public class LevelScene
 	public static LevelScene Load(string name = "Level_01_Easy", Action<LevelScene> setup = null)
 	{
 		LevelScene scene = Register(name, setup);
-		// Straight into the level: no prepare window has set the run's magnet.
+		// Straight into the level: no prepare window has set the run's magnet or auto-bomb.
 		GameUIControl.FirstCitie = false;
+		DataConfigs.AutoBoomAttribute = false;
 		EngineHost.LoadFirstScene();
 		return scene;
 	}
