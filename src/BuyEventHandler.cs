@@ -1,5 +1,6 @@
 /// <summary>
-/// The one purchase waiting for enough gems; CallBuyEventFunction raises it until it goes through.
+/// The one purchase waiting for enough gems; CallBuyEventFunction raises it while the shop is open,
+/// and drops it when the shop closes (as it does when the purchase goes through).
 /// </summary>
 public class BuyEventHandler
 {

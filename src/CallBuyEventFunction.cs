@@ -14,4 +14,10 @@ public class CallBuyEventFunction : MonoBehaviour {
             }
         }
     }
+
+    // Leaving the shop (it also closes when the purchase goes through) drops the waiting purchase.
+    void OnDisable()
+    {
+        BuyEventHandler.GetInstance().Reset();
+    }
 }

@@ -26,7 +26,8 @@ public static class DataConfigs
 	// Main menu tab to open: 1 level map, 2 hangar, 3 store, 4 ranking.
 	public static int MainUIID = 1;
 	public static bool MainUIFirstIN;
-	public static bool GoThroughPass;
+	// Level (pass-through) mode, the only mode the game opens; false would be the endless mode.
+	public static bool GoThroughPass = true;
 	#endregion
 
 	#region 本局状态

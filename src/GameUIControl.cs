@@ -772,8 +772,8 @@ public class GameUIControl : MonoBehaviour
         else
         {
             Debug.LogWarning("你的余额不够，请充值！！！");
-            BuyGoldWindow.SetActive(true);
             BuyBoomUI.gameObject.SetActive(false);
+            BuyGoldWindow.SetActive(true);
             GoldWindow.CurrentWindow = BuyBoomUI;
         }
         

@@ -129,8 +129,8 @@ public class SendBuyFunction : MonoBehaviour {
 			return;
 		}
 		//在游戏中买药不需要走购药流程
-		GameUIControl.instance.BuyBoomAddUse();
 		GoldWindow.instance.CloseWindow();
+		GameUIControl.instance.BuyBoomAddUse();
 	}
 	
 	/// <summary>
@@ -163,14 +163,8 @@ public class SendBuyFunction : MonoBehaviour {
 			return;
 		}
 		DataManager.GetInstance().Value_Gold_Count -= cost;
+		GoldWindow.instance.CloseWindow();
 		ReviveUIControl.instance.Revive();
-		GameUIControl.instance.BuyGoldWindow.SetActive(false);
-		SystemControl.instance.mGameUIControl.Leftbutton.gameObject.SetActive(true);
-		// Objects that GoldWindow hid are shown again once the revive goes through.
-		foreach(var item in GoldWindow.instance.HideGameobjects)
-		{
-			item.SetActive(true);
-		}
 	}
 	
 	/// <summary>

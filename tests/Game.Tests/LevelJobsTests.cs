@@ -27,6 +27,7 @@ public class LevelJobsTests : GameTest
 		buy.SureButtonBackground = LevelScene.Part<UISprite>("Sure", ui.BuyStorageBulletUI);
 		ui.HelpUI.AddComponent<HelpUIControl>();
 		ui.BuyGoldWindow.AddComponent<GoldWindow>().label = LevelScene.Part<UILabel>("Gold", ui.BuyGoldWindow);
+		LevelScene.Part<CallBuyEventFunction>("Pending", ui.BuyGoldWindow);
 
 		LeftButtonControl bar = ui.Leftbuttons.GetComponent<LeftButtonControl>();
 		bar.GameUIMask = LevelScene.Part<UISprite>("Mask", s.Prefabs).gameObject;
@@ -116,6 +117,35 @@ public class LevelJobsTests : GameTest
 		Assert.Same(s.UI.BuyBoomUI, GoldWindow.CurrentWindow);
 		Assert.False(BuyEventHandler.GetInstance().isNull());
 		BuyEventHandler.GetInstance().Reset(); // the singleton outlives the scene
+	}
+
+	[Fact]
+	public void BuyBombs_ShortOfCrystals_TheGameStaysPausedUnderTheGoldWindow()
+	{
+		LevelScene s = Enter();
+		DataManager.BoomCount = 0;
+		Gold = 0;
+		s.ItemBar.LauncherBomp();
+		s.UI.BuyBoom();
+		Assert.True(s.UI.BuyGoldWindow.activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(s.ItemBar.BoomButton.isEnabled);
+	}
+
+	[Fact]
+	public void BuyAndUseBomb_CompletedAfterTopUp_FiresOne()
+	{
+		LevelScene s = Enter();
+		DataManager.BoomCount = 0;
+		Gold = 0;
+		s.ItemBar.LauncherBomp();
+		s.UI.BuyBoomAddUse();
+		Gold = JewelCostTab.GetInstance().Boom_3;
+		EngineHost.Run(1f);
+		Assert.False(s.UI.BuyGoldWindow.activeSelf);
+		Assert.Equal(0, Gold);
+		Assert.Equal(2, DataManager.BoomCount);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
@@ -215,6 +245,28 @@ public class LevelJobsTests : GameTest
 		Assert.True(s.ItemBar.BoomButton.isEnabled);
 		Assert.True(s.UI.BuyShieldUI.activeSelf);
 		Assert.Empty(window.HideGameobjects);
+	}
+
+	[Fact]
+	public void Revive_WithCrystalsAfterTopUp_CostsTheLevelPriceAndPlayGoesOn()
+	{
+		LevelScene s = Enter();
+		DataConfigs.LifeNum = 0;
+		s.PlayerControl.HealthPoint = 0;
+		s.PlayerControl.CheckHealthPoint();
+		GameObject button = LevelScene.Part("ReviveWithCrystals", s.UI.ReviveUI);
+		button.AddComponent<GoToGoldWindow>().CurruntWindow = s.UI.ReviveUI;
+		button.AddComponent<SendBuyFunction>().RegistType = SendBuyFunction.Type.Revive;
+		Gold = 0;
+		button.SendMessage("OnClick");
+		Assert.True(s.UI.BuyGoldWindow.activeSelf);
+		Gold = 5000;
+		EngineHost.Run(1f);
+		Assert.False(s.PlayerControl.IsDie);
+		Assert.Equal(5000 - JewelCostTab.GetInstance().Revive_Normal, Gold);
+		Assert.False(s.UI.ReviveUI.activeSelf);
+		Assert.False(s.UI.BuyGoldWindow.activeSelf);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]

@@ -153,25 +153,33 @@ public class MenuTests : GameTest
 		BuildPrepareWindow(true);
 		SendBuyFunction buyBooms = Add<SendBuyFunction>("BuyBooms");
 		buyBooms.RegistType = SendBuyFunction.Type.BuyBoom;
-		Add<CallBuyEventFunction>("GoldWindow");
+		menu.Store_Window_BuyGold.AddComponent<CallBuyEventFunction>();
 		EngineHost.Step();
 		menu.Store_Window_BuyProp_List.SetActive(true);
 
-		// Short of crystals: the purchase waits.
+		// Short of crystals: the purchase waits in the gold window.
 		buyBooms.gameObject.SendMessage("OnClick");
+		menu.ShowStoreBuyGoldWindow();
 		EngineHost.Run(1f);
 		Assert.Equal(0, DataManager.BoomCount);
 		Assert.True(menu.Store_Window_BuyProp_List.activeSelf);
 
 		// 3000 crystals from the carrier; the waiting purchase then goes through once.
 		phone.AnswerPaid = true;
-		Click(PayButton(AdroidBuyProps.BuyType.Coin_6));
+		AdroidBuyProps coins = PayButton(AdroidBuyProps.BuyType.Coin_6);
+		Click(coins);
 		EngineHost.Run(1f);
 		Assert.Equal(3, DataManager.BoomCount);
 		Assert.Equal(3000 - JewelCostTab.GetInstance().Boom_3, Gold);
 		Assert.False(menu.Store_Window_BuyProp_List.activeSelf);
+		Assert.False(menu.Store_Window_BuyGold.activeSelf);
+
+		// The gold window opened later only for crystals buys nothing more.
+		menu.ShowStoreBuyGoldWindow();
+		Click(coins);
 		EngineHost.Run(1f);
 		Assert.Equal(3, DataManager.BoomCount);
+		Assert.Equal(6000 - JewelCostTab.GetInstance().Boom_3, Gold);
 	}
 
 	[Fact]

@@ -150,25 +150,4 @@ public class SlipTests : GameTest
 		gold.CloseWindow();
 		Assert.False(boomWindow.activeSelf);
 	}
-
-	[Fact]
-	public void Revive_CompletedAfterTopUp_TakesItsPrice()
-	{
-		LevelScene s = LevelScene.Load(setup: scene =>
-			scene.UI.BuyGoldWindow.AddComponent<GoldWindow>().label = LevelScene.Part<UILabel>("Gold", scene.UI.BuyGoldWindow));
-		s.Enter();
-		DataConfigs.LifeNum = 0;
-		s.PlayerControl.HealthPoint = 0;
-		s.PlayerControl.CheckHealthPoint();
-		SendBuyFunction buy = LevelScene.Part<SendBuyFunction>("ReviveWithGold", s.UI.ReviveUI);
-		buy.RegistType = SendBuyFunction.Type.Revive;
-		buy.gameObject.SendMessage("OnClick");
-		LevelScene.Part<CallBuyEventFunction>("Pending", s.UI.BuyGoldWindow);
-		s.UI.ShowGoldWindow();
-		Gold = 5000;
-		EngineHost.Run(1f);
-		BuyEventHandler.GetInstance().Reset();
-		Assert.False(s.PlayerControl.IsDie);
-		Assert.Equal(5000 - JewelCostTab.GetInstance().Revive_Endless, Gold);
-	}
 }
