@@ -13,6 +13,7 @@ public class CitieTipControl : MonoBehaviour
     public void Close()
     {
         this.gameObject.SetActive(false);
+        SystemControl.instance.mGameUIControl.Leftbutton.ButtonCanClick();
         SystemControl.instance.GameContinue();
     }
     public void Sure()

@@ -498,6 +498,7 @@ public class GameUIControl : MonoBehaviour
     }
     public void HideBossHpSlider()
     {
+        BossHpEnterTweenPlay.gameObject.SetActive(false);
     }
     
     public void SoundOnOff()
@@ -683,6 +684,10 @@ public class GameUIControl : MonoBehaviour
         DataConfigs.CurrentStorageBulletType = SystemControl.instance.Player.GetComponent<PlayerFireControl>().m_StorageBulletType;
 
         DataConfigs.maxLianji = 0;
+        NotReviveAfterDead = false;
+        DataConfigs.LifeNum = 2;
+        // The fail window paused the game; the loading screen and the replay run on game time.
+        Time.timeScale = 1;
 
         Global.loadLevelName = Application.loadedLevelName;
 

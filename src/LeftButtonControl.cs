@@ -205,7 +205,19 @@ public class LeftButtonControl : MonoBehaviour
     }
     public void UseShieldButton()
     {
-        SystemControl.instance.mGameUIControl.BuyShieldUI.SetActive(true);
+        if (SystemControl.instance.playerControl.IsDie || shieldManager.m_RemainingTime > 0)
+        {
+            return;
+        }
+        // An owned shield opens, and is used up, when the dial runs out (ShieldManager.Update).
+        if (DataManager.Shield > 0)
+        {
+            shieldManager.UseStorgeBullet(2);
+        }
+        else
+        {
+            SystemControl.instance.mGameUIControl.BuyShieldUI.SetActive(true);
+        }
     }
 
 

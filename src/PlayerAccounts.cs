@@ -51,6 +51,8 @@ public  class PlayerAccounts {
         {
             return;
         }
+        // Kill share (percent) a run needs for C, B, A, S, SS and SSS; below the first it is D.
+        kill_p = difficulty == DifficultyType.Easy ? new float[] { 20, 40, 60, 80, 90, 100 } : new float[] { 15, 30, 50, 70, 85, 95 };
     }
 
     public void KilledTheEnemy()
@@ -96,7 +98,13 @@ public  class PlayerAccounts {
     }
 
     public Appraise getAppraise(float killPer,float ClearancePercent){
-        return Appraise.D;
+        Appraise appraise = Appraise.D;
+        for (int i = 0; i < kill_p.Length; i++)
+        {
+            if (killPer >= kill_p[i])
+                appraise = (Appraise)(i + 1);
+        }
+        return appraise;
     }
     public Appraise getAppraiseOverGame()
     {

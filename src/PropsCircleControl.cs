@@ -30,4 +30,9 @@ public class PropsCircleControl : MonoBehaviour {
 		}
 	}
 
+	void OnDisable ()
+	{
+		SystemControl.instance.propsCircle.Remove(this);
+	}
+
 }

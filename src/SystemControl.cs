@@ -195,6 +195,7 @@ public class SystemControl : MonoBehaviour {
         MusicManager.MusicOn = DataManager.SoundState;
         DataConfigs.BuytBoomCount = 0;
         DataConfigs.UsetBoomCount = 0;
+        PlayerAccounts.GetIntance().ReSet();
         if (playerControl)
         {
             playerControl.AllReviveNum = 0;

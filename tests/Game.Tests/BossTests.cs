@@ -247,6 +247,17 @@ public class BossTests : GameTest
 	}
 
 	[Fact]
+	public void BossHpBar_HidesWhenTheBossDies()
+	{
+		Enter(30f, (scene, boss) => boss.AddComponent<ExplosionToDie>());
+		Arrive();
+		Assert.True(s.UI.BossHpEnterTweenPlay.gameObject.activeSelf);
+		RunUntil(() => body.HealthPoint <= 0f, 3f);
+		EngineHost.Step();
+		Assert.False(s.UI.BossHpEnterTweenPlay.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void BossFireGroup_SwitchesItsFirePointsOnAndOff()
 	{
 		BossFireControl guns = null;

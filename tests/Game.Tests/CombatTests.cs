@@ -111,6 +111,27 @@ public class CombatTests : GameTest
 	}
 
 	[Fact]
+	public void Bomb_BlastBackInItsPoolHurtsNoMore_AndReusedCountsOnce()
+	{
+		LevelScene s = Enter(scene =>
+		{
+			scene.EnemyPrefab.GetComponent<EnemyControl>().restoreHP = 2000f;
+			TimeToSpool life = scene.BombSuper.AddComponent<TimeToSpool>();
+			life.lifeTime = 1f;
+			life.toSpool = true;
+		});
+		DataManager.BoomCount = 2;
+		s.ItemBar.LauncherBomp();
+		Run(1.5f);
+		s.AddEnemies(new Vector3(8f, 0f, 12f));
+		Run(1.5f);
+		Assert.Equal(2000f, Assert.Single(s.System.Enemys).HealthPoint);
+
+		s.ItemBar.LauncherBomp();
+		Assert.Single(s.System.propsCircle);
+	}
+
+	[Fact]
 	public void Potion_HealsHalfTheMaximumOverTime()
 	{
 		LevelScene s = Enter();
@@ -148,6 +169,20 @@ public class CombatTests : GameTest
 		Run(3f);
 		Assert.False(s.PlayerControl.Shield.activeSelf);
 		Assert.True(s.PlayerControl.HealthPoint < s.PlayerControl.PlayerMaxHp);
+	}
+
+	[Fact]
+	public void Shield_AnOwnedOneOpensWhenItsDialRunsOut()
+	{
+		LevelScene s = Enter();
+		DataManager.Shield = 2;
+		s.ItemBar.UseShieldButton();
+		Assert.False(s.UI.BuyShieldUI.activeSelf);
+		Run(1f);
+		s.ItemBar.UseShieldButton();
+		Run(1.1f);
+		Assert.True(s.PlayerControl.Shield.activeSelf);
+		Assert.Equal(1, DataManager.Shield);
 	}
 
 	[Fact]

@@ -247,6 +247,27 @@ public class LevelJobsTests : GameTest
 	}
 
 	[Fact]
+	public void MagnetTrial_Declined_ResumesWithTheItemBarUnlocked()
+	{
+		LevelScene s = Enter(scene =>
+		{
+			DataManager.TryoutedCiTie = false;
+			scene.SceneCameraPrefab.GetComponent<CameraControl>().OrgionSpeed = 5f;
+			scene.UI.CitieTipUI.AddComponent<CitieTipControl>();
+		});
+		for (int i = 0; i < 1800 && !s.UI.CitieTipUI.activeSelf; i++)
+			EngineHost.Step();
+		Assert.False(s.ItemBar.BoomButton.isEnabled);
+
+		s.UI.CitieTipUI.GetComponent<CitieTipControl>().Close();
+		EngineHost.Run(5f);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(s.UI.PauseButton.isEnabled);
+		Assert.True(s.ItemBar.BoomButton.isEnabled);
+		Assert.True(s.ItemBar.StorageBulletButton.isEnabled);
+	}
+
+	[Fact]
 	public void Analytics_LevelStartLogsMissionBegin_AndBackgroundingLogsTheSessionAndPauses()
 	{
 		DataConfigs.CurrentLevelNum = 0;

@@ -56,6 +56,9 @@ public class LevelScene
 
 	public static LevelScene Register(string name = "Level_01_Easy", Action<LevelScene> setup = null)
 	{
+		// A fresh game's lives and revive state; a replayed level keeps what the game leaves.
+		DataConfigs.LifeNum = 2;
+		GameUIControl.NotReviveAfterDead = false;
 		LevelScene scene = new LevelScene(name, setup);
 		EngineHost.RegisterScene(name, scene.Build);
 		return scene;
@@ -154,15 +157,11 @@ public class LevelScene
 		if (EngineHost.AndroidActivity == null)
 			EngineHost.AndroidActivity = new Device.PhoneActivity();
 		Phone = EngineHost.AndroidActivity as Device.PhoneActivity;
-		// Run state as the prepare window leaves it; no first-run trial prompts, no wingman. The
-		// kill statistics are a static singleton the game never resets: start them afresh.
-		DataConfigs.LifeNum = 2;
-		GameUIControl.NotReviveAfterDead = false;
+		// Run state as the prepare window leaves it; no first-run trial prompts, no wingman.
 		GameUIControl.FirstCitie = false;
 		DataManager.TryoutedCiTie = true;
 		if (!PlayerPrefs.HasKey("Key_CurrentLiaoJiType"))
 			DataManager.SaveValue("Key_CurrentLiaoJiType", -1);
-		PlayerAccounts.GetIntance().ReSet();
 
 		Root = new GameObject("Level");
 		Root.SetActive(false);

@@ -66,6 +66,14 @@ public class MenuTests : GameTest
 		s.PlayerControl.CheckHealthPoint();
 	}
 
+	// The level again through the loading screen (here one that moves straight on), entered.
+	static void Replay(LevelScene s)
+	{
+		s.UI.PlayAgain();
+		EngineHost.Run(0.5f);
+		s.Enter();
+	}
+
 	// The stand-in score server on a free port, named by the SCORE_SERVER_URL setting.
 	static void WithServer(Action<ScoreServer.Server> test)
 	{
@@ -203,6 +211,48 @@ public class MenuTests : GameTest
 		Assert.True(s.UI.StrengthenUI.gameObject.activeSelf);
 		Assert.False(s.UI.ScoreUI.activeSelf);
 		Assert.Contains(s.Phone.Events, e => e.Contains("mission1") && e.Contains("failed"));
+	}
+
+	[Fact]
+	public void PlayAgain_AfterGivingUp_StartsAFreshRunThatCanPass()
+	{
+		LevelScene s = Level();
+		EngineHost.RegisterScene("LoadingScence", () => Application.LoadLevel(Global.loadLevelName));
+		Die(s);
+		ReviveUIControl.instance.NotRevive();
+		EngineHost.Run(1.2f);
+		Assert.True(s.UI.StrengthenUI.gameObject.activeSelf);
+
+		Replay(s);
+		Assert.Equal(2, DataConfigs.LifeNum);
+		s.System.ExitScence();
+		EngineHost.Run(10.5f);
+		Assert.True(s.UI.ScoreUI.activeSelf);
+		Assert.False(s.UI.StrengthenUI.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void LevelResult_GradesTheKillShareOfThisRunOnly()
+	{
+		LevelScene s = Level();
+		EngineHost.RegisterScene("LoadingScence", () => Application.LoadLevel(Global.loadLevelName));
+		s.AddEnemies(new Vector3(0f, 0f, 15f));
+		EngineHost.Run(3f);
+		s.System.ExitScence();
+		EngineHost.Run(10.5f);
+		ShowScoreItems items = s.UI.ScoreUI.GetComponent<ShowScoreItems>();
+		Assert.Equal(100, items.KillPercent.Score);
+		Assert.Equal("SSS", items.AppraiseLabel.text);
+
+		// The replay meets one enemy out of the line of fire and kills none.
+		Replay(s);
+		s.AddEnemies(new Vector3(8f, 0f, 15f));
+		EngineHost.Run(1f);
+		s.System.ExitScence();
+		EngineHost.Run(10.5f);
+		items = s.UI.ScoreUI.GetComponent<ShowScoreItems>();
+		Assert.Equal(0, items.KillPercent.Score);
+		Assert.Equal("D", items.AppraiseLabel.text);
 	}
 
 	[Fact]
