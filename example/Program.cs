@@ -37,6 +37,7 @@ static class Program
 		for (int frame = 0; frame < 150; frame++)
 		{
 			EngineHost.Step();
+			System.Threading.Thread.Sleep(1000 / 30);	// at a phone's pace, so the score server's answer arrives in the run
 			if (Application.loadedLevelName == scene) continue;
 			scene = Application.loadedLevelName;
 			Console.WriteLine("loaded scene: " + scene + " after " + Time.realtimeSinceStartup.ToString("0.0") + " s");

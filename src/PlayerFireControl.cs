@@ -103,6 +103,7 @@ public class PlayerFireControl : MonoBehaviour {
         // liaoJi starts switched off and is turned on only by SetFire(true).
         if ((liaoJi) == null) {
             liaoJi = SystemControl.instance.liaoJi;
+            setLiaojiPower(PlayerData.GetCurrentLiaojiPowerLevel());
 
             liaoJi.FireOff();
         }

@@ -1,16 +1,18 @@
 using UnityEngine;
 
 /// <summary>
-/// The wingman (僚机). Its guns are one PlayerFirePowerControl per BulletType (0..2, cycled by
-/// PlayerFireControl on each weapon change); it fires only when a wingman is equipped.
+/// The wingman (僚机). Its guns are one PlayerFireTypeControl per BulletType (0..2, cycled by
+/// PlayerFireControl on each weapon change), each with a power level per wingman level: BulletPower
+/// 1..2, handed over by PlayerFireControl from the save, fires level BulletPower - 1. It fires only
+/// when a wingman is equipped.
 /// </summary>
 public class PlayerLiaoJiControl : MonoBehaviour
 {
-	public PlayerFirePowerControl[] FirePower = new PlayerFirePowerControl[0];
+	public PlayerFireTypeControl[] FirePower = new PlayerFireTypeControl[0];
 	
 	public int BulletType;
 	
-	public int BulletPower;
+	public int BulletPower = 1;
 	
 	private bool fire;
 	
@@ -23,7 +25,7 @@ public class PlayerLiaoJiControl : MonoBehaviour
 		{
 			FirePower[fireType].SetFire(false);
 			fireType = BulletType;
-			FirePower[fireType].SetFire(true);
+			FirePower[fireType].SetFire(true, BulletPower - 1);
 		}
 	}
 	
@@ -35,7 +37,7 @@ public class PlayerLiaoJiControl : MonoBehaviour
 		}
 		fire = true;
 		fireType = BulletType;
-		FirePower[fireType].SetFire(true);
+		FirePower[fireType].SetFire(true, BulletPower - 1);
 	}
 	
 	public void FireOff()

@@ -8,6 +8,7 @@ public class ShowScoreItems : MonoBehaviour
 {
 	public UILabel ScoreLabel;			//本关得分
 	public UILabel BestScoreLabel;		//最高得分
+	public UILabel PercentLabel;		//排行百分比
 	public PersentAnimation KillPercent;	//击杀率
 	public UILabel AppraiseLabel;		//评价
 
@@ -24,6 +25,16 @@ public class ShowScoreItems : MonoBehaviour
 
 		LevelScoreManager.GetInstance().RecordScore(level, score, difficulty);
 		BestScoreLabel.text = LevelScoreManager.GetInstance().GetRecoredScore(level, difficulty).ToString();
+
+		// 排行: the share of the saved table's scores for this level and difficulty that the score reaches.
+		AllPercentInfos tables = new AllPercentInfos();
+		tables.LoadeFromFile();
+		PercentInfo table = tables.GetPercentInfo(level, (int)difficulty);
+		if (table != null)
+		{
+			int reached = System.Array.FindAll(table.scores, s => score >= s).Length;
+			PercentLabel.text = reached * 100 / table.scores.Length + "%";
+		}
 
 		// The window shows only for a finished level: the next card on the level map opens.
 		int opened = Global.GetNormalLevel() + 1;

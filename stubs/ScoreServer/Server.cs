@@ -1,5 +1,6 @@
 // Stands in for the game's score server (HttpConfigs: POST /score/upload, GET /score/tables): an
 // HttpListener on 127.0.0.1 that keeps the posted scores and answers the percent tables computed from them.
+// Run as a program it serves on the port of SCORE_SERVER_URL until stopped; the tests start it in-process.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,6 +8,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.Json;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace ScoreServer
@@ -37,6 +39,13 @@ namespace ScoreServer
 		}
 
 		public Server() : this(PortFromSetting()) { }
+
+		public static void Main()
+		{
+			Server server = new Server();
+			Console.WriteLine("score server on http://127.0.0.1:" + server.Port + " (Ctrl+C stops it)");
+			Thread.Sleep(Timeout.Infinite);
+		}
 
 		public Server(int port)
 		{

@@ -200,4 +200,14 @@ public class CombatTests : GameTest
 		Run(1f);
 		Assert.True(s.System.Distance > distance + 5f);
 	}
+
+	[Fact]
+	public void LevelledWingman_FiresItsLevelsHarderBullets()
+	{
+		DataManager.SaveValue("Key_Liaoji_ZhiXianDaoDanLiaoJi", 2);
+		PlayerData.SetCurrentLiaoji("Key_Liaoji_ZhiXianDaoDanLiaoJi");
+		LevelScene s = Enter();
+		Run(0.5f);
+		Assert.Contains(s.System.EnemyBullets, b => b.AttackPower == 20f);
+	}
 }

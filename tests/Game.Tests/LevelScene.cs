@@ -143,6 +143,7 @@ public class LevelScene
 		ShowScoreItems items = UI.ScoreUI.AddComponent<ShowScoreItems>();
 		items.ScoreLabel = Part<UILabel>("Score", UI.ScoreUI);
 		items.BestScoreLabel = Part<UILabel>("Best", UI.ScoreUI);
+		items.PercentLabel = Part<UILabel>("Percent", UI.ScoreUI);
 		items.AppraiseLabel = Part<UILabel>("Grade", UI.ScoreUI);
 		items.KillPercent = Part<PersentAnimation>("Kill", UI.ScoreUI);
 		items.KillPercent.ScoreLabel = items.KillPercent.gameObject.AddComponent<UILabel>();
@@ -182,7 +183,7 @@ public class LevelScene
 		System.CameraScence = SceneCameraPrefab.GetComponent<Camera>();
 		System.musicManager = Part<MusicManager>("Music", Root);
 		System.PlayerModel = new GameObject[] { PlayerPrefab, PlayerPrefab, PlayerPrefab, PlayerPrefab };
-		System.liaoJi = Part<PlayerLiaoJiControl>("LiaoJi", Root);
+		System.liaoJi = BuildWingman();
 		System.BossPrefab = BossPrefab;
 		System.BombSuper = BombSuper;
 
@@ -284,11 +285,25 @@ public class LevelScene
 		return player;
 	}
 
-	PlayerFirePowerControl PowerLevel(GameObject gun, float interval)
+	// The wingman: one gun for every bullet type, a power level per wingman level; level 2 fires
+	// bullets of twice the player's power.
+	PlayerLiaoJiControl BuildWingman()
+	{
+		PlayerLiaoJiControl wingman = Part<PlayerLiaoJiControl>("LiaoJi", Root);
+		GameObject hard = Part("WingmanBullet", Prefabs);
+		hard.tag = "PlayerBullet";
+		hard.AddComponent<BulletControl>().AttackPower = 20f;
+		PlayerFireTypeControl gun = Part<PlayerFireTypeControl>("Gun", wingman.gameObject);
+		gun.FirePower = new PlayerFirePowerControl[] { PowerLevel(gun.gameObject, 0.1f), PowerLevel(gun.gameObject, 0.1f, hard) };
+		wingman.FirePower = new PlayerFireTypeControl[] { gun, gun, gun };
+		return wingman;
+	}
+
+	PlayerFirePowerControl PowerLevel(GameObject gun, float interval, GameObject bullet = null)
 	{
 		PlayerFirePowerControl power = Part<PlayerFirePowerControl>("Power", gun);
 		FirePointPlayer point = Part<FirePointPlayer>("FirePoint", power.gameObject);
-		point.bullet = PlayerBullet;
+		point.bullet = bullet ?? PlayerBullet;
 		point.intervalTime = interval;
 		point.speed = 60f;
 		power.firePoint = new FireControl[] { point };

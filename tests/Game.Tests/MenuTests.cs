@@ -211,6 +211,10 @@ public class MenuTests : GameTest
 		WithServer(server =>
 		{
 		LevelScene s = Level();
+		// A percent table for this level as the menu's download saves it.
+		AllPercentInfos table = new AllPercentInfos();
+		table.ParseJson("{\"reslut\":[{\"scores\":[1000,1200,2000,3000,4000],\"difficulty\":0,\"level\":1}]}");
+		table.SaveData();
 		s.System.AddScore(1500);
 		s.System.AddGold(40);
 		s.System.ExitScence();
@@ -224,6 +228,7 @@ public class MenuTests : GameTest
 		Assert.Equal("D", items.AppraiseLabel.text);
 		Assert.Equal(1500, LevelScoreManager.GetInstance().GetRecoredScore(1, DifficultyType.Easy));
 		Assert.Equal(40, Gold);
+		Assert.Equal("40%", items.PercentLabel.text);
 		Assert.Equal(2, LevelManager.GetInstance().CurrentHighestLevelOfPassed);
 		Until(() => server.Scores.Count == 1);
 		Assert.Equal(1500, server.Scores[0].score);
