@@ -555,6 +555,8 @@ public class HangarControl : MonoBehaviour
             if (Levelindex < 4)
             {
                StengthenCost = UpdateStrengthenCostGold();
+               if (!DataManager.GetInstance().CostGold(StengthenCost))
+                   return;
                 // Plane 0 jumps from any level below 3 straight to 3, and plane 1 from below 2 to
                 // 2.
                 if (Levelindex < 3)
@@ -570,9 +572,6 @@ public class HangarControl : MonoBehaviour
                 Debug.Log("当前的血量是" + DataConfigs.playerHealthPoint);
                 DataManager.SetInt("key_FirstPlaneLevel", PlaneLevelControl.Instance().FirstPlaneLevel);
                 Debug.Log(DataManager.GetInt("key_FirstPlaneLevel"));
-                // Gold is spent without re-checking the balance here; UpdateStrengthenButton only
-                // shows the upgrade button when gold covers the cost.
-                DataManager.GetInstance().CostGold(StengthenCost);
 
                 UpdateStrengthenButton();
                 UpdateStrengthenCostGold();
@@ -587,6 +586,8 @@ public class HangarControl : MonoBehaviour
             if (Levelindex < 4)
             {
                 StengthenCost = UpdateStrengthenCostGold();
+                if (!DataManager.GetInstance().CostGold(StengthenCost))
+                    return;
                 if (Levelindex < 2)
                 {
                     PlaneLevelControl.Instance().SecondPlaneLevel = 2;
@@ -598,7 +599,6 @@ public class HangarControl : MonoBehaviour
                 Debug.Log("当前的血量是" + DataConfigs.playerHealthPoint);
                 DataManager.SetInt("key_SecondPlaneLevel", PlaneLevelControl.Instance().SecondPlaneLevel);
                 Debug.Log(DataManager.GetInt("key_SecondPlaneLevel"));
-                DataManager.GetInstance().CostGold(StengthenCost);
                 PlaneLevelControl.Instance().SetLevels();
                 UpdateDescribeLabel();
                 UpdateStrengthenButton();
@@ -612,11 +612,12 @@ public class HangarControl : MonoBehaviour
             if (PlaneLevelControl.Instance().ThirdPlaneLevel < 4)
             {
                 StengthenCost = UpdateStrengthenCostGold();
+                if (!DataManager.GetInstance().CostGold(StengthenCost))
+                    return;
                 PlaneLevelControl.Instance().ThirdPlaneLevel++;
                 DataManager.SetInt("key_ThirdPlaneLevel", PlaneLevelControl.Instance().ThirdPlaneLevel);
                 Debug.Log(DataManager.GetInt("key_ThirdPlaneLevel"));
                 Debug.Log("当前的血量是" + DataConfigs.playerHealthPoint);
-                DataManager.GetInstance().CostGold(StengthenCost);
                 UpdateStrengthenButton();
                 UpdateStrengthenCostGold();
                 ViewControl.UpdateLiaojiState();
@@ -628,11 +629,12 @@ public class HangarControl : MonoBehaviour
             if (PlaneLevelControl.Instance().FourthPlaneLevel < 4)
             {
                 StengthenCost = UpdateStrengthenCostGold();
+                if (!DataManager.GetInstance().CostGold(StengthenCost))
+                    return;
                 PlaneLevelControl.Instance().FourthPlaneLevel++;
                 DataManager.SetInt("key_FourthPlaneLevel", PlaneLevelControl.Instance().FourthPlaneLevel);
                 Debug.Log(DataManager.GetInt("key_FourthPlaneLevel"));
                 Debug.Log("当前的血量是" + DataConfigs.playerHealthPoint);
-                DataManager.GetInstance().CostGold(StengthenCost);
                 UpdateDescribeLabel();
                 UpdateStrengthenButton();
                 UpdateStrengthenCostGold();
@@ -649,7 +651,7 @@ public class HangarControl : MonoBehaviour
 
         //统计埋点
         string buyType = "consumebaoshi";
-        // This analytics event is sent even when nothing was upgraded, with a cost of 0.
+        // This analytics event is sent even at the top level, where nothing is upgraded, with a cost of 0.
         string amountValue = StengthenCost.ToString();
         string attribute = PlayerData.GetCurrentPlayerPlaneKey() + PlayerData.GetCurrentPlayerLevel();
         Operator.Instance().logEvent(buyType, amountValue, attribute);

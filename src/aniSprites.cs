@@ -48,6 +48,13 @@ public class aniSprites : MonoBehaviour {
 		
 		if (index != _lastIndex) 
 		{
+            // Without looping, the object is destroyed once the whole sheet has played more
+            // than playTimes times, when the tile after the last one would show.
+            if (timeCount > playTimes && !isloop)
+            {
+                Destroy(this.gameObject);
+                return;
+            }
 			// iX advances once per index change rather than following the index, and rows count
 			// downward from the top of the texture.
 			Vector2 offset = new Vector2 (iX * _size.x, 1.0f - _size.y * iY);
@@ -55,21 +62,13 @@ public class aniSprites : MonoBehaviour {
 			
 			if (iX / _uvTieX == 1)
 			{
-				if(_uvTieY != 1)
 				iY++;
 				iX = 0;
-				if(iY / _uvTieY == 1)
+				if(iY > _uvTieY)
 				{
 					iY = 1;
                     timeCount++;
 				}
-
-                // Without looping, the object is destroyed once the whole sheet has played more
-                // than playTimes times.
-                if (timeCount > playTimes && !isloop)
-                {
-                    Destroy(this.gameObject);
-                }
 			}
 			_myRenderer.material.SetTextureOffset ("_MainTex",offset);
 			

@@ -141,6 +141,28 @@ public class DataJobsTests : GameTest
 	}
 
 	[Fact]
+	public void Hangar_StrengthenShownThenGoldSpentElsewhere_RaisesNothing()
+	{
+		Boot();
+		HangarControl hangar = BuildHangar();
+		Gold = 1500;
+		hangar.UpdateStrengthenButton();
+		Assert.True(hangar.StrengthenButton.activeSelf);
+		// A wingman bought in the same tab leaves 300, less than the 1000 the upgrade costs.
+		UIButtonPayEvent wingman = Build<UIButtonPayEvent>("BuyWingman", b =>
+		{
+			b.m_Type = MoneyType.Gold;
+			b.m_PayCount = 1200;
+			b.ShowConfirmWindow = false;
+		});
+		EngineHost.Run(1f);
+		wingman.gameObject.SendMessage("OnClick");
+		hangar.Strenthen();
+		Assert.Equal(0, PlayerData.GetCurrentPlayerLevel());
+		Assert.Equal(300, Gold);
+	}
+
+	[Fact]
 	public void Wingman_BuyEquipAndLevelUp()
 	{
 		Boot();

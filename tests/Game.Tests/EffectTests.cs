@@ -127,28 +127,32 @@ public class EffectTests : GameTest
 	}
 
 	[Fact]
-	public void AniSprites_PlaysTheSheetOnceThenDestroysItself()
+	public void AniSprites_PlaysEveryTileOnceThenDestroysItself()
 	{
 		var go = new GameObject("sheet");
 		go.AddComponent<Renderer>();
 		var sheet = go.AddComponent<aniSprites>();
 		sheet._uvTieX = 4;
+		sheet._uvTieY = 2;
 		sheet._fps = 10;
 		sheet.isloop = false;
 		sheet.playTimes = 1;
 		EngineHost.Step();
 		Material m = go.renderer.material;
-		Assert.Equal(new Vector2(0.25f, 1f), Tex(m, "m_Scales"));
-		var tiles = new List<float> { Tex(m).x };
+		Assert.Equal(new Vector2(0.25f, 0.5f), Tex(m, "m_Scales"));
+		var tiles = new List<Vector2> { Tex(m) };
 		while (go != null && tiles.Count < 10)
 		{
 			EngineHost.Step();
-			if (Tex(m).x != tiles[tiles.Count - 1])
-				tiles.Add(Tex(m).x);
+			if (go != null && Tex(m) != tiles[tiles.Count - 1])
+				tiles.Add(Tex(m));
 		}
-		Assert.Equal(new[] { 0f, 0.25f, 0.5f, 0.75f }, tiles);
-		Assert.True(go == null);
-		Assert.InRange(Time.timeSinceLevelLoad, 0.29f, 0.4f);
+		var sheetTiles = new List<Vector2>();
+		foreach (float y in new[] { 0.5f, 0f })
+			foreach (float x in new[] { 0f, 0.25f, 0.5f, 0.75f })
+				sheetTiles.Add(new Vector2(x, y));
+		Assert.Equal(sheetTiles, tiles);
+		Assert.InRange(Time.timeSinceLevelLoad, 0.79f, 0.9f);
 	}
 
 	[Fact]
