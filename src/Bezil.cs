@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The cubic Bezier curve of the fighter's beam. Point 0 follows the fighter, point 3 is moved by
-/// SystemControl onto the aimed enemy (EnemyBeHit); points 1 and 2 bend the curve so it leaves
-/// the fighter straight ahead. The beam shows while AimEnemy is set.
+/// The end points of the fighter's beam. Point 0 follows the fighter, point 3 is moved by
+/// SystemControl onto the aimed enemy (EnemyBeHit), and AimEnemy is set while it has one.
 /// </summary>
 public class Bezil : MonoBehaviour
 {
@@ -21,17 +20,8 @@ public class Bezil : MonoBehaviour
 	
 	public float prepareTime;//锁定后开始伤害前的时间
 	
-	public GameObject Beam;//光束
-	
 	void LateUpdate()
 	{
 		BezierPoints[0] = transform.position;
-		float length = BezierPoints[3].z - BezierPoints[0].z;
-		BezierPoints[1] = BezierPoints[0] + new Vector3(0, 0, length / 2);
-		BezierPoints[2] = new Vector3(BezierPoints[3].x, BezierPoints[3].y, BezierPoints[0].z + length * 3 / 4);
-		if (Beam != null && Beam.activeSelf != AimEnemy)
-		{
-			Beam.SetActive(AimEnemy);
-		}
 	}
 }

@@ -70,8 +70,8 @@ public class PlayerUpdateWindow : MonoBehaviour
 
     public void BuyWEIXING()
     {
-        // Saving 0 owns the satellite for one run. StartGame reads it as active only at 1 or
-        // above, then resets it to -1.
+        // Owns the satellite for one run: the run's start reads it as active at 1 or above, then
+        // resets it to -1.
         DataManager.SaveValue("Key_FANGYUWEIXING", 1);
     }
 

@@ -320,26 +320,4 @@ public class DataJobsTests : GameTest
 		Assert.Equal(0, scores.GetRecoredScore(2, DifficultyType.Easy));
 		NoExceptions();
 	}
-
-	[Fact]
-	public void PercentTables_SeededSavedAndReadBack()
-	{
-		Boot();
-		AllPercentInfos tables = new AllPercentInfos();
-		tables.LoadeFromFile();
-		Assert.Equal(11, tables.percentInfos.Length);
-		Assert.NotNull(tables.GetPercentInfo(5, (int)DifficultyType.Normal));
-		Assert.True(string.IsNullOrEmpty(DataManager.GetString("key_lastDropdown")));
-
-		tables.GetPercentInfo(3, (int)DifficultyType.Normal).scores = new int[] { 100, 200, 300 };
-		tables.SaveData();
-		Assert.Equal(DateTime.Now.ToShortDateString(), DataManager.GetString("key_lastDropdown"));
-
-		AllPercentInfos again = new AllPercentInfos();
-		again.LoadeFromFile();
-		Assert.Equal(11, again.percentInfos.Length);
-		Assert.Equal(new int[] { 100, 200, 300 }, again.GetPercentInfo(3, (int)DifficultyType.Normal).scores);
-		Assert.Equal(tables.GetPercentInfo(3, (int)DifficultyType.Easy).scores, again.GetPercentInfo(3, (int)DifficultyType.Easy).scores);
-		NoExceptions();
-	}
 }

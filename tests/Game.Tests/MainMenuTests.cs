@@ -109,7 +109,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void GoldPack_CreditsCrystalsWithNoPayment()
+	public void GoldPack_CreditsItsCrystalsAtOnce()
 	{
 		PhoneActivity phone = Phone();
 		MainUIControl menu = StartMenu();

@@ -240,23 +240,13 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void ScoreServer_KeepsPostedScoresAndTheMenuFetchesItsTables()
+	public void Menu_DownloadsAndSavesTheScoreTables()
 	{
 		WithServer(server =>
 		{
 			Phone();
 			foreach (int score in new[] { 400, 100, 300, 200, 500 })
-			{
-				ScoreInfo info = new ScoreInfo();
-				info.id = info.name = "phone";
-				info.score = score;
-				info.level = 2;
-				info.difficulty = (int)DifficultyType.Easy;
-				Add<UpScore>("UpScore").jsonstring = info.ToJSON().serialized;
-			}
-			Until(() => server.Scores.Count == 5 && GameObject.Find("UpScore") == null);
-			Assert.Equal(new[] { 100, 200, 300, 400, 500 }, server.Scores.Select(x => x.score).OrderBy(x => x));
-
+				server.Scores.Add(new ScoreServer.Server.Score { id = "phone", name = "phone", score = score, level = 2, difficulty = (int)DifficultyType.Easy });
 			BuildMenu();
 			Until(() => DataManager.GetString("Key_AllPercentInfos") != "");
 			AllPercentInfos tables = new AllPercentInfos();

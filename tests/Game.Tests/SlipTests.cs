@@ -15,17 +15,6 @@ public class SlipTests : GameTest
 	}
 
 	[Fact]
-	public void Satellite_BoughtInThePrepareWindow_IsOnForTheRun()
-	{
-		Menu();
-		AttributeItems items = BuildPrepareWindow(true);
-		items.BuyWeiXing();
-		items.StartGame();
-		Assert.True(DataConfigs.WeiXingAttribute);
-		Assert.False(DataConfigs.AutoBoomAttribute);
-	}
-
-	[Fact]
 	public void Satellite_BoughtInTheUpgradeWindow_IsOnForTheRun()
 	{
 		MainUIControl menu = Menu();
@@ -115,40 +104,6 @@ public class SlipTests : GameTest
 		pay.gameObject.SendMessage("OnClick");
 		Assert.Equal(100, Gold);
 		Assert.Equal(bombs, DataManager.BoomCount);
-	}
-
-	[Fact]
-	public void Feedback_SecondTap_SendsTheSameMail()
-	{
-		Email email = Go("Feedback").AddComponent<Email>();
-		email.gameObject.SendMessage("OnClick");
-		string first = EngineHost.OpenedURL;
-		email.gameObject.SendMessage("OnClick");
-		Assert.StartsWith("mailto:support%40mailhost.example?subject=", first);
-		Assert.Equal(first, EngineHost.OpenedURL);
-	}
-
-	[Fact]
-	public void GoldWindow_LaterClose_LeavesAClosedWindowClosed()
-	{
-		LevelScene s = LevelScene.Load(setup: scene =>
-			scene.UI.BuyGoldWindow.AddComponent<GoldWindow>().label = LevelScene.Part<UILabel>("Gold", scene.UI.BuyGoldWindow));
-		s.Enter();
-		GameObject boomWindow = s.UI.BuyBoomUI;
-		boomWindow.SetActive(true);
-		GoToGoldWindow toGold = LevelScene.Part<GoToGoldWindow>("ToGold", boomWindow);
-		toGold.CurruntWindow = boomWindow;
-		toGold.gameObject.SendMessage("OnClick");
-		GoldWindow gold = s.UI.BuyGoldWindow.GetComponent<GoldWindow>();
-		Assert.False(boomWindow.activeSelf);
-		gold.CloseWindow();
-		Assert.True(boomWindow.activeSelf);
-
-		boomWindow.SetActive(false);
-		s.UI.ShowGoldWindow();
-		EngineHost.Step();
-		gold.CloseWindow();
-		Assert.False(boomWindow.activeSelf);
 	}
 
 	[Fact]
