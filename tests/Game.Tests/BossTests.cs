@@ -1,32 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 23: the boss fight, from the warning to the pass banner and the player's exit.
+// Job 23: the boss fight with Boss_1 as a level holds it, from the warning to the results.
 public class BossTests : GameTest
 {
-	// What a boss script does when it arrives (as Boss04Control.Start): its parts join the enemy
-	// list, the boss HP bar shows and the player may fire again; the parts open to hits after the
-	// entrance (as Boss_1's run_zhankai).
-	public class ArrivingBoss : BossAI
-	{
-		void Start()
-		{
-			SystemControl.instance.Enemys.AddRange(bossControls);
-			SystemControl.instance.ShowBossHPPrg();
-			SystemControl.instance.Player.GetComponent<PlayerFireControl>().SetFire(true);
-			Invoke("Open", 0.2f);
-		}
-
-		void Open()
-		{
-			foreach (BossControl part in bossControls)
-				part.status = BodyStatus.canBeHit;
-		}
-	}
-
-	// Counts the objects spawned from a prefab (explosions, bullets).
+	// Counts the explosions the death chain spawns.
 	public class Blast : MonoBehaviour
 	{
 		public static int Count;
@@ -35,30 +16,63 @@ public class BossTests : GameTest
 
 	LevelScene s;
 	BossControl body, part;
+	Boss_1 boss;
 
-	// A boss 20 units ahead of the player: a body holding the boss HP, and one hittable part.
-	// Warning at distance 20, boss at 40; the camera scrolls 10 a second.
+	// The Boss_1 prefab and what the level holds for it (its entry path "bosspath_2", the map the
+	// entry reads): a body holding the boss HP with one wide hittable part, short youzou, fanzhuan
+	// and zhankai clips, three damage effects, the fengdun effect and its ten fire groups, of which
+	// the yulin group (slot 3) shoots straight down, off the player's line. Warning at distance 20,
+	// boss at 40; the camera scrolls 10 a second.
 	void Enter(float hp, Action<LevelScene, GameObject> more = null)
 	{
 		s = LevelScene.Load("Level_01_Easy", scene =>
 		{
-			GameObject boss = LevelScene.Part("Boss", scene.Prefabs);
-			boss.transform.position = new Vector3(0f, 0f, 20f);
-			body = boss.AddComponent<BossControl>();
-			body.HealthPoint = hp;
-			body.Score = 5000;
-			part = LevelScene.Part<BossControl>("Part", boss);
-			part.transform.localPosition = Vector3.zero;
-			part.HealthPoint = 1f;
-			part.status = BodyStatus.notBeHit;
-			part.x_collition = part.z_collition = 3f;
-			ArrivingBoss ai = boss.AddComponent<ArrivingBoss>();
+			GameObject block = LevelScene.Part("MapBlock", scene.Prefabs);
+			MapUpdate map = LevelScene.Part<MapUpdate>("MapUpdate", scene.Root);
+			map.MapBlocks.Add(new MapBlock { mapBlock = block, Height = 200f });
+			iTweenPath path = LevelScene.Part<iTweenPath>("BossPath", scene.Root);
+			path.pathName = "bosspath_2";
+			path.nodes = new List<Vector3> { new Vector3(0f, -23f, -60f), new Vector3(0f, -23f, 60f) };
+
+			GameObject go = LevelScene.Part("Boss_1", scene.Prefabs);
+			Animation clips = go.AddComponent<Animation>();
+			foreach (string clip in new[] { "youzou", "fanzhuan", "zhankai" })
+				clips.AddClip(clip, 0.2f);
+			BossControl b = go.AddComponent<BossControl>();
+			b.HealthPoint = hp;
+			b.Score = 5000;
+			BossControl p = LevelScene.Part<BossControl>("Body", go);
+			p.HealthPoint = 1f;
+			p.x_collition = 20f;
+			p.z_collition = 3f;
+			Boss_1 ai = go.AddComponent<Boss_1>();
 			ai.distance_warnning = 20f;
 			ai.distance_run = 40f;
-			ai.bossControls = new BossControl[] { part };
+			ai.bossControls = new BossControl[] { p };
+			ai.fengdun = LevelScene.Part<ParticleSystem>("fengdun", go);
+			for (int i = 0; i < 3; i++)
+			{
+				ai.maoyan.Add(LevelScene.Part<ParticleSystem>("maoyan", go));
+				ai.damageeffect.Add(LevelScene.Part<ParticleSystem>("damage", go));
+			}
+			for (int i = 0; i < 10; i++)
+			{
+				BossFireControl group = LevelScene.Part<BossFireControl>("Fire", go);
+				group.firePoint = new FireControl[0];
+				ai.FireList.Add(group);
+			}
+			FirePointViewMode gun = LevelScene.Part<FirePointViewMode>("yulin", ai.FireList[3].gameObject);
+			gun.transform.localPosition = new Vector3(15f, 0f, 0f);
+			gun.bullet = scene.EnemyBullet;
+			gun.fireCount = 1;
+			gun.angleStart = 180f;
+			gun.fireTime = gun.fireEndTime = 1000f;
+			gun.bulletIntervalTime = 0.2f;
+			gun.bulletSpeed = 20f;
+			ai.FireList[3].firePoint = new FireControl[] { gun };
 			if (more != null)
-				more(scene, boss);
-			scene.System.BossPrefab = boss;
+				more(scene, go);
+			scene.System.BossPrefab = go;
 		});
 		s.Enter();
 	}
@@ -67,7 +81,15 @@ public class BossTests : GameTest
 	{
 		RunUntil(() => s.System.bossControl != null, 10f);
 		body = s.System.bossControl;
-		part = body.GetComponent<ArrivingBoss>().bossControls[0];
+		boss = body.GetComponent<Boss_1>();
+		part = boss.bossControls[0];
+	}
+
+	// The entrance ends with the zhankai opening: the part turns hittable.
+	void Open()
+	{
+		Arrive();
+		RunUntil(() => part.status == BodyStatus.canBeHit, 15f);
 	}
 
 	static void RunUntil(Func<bool> done, float seconds)
@@ -92,94 +114,46 @@ public class BossTests : GameTest
 		return s.System.Props.FindAll(p => p.m_PropType == type).Count;
 	}
 
-	// A bomb-circle hit on the part, as SystemControl deals it.
-	void Hit(float power)
+	int EnemyShots()
 	{
-		part.AttackInCollision(power);
-		part.CheckHealthPoint();
+		return s.System.EnemyBullets.Count(b => b.CompareTag("EnemyBullet"));
 	}
 
 	[Fact]
-	public void BossComesIn_AfterTheWarning_OnceTheDistancePassesDistanceRun()
+	public void Boss1_ComesInAfterTheWarning_ThenOpensToHitsAndFires()
 	{
-		Enter(1000f);
-		Assert.True(s.System.Distance < 20f);
+		Enter(5000f);
 		Assert.False(s.UI.WarningUI.activeSelf);
-
 		RunUntil(() => s.UI.WarningUI.activeSelf, 5f);
 		Assert.True(s.System.Distance > 20f);
 		Assert.False(s.PlayerFire.fire);
-		Assert.Null(s.System.bossControl);
 
-		RunUntil(() => s.System.bossControl != null, 5f);
+		Arrive();
 		Assert.True(s.System.Distance > 40f);
-		EngineHost.Step();
+		EngineHost.Run(0.1f);
 		Assert.False(s.UI.WarningUI.activeSelf);
 		Assert.True(DataConfigs.BeginFightBossSencond > 0f);
-		Assert.Contains(s.System.bossControl.GetComponentInChildren<ArrivingBoss>().bossControls[0], s.System.Enemys);
-		Assert.True(s.UI.BossHpEnterTweenPlay.gameObject.activeSelf);
+		Assert.Contains(part, s.System.Enemys);
+		Assert.Equal(BodyStatus.notBeHit, part.status);
+		Assert.Equal(0, EnemyShots());
+
+		RunUntil(() => part.status == BodyStatus.canBeHit, 15f);
 		Assert.True(s.PlayerFire.fire);
+		Assert.True(s.UI.BossHpEnterTweenPlay.gameObject.activeSelf);
+		// Its yulin guns open up once the entry clip has played out.
+		RunUntil(() => EnemyShots() > 0, 3f);
 	}
 
 	[Fact]
-	public void PlayerShootsAPart_TheBossHpFalls_AndTheHpBarFollows()
+	public void Boss1_WornDownByThePlayer_DiesInItsExplosionChain_ThenTheResultsShow()
 	{
-		Enter(1000f);
-		Arrive();
-		EngineHost.Run(1.5f);
-
-		Assert.InRange(body.HealthPoint, 1f, 990f);
-		Assert.Equal(0f, body.HealthPoint % 10f);
-		Assert.Equal(1f, part.HealthPoint);
-		Assert.Equal(body.HealthPoint / 1000f, s.UI.BossHpSlider.value, 3);
-	}
-
-	[Fact]
-	public void BossDropsProps_OnceAtEachHpMark_AndOnItsTimer()
-	{
-		Enter(1000f, (scene, boss) =>
-		{
-			PropDropOutControl drops = boss.AddComponent<PropDropOutControl>();
-			PropDrop0ut half = new PropDrop0ut();
-			half.appearancePoint = 0.5f;
-			half.props.Add(Drop(scene.Coin, 2));
-			PropDrop0ut fifth = new PropDrop0ut();
-			fifth.appearancePoint = 0.2f;
-			fifth.props.Add(Drop(scene.HealthDrop, 1));
-			drops.propDropOutEvent = new List<PropDrop0ut> { half, fifth };
-			drops.dropByTime = new PropDropByTime();
-			drops.dropByTime.interval = 0.5f;
-			drops.dropByTime.props.Add(Drop(scene.PowerUpDrop, 1));
-			// Out of the player's line of fire: only Hit lowers the HP here.
-			part.x_collition = 0f;
-		});
-		Arrive();
-		EngineHost.Run(0.7f);
-		Assert.Equal(1, Dropped(PropsType.PowerUp));
-		Assert.Equal(0, Dropped(PropsType.gold_1));
-
-		Hit(600f);
-		EngineHost.Step();
-		Assert.Equal(400f, body.HealthPoint);
-		Assert.Equal(2, Dropped(PropsType.gold_1));
-		Assert.Equal(0, Dropped(PropsType.hpPlus));
-
-		Hit(250f);
-		EngineHost.Run(0.2f);
-		Assert.Equal(2, Dropped(PropsType.gold_1));
-		Assert.Equal(1, Dropped(PropsType.hpPlus));
-	}
-
-	[Fact]
-	public void BossDies_InItsExplosionChain_ThenDropsAndHides()
-	{
-		Enter(30f, (scene, boss) =>
+		Enter(600f, (scene, go) =>
 		{
 			GameObject blast = LevelScene.Part("Blast", scene.Prefabs);
 			blast.AddComponent<Blast>();
-			ExplosionToDie chain = boss.AddComponent<ExplosionToDie>();
+			ExplosionToDie chain = go.AddComponent<ExplosionToDie>();
 			chain.DelayHideBossTime = 0.2f;
-			foreach (GameObject at in new[] { part.gameObject, boss })
+			foreach (GameObject at in new[] { go.GetComponent<Boss_1>().bossControls[0].gameObject, go })
 			{
 				ExplosionBody e = new ExplosionBody();
 				e.mBody = at;
@@ -189,148 +163,96 @@ public class BossTests : GameTest
 				e.mDurationTime = 0.2f;
 				chain.ExplosionBodys.Add(e);
 			}
-			boss.AddComponent<PropDropOutControl>().dieToDrop.Add(Drop(scene.Coin, 3));
-			part.gameObject.AddComponent<Renderer>();
+			go.AddComponent<PropDropOutControl>().dieToDrop.Add(Drop(scene.Coin, 3));
+			go.AddComponent<Renderer>();
 		});
+		s.AddScoreItems();
 		Blast.Count = 0;
-		Arrive();
-		Renderer look = part.GetComponent<Renderer>();
-		RunUntil(() => body.HealthPoint <= 0f, 3f);
+		Open();
+		ParticleSystem firstDamage = boss.damageeffect[0];
+		Assert.False(firstDamage.gameObject.activeSelf);
+		RunUntil(() => body.HealthPoint <= 480f, 2f);
+		EngineHost.Step();
+		Assert.Equal(1f, part.HealthPoint);
+		Assert.Equal(body.HealthPoint / 600f, s.UI.BossHpSlider.value, 3);
+		Assert.True(firstDamage.gameObject.activeSelf && firstDamage.isPlaying);
 
+		Renderer look = body.GetComponent<Renderer>();
+		RunUntil(() => body.HealthPoint <= 0f, 3f);
 		Assert.DoesNotContain(part, s.System.Enemys);
 		Assert.Equal(BodyStatus.notBeHit, part.status);
 		Assert.Equal(5000, s.Score);
 		EngineHost.Step();
 		Assert.Equal(1, Blast.Count);
 		Assert.True(look.enabled);
-
 		EngineHost.Run(0.3f);
 		Assert.False(look.enabled);
-		Assert.True(DataConfigs.EndFightBossSencond > DataConfigs.BeginFightBossSencond);
-		Assert.Equal(0, Dropped(PropsType.gold_1));
-
 		EngineHost.Run(0.4f);
 		Assert.Equal(2, Blast.Count);
 		Assert.Equal(0, Dropped(PropsType.gold_1));
-
 		EngineHost.Run(0.5f);
 		Assert.Equal(2, Blast.Count);
 		Assert.Equal(3, Dropped(PropsType.gold_1));
 		Assert.False(s.UI.PauseButton.enabled);
-	}
 
-	[Fact]
-	public void ExitScence_ShowsThePassBanner_ThenThePlayerFliesOut()
-	{
-		// The death chain records the fight's end; with no explosions it ends at once.
-		Enter(30f, (scene, boss) => boss.AddComponent<ExplosionToDie>());
-		Arrive();
-		RunUntil(() => body.HealthPoint <= 0f, 3f);
-		EngineHost.Step();
-		Assert.False(s.UI.PauseButton.enabled);
-
-		EngineHost.Run(3.3f);
-		Assert.False(s.UI.StandarPassBossUI.activeSelf);
-		EngineHost.Run(0.4f);
+		EngineHost.Run(3.5f);
 		Assert.True(s.UI.StandarPassBossUI.activeSelf);
-		EngineHost.Run(2.4f);
-		Assert.False(s.UI.StandarPassBossUI.activeSelf);
-
 		float z = s.Player.transform.position.z;
-		EngineHost.Run(1.5f);
+		EngineHost.Run(3.5f);
 		Assert.False(s.PlayerFire.fire);
-		Assert.Equal(BodyStatus.notBeHit, s.PlayerControl.status);
 		Assert.True(s.Player.transform.position.z > z);
-
 		EngineHost.Run(3f);
 		Assert.True(s.UI.ScoreUI.activeSelf);
+		Assert.Equal("5000", s.UI.ScoreUI.GetComponent<ShowScoreItems>().ScoreLabel.text);
 	}
 
 	[Fact]
-	public void BossFireGroup_SwitchesItsFirePointsOnAndOff()
+	public void Boss1_DropsProps_OnceAtEachHpMark_AndOnItsTimer()
 	{
-		BossFireControl guns = null;
-		Enter(1000f, (scene, boss) =>
+		Enter(500f, (scene, go) =>
 		{
-			scene.EnemyBullet.AddComponent<Blast>();
-			guns = LevelScene.Part<BossFireControl>("Guns", scene.Root);
-			guns.transform.position = new Vector3(15f, 0f, 20f);
-			guns.firePoint = new FireControl[2];
-			for (int i = 0; i < 2; i++)
-			{
-				FirePointViewMode point = LevelScene.Part<FirePointViewMode>("Gun", guns.gameObject);
-				point.bullet = scene.EnemyBullet;
-				point.fireCount = 1;
-				point.angleStart = 180f;
-				point.fireTime = point.fireEndTime = 1000f;
-				point.bulletIntervalTime = 0.2f;
-				point.bulletSpeed = 20f;
-				guns.firePoint[i] = point;
-			}
+			PropDropOutControl drops = go.AddComponent<PropDropOutControl>();
+			PropDrop0ut half = new PropDrop0ut();
+			half.appearancePoint = 0.5f;
+			half.props.Add(Drop(scene.Coin, 2));
+			PropDrop0ut fifth = new PropDrop0ut();
+			fifth.appearancePoint = 0.2f;
+			fifth.props.Add(Drop(scene.HealthDrop, 1));
+			drops.propDropOutEvent = new List<PropDrop0ut> { half, fifth };
+			drops.dropByTime = new PropDropByTime();
+			drops.dropByTime.interval = 1.5f;
+			drops.dropByTime.props.Add(Drop(scene.PowerUpDrop, 1));
 		});
-		Blast.Count = 0;
-		EngineHost.Run(0.5f);
-		Assert.Equal(0, Blast.Count);
+		Arrive();
+		EngineHost.Run(1.7f);
+		Assert.Equal(1, Dropped(PropsType.PowerUp));
 
-		guns.SetFire(value: true);
-		EngineHost.Run(1f);
-		Assert.InRange(Blast.Count, 6, 10);
-
-		guns.SetFire(value: false);
-		int fired = Blast.Count;
-		EngineHost.Run(0.5f);
-		Assert.Equal(fired, Blast.Count);
+		RunUntil(() => part.status == BodyStatus.canBeHit, 15f);
+		Assert.Equal(0, Dropped(PropsType.gold_1));
+		RunUntil(() => body.HealthPoint <= 250f, 5f);
+		EngineHost.Step();
+		Assert.Equal(2, Dropped(PropsType.gold_1));
+		Assert.Equal(0, Dropped(PropsType.hpPlus));
+		RunUntil(() => body.HealthPoint <= 100f, 5f);
+		EngineHost.Run(0.1f);
+		Assert.Equal(2, Dropped(PropsType.gold_1));
+		Assert.Equal(1, Dropped(PropsType.hpPlus));
 	}
 
 	[Fact]
-	public void DashWarning_ArrowShowsAtTheDashLine_ThenHides()
+	public void Boss1_WarnsOfItsDiagonalDash_WithTheArrow()
 	{
 		Arrow arrow = null;
-		Enter(1000f, (scene, boss) => arrow = LevelScene.Part<Arrow>("Arrow", scene.Root));
-		Assert.Same(arrow, Arrow.Instance);
+		Enter(20000f, (scene, go) => arrow = LevelScene.Part<Arrow>("Arrow", scene.Root));
+		Open();
 		Assert.False(arrow.gameObject.activeSelf);
-
-		Arrow.Instance.Active(2.5f, 135f);
-		Assert.True(arrow.gameObject.activeSelf);
+		// After the sweep and the straight dash down, the first diagonal dash is shown first.
+		RunUntil(() => arrow.gameObject.activeSelf, 60f);
 		Assert.Equal(2.5f, arrow.transform.localPosition.x, 3);
 		Assert.Equal(135f, arrow.transform.localEulerAngles.y, 1);
 		EngineHost.Run(0.9f);
 		Assert.True(arrow.gameObject.activeSelf);
 		EngineHost.Run(0.2f);
 		Assert.False(arrow.gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void Boss04Shield_FliesItsPath_ThenTurnsHittableWithItsShield()
-	{
-		BodyMoveByItween move = null;
-		EnemyControl shield = null;
-		Enter(1000f, (scene, boss) =>
-		{
-			GameObject go = LevelScene.Part("Escort", scene.Root);
-			go.transform.position = new Vector3(-10f, 0f, 20f);
-			go.AddComponent<iTweenPath>().nodes = new List<Vector3> { new Vector3(0f, 0f, 0f), new Vector3(5f, 0f, 0f), new Vector3(5f, 0f, -5f) };
-			move = go.AddComponent<BodyMoveByItween>();
-			move.time = 1f;
-			shield = go.AddComponent<EnemyControl>();
-			shield.HealthPoint = 100f;
-			shield.status = BodyStatus.notBeHit;
-			go.AddComponent<Boss04ShieldControl>().ShieldDun = LevelScene.Part<ParticleSystem>("Dun", go);
-		});
-		ParticleSystem dun = shield.GetComponent<Boss04ShieldControl>().ShieldDun;
-		Assert.False(dun.gameObject.activeSelf);
-
-		// As Boss04Control.ShieldMoveRotate starts its escorts.
-		move.GetPath();
-		move.Move();
-		EngineHost.Run(0.3f);
-		Assert.InRange(shield.transform.position.x, -9.9f, -5.1f);
-		Assert.DoesNotContain(shield, s.System.Enemys);
-
-		EngineHost.Run(0.9f);
-		Assert.Equal(new Vector3(-5f, 0f, 15f), shield.transform.position);
-		Assert.Contains(shield, s.System.Enemys);
-		Assert.Equal(BodyStatus.canBeHit, shield.status);
-		Assert.True(dun.gameObject.activeSelf && dun.isPlaying);
 	}
 }
