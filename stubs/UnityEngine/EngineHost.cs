@@ -21,9 +21,11 @@ namespace UnityEngine
 			if (EchoLog) Console.WriteLine(line);
 		}
 
+		static string s_TempSave;
+
 		public static void Reset(string prefsFolder = null)
 		{
-			Engine.Clear();
+			End();
 			Time.Reset();
 			Input.Reset();
 			Random.InitState(1);
@@ -33,7 +35,19 @@ namespace UnityEngine
 			OpenedURL = null;
 			QuitRequested = false;
 			Log.Clear();
-			PlayerPrefs.Open(prefsFolder ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N")));
+			if (prefsFolder == null)
+				prefsFolder = s_TempSave = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
+			PlayerPrefs.Open(prefsFolder);
+		}
+
+		// Ends a run: clears the engine and removes the save folder Reset made for itself (a folder
+		// the host named stays).
+		public static void End()
+		{
+			Engine.Clear();
+			if (s_TempSave != null && Directory.Exists(s_TempSave))
+				Directory.Delete(s_TempSave, true);
+			s_TempSave = null;
 		}
 
 		public static void RegisterScene(string name, Action build) { Engine.Scenes.Add(new Engine.Scene { Name = name, Build = build }); }

@@ -14,6 +14,6 @@ public abstract class GameTest : IDisposable
 
 	public void Dispose()
 	{
-		EngineHost.Reset();
+		EngineHost.End();
 	}
 }
