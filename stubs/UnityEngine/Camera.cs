@@ -1,13 +1,10 @@
-// Stand-in for UnityEngine.Camera: Camera.main and the perspective/orthographic screen mapping.
+// Stand-in for UnityEngine.Camera: Camera.main and the perspective screen mapping.
 namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public bool orthographic;
-		public float orthographicSize = 5f;
-		public float depth;
 		public int cullingMask = -1;
 		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 
@@ -29,7 +26,7 @@ namespace UnityEngine
 
 		float HalfHeight(float z)
 		{
-			return orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * z;
+			return Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * z;
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 position)

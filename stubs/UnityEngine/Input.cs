@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Mouse0 = 323 }
+	public enum KeyCode { Escape = 27 }
 
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 

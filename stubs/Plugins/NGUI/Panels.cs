@@ -18,32 +18,17 @@ public class UIPanel : UIRect
 
 public class UIGrid : UIWidgetContainer
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
-	// Cells per row (Horizontal) or column (Vertical); 0 = one line.
-	public int maxPerLine;
 	public float cellWidth = 200f;
-	public float cellHeight = 200f;
 
-	// Puts the active children, in child order, on the grid from the origin rightward and downward.
+	// Puts the active children, in child order, on one row from the origin rightward.
 	public void Reposition()
 	{
 		int x = 0;
-		int y = 0;
 		for (int i = 0; i < transform.childCount; ++i)
 		{
 			Transform t = transform.GetChild(i);
 			if (!t.gameObject.activeSelf) continue;
-			float z = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, z)
-				: new Vector3(cellWidth * y, -cellHeight * x, z);
-			if (++x >= maxPerLine && maxPerLine > 0)
-			{
-				x = 0;
-				++y;
-			}
+			t.localPosition = new Vector3(cellWidth * x++, 0f, t.localPosition.z);
 		}
 	}
 }

@@ -1,18 +1,13 @@
 // Stand-in for NGUI's tweens (UITweener, TweenAlpha, TweenPosition, TweenScale): tweenFactor runs from
-// 0 to 1 (or back) over duration after delay, Sample sets the value between from and to; a Once tween
+// 0 to 1 (or back) over duration after delay, Sample sets the value between from and to; the tween
 // stops at its end and runs onFinished.
 using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
-
-	public Style style = Style.Once;
 	public float delay;
 	public float duration = 1f;
-	// Menus animate while the game is paused (timeScale 0).
-	public bool ignoreTimeScale = true;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	float mFactor;
@@ -28,7 +23,8 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update()
 	{
-		float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+		// Menus animate while the game is paused (timeScale 0).
+		float dt = Time.unscaledDeltaTime;
 		if (!mStarted)
 		{
 			mStarted = true;
@@ -42,17 +38,7 @@ public abstract class UITweener : MonoBehaviour
 
 		mFactor += duration > 0f ? mDirection * dt / duration : mDirection;
 
-		if (style == Style.Loop)
-		{
-			mFactor = Mathf.Repeat(mFactor, 1f);
-		}
-		else if (style == Style.PingPong)
-		{
-			if (mFactor > 1f) { mFactor = 2f - mFactor; mDirection = -1f; }
-			else if (mFactor < 0f) { mFactor = -mFactor; mDirection = 1f; }
-			mFactor = Mathf.Clamp01(mFactor);
-		}
-		else if (mDirection > 0f ? mFactor >= 1f : mFactor <= 0f)
+		if (mDirection > 0f ? mFactor >= 1f : mFactor <= 0f)
 		{
 			mFactor = Mathf.Clamp01(mFactor);
 			Sample(mFactor, true);
