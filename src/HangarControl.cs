@@ -651,7 +651,7 @@ public class HangarControl : MonoBehaviour
 
         //统计埋点
         string buyType = "consumebaoshi";
-        // This analytics event is sent even at the top level, where nothing is upgraded, with a cost of 0.
+        // This analytics event is sent at the top level too (nothing upgraded), with a cost of 0.
         string amountValue = StengthenCost.ToString();
         string attribute = PlayerData.GetCurrentPlayerPlaneKey() + PlayerData.GetCurrentPlayerLevel();
         Operator.Instance().logEvent(buyType, amountValue, attribute);
