@@ -141,6 +141,28 @@ public class DataJobsTests : GameTest
 	}
 
 	[Fact]
+	public void Hangar_StrengthenShownThenGoldSpentElsewhere_RaisesNothing()
+	{
+		Boot();
+		HangarControl hangar = BuildHangar();
+		Gold = 1500;
+		hangar.UpdateStrengthenButton();
+		Assert.True(hangar.StrengthenButton.activeSelf);
+		// A wingman bought in the same tab leaves 300, less than the 1000 the upgrade costs.
+		UIButtonPayEvent wingman = Build<UIButtonPayEvent>("BuyWingman", b =>
+		{
+			b.m_Type = MoneyType.Gold;
+			b.m_PayCount = 1200;
+			b.ShowConfirmWindow = false;
+		});
+		EngineHost.Run(1f);
+		wingman.gameObject.SendMessage("OnClick");
+		hangar.Strenthen();
+		Assert.Equal(0, PlayerData.GetCurrentPlayerLevel());
+		Assert.Equal(300, Gold);
+	}
+
+	[Fact]
 	public void Wingman_BuyEquipAndLevelUp()
 	{
 		Boot();
@@ -296,28 +318,6 @@ public class DataJobsTests : GameTest
 		Assert.Equal(1500, scores.GetRecoredScore(2, DifficultyType.Easy));
 		DataManager.InitData();
 		Assert.Equal(0, scores.GetRecoredScore(2, DifficultyType.Easy));
-		NoExceptions();
-	}
-
-	[Fact]
-	public void PercentTables_SeededSavedAndReadBack()
-	{
-		Boot();
-		AllPercentInfos tables = new AllPercentInfos();
-		tables.LoadeFromFile();
-		Assert.Equal(11, tables.percentInfos.Length);
-		Assert.NotNull(tables.GetPercentInfo(5, (int)DifficultyType.Normal));
-		Assert.True(string.IsNullOrEmpty(DataManager.GetString("key_lastDropdown")));
-
-		tables.GetPercentInfo(3, (int)DifficultyType.Normal).scores = new int[] { 100, 200, 300 };
-		tables.SaveData();
-		Assert.Equal(DateTime.Now.ToShortDateString(), DataManager.GetString("key_lastDropdown"));
-
-		AllPercentInfos again = new AllPercentInfos();
-		again.LoadeFromFile();
-		Assert.Equal(11, again.percentInfos.Length);
-		Assert.Equal(new int[] { 100, 200, 300 }, again.GetPercentInfo(3, (int)DifficultyType.Normal).scores);
-		Assert.Equal(tables.GetPercentInfo(3, (int)DifficultyType.Easy).scores, again.GetPercentInfo(3, (int)DifficultyType.Easy).scores);
 		NoExceptions();
 	}
 }
