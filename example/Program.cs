@@ -10,7 +10,8 @@ static class Program
 {
 	static void Main(string[] args)
 	{
-		string save = Array.IndexOf(args, "--fresh") >= 0
+		bool fresh = Array.IndexOf(args, "--fresh") >= 0;
+		string save = fresh
 			? Path.Combine(Path.GetTempPath(), "plane-shooter-" + Guid.NewGuid().ToString("N"))
 			: Environment.GetEnvironmentVariable("GAME_SAVE_DIR")
 				?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "plane-shooter");
@@ -42,6 +43,7 @@ static class Program
 			scene = Application.loadedLevelName;
 			Console.WriteLine("loaded scene: " + scene + " after " + Time.realtimeSinceStartup.ToString("0.0") + " s");
 		}
+		if (fresh) Directory.Delete(save, true);	// a fresh run's save is not kept
 	}
 
 	static void BuildStartScene()
