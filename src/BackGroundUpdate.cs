@@ -72,8 +72,7 @@ public class BackGroundUpdate : MonoBehaviour
     {
         if (stop)
             return;
-        // Runs while BlockNum is a valid index; the new-entry branch below reads BgBlocks[BlockNum
-        // + 1], so the last entry must loop until the camera stops.
+        // Runs while BlockNum is a valid index; the last entry repeats once its loops are used up.
         if(BlockNum <= BgBlocks.Count - 1)
         {
             //获取摄像机
@@ -112,7 +111,7 @@ public class BackGroundUpdate : MonoBehaviour
             if (CurrentMaxZ <= Screen.height)
             {
                 //当前地图信息包的循环数用完时进入下一个地图信息包
-                if (BgBlocks[BlockNum].loopCount <= 0)
+                if (BgBlocks[BlockNum].loopCount <= 0 && BlockNum + 1 < BgBlocks.Count)
                 {
                     //获取新地图块的位置
                     Vector3 newDBPos = CurrentBgBlocks[CurrentBlockNum].Block.transform.position + new Vector3(0, 0, CurrentBgBlocks[CurrentBlockNum].Height / 2 + BgBlocks[BlockNum + 1].Height / 2);

@@ -47,7 +47,7 @@ public class Boss04ShieldControl : MonoBehaviour,ActionComplete {
 		// fly-out path has finished.
 		if(openDun){
 			ShieldDun.gameObject.transform.position=transform.position+getDrect()*100;
-			ShieldDun.startRotation=transform.localRotation.z;
+			ShieldDun.startRotation=transform.localEulerAngles.z*Mathf.Deg2Rad;
 		}
 		
 	}

@@ -495,7 +495,7 @@ public class Boss_2 : MonoBehaviour
 				if (stepAction == 1)
 				{
 					AnimFireAction.Anim = Ani_midToLeft;
-					AnimFireAction.AnimFireName = "youxuan1";
+					AnimFireAction.AnimFireName = "zuoxuan2";
 					AnimFireAction.Wait = true;
 					AnimFireAction.WaitFireName = string.Empty;
 					AnimFireAction.WaitTime = 0;

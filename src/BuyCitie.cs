@@ -17,9 +17,8 @@ public class BuyCitie : MonoBehaviour {
 	{
 		if( mIns == null )
 		{
-			// A MonoBehaviour made with new is not attached to any GameObject, so its
-			// DestroyObjects and ActiveObjects lists stay unset.
-			mIns = new BuyCitie();
+			// The scene's object, which holds the lists.
+			mIns = FindObjectOfType<BuyCitie>();
 		}
 		return mIns;
 	}

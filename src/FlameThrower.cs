@@ -16,6 +16,7 @@ public class FlameThrower : MonoBehaviour {
 	
 	void Awake(){
 		mEmitter = this.gameObject.GetComponent<ParticleEmitter>();
+		FlameSpeedChange();
 	}
 	// Update is called once per frame
 	void Update () {	

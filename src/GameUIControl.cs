@@ -378,7 +378,7 @@ public class GameUIControl : MonoBehaviour
     }
     public bool CanUseBomp() {
         //那最后的时间
-        float utcurrent = GameTimer.instance.GetDurationTime();
+        float utcurrent = Time.time;
         float interval = utcurrent - LastUseBomp;
         if (interval >= BompInterval)
         {
@@ -399,8 +399,7 @@ public class GameUIControl : MonoBehaviour
         if (DataManager.BoomCount > 0)
         {
              
-            // This cooldown compares Time.time, while CanUseBomp compares GameTimer duration time;
-            // both read LastUseBomp, so it only matches one clock.
+            // LastUseBomp holds Time.time, which CanUseBomp compares too.
             if (Time.time - LastUseBomp <= BompInterval)
             {
                 Debug.LogWarning("用雷冷却过程中。。。。");

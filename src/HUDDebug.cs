@@ -13,6 +13,8 @@ public class HUDDebug : MonoBehaviour
 
     void Start()
     {
+        txtFPS = fps.GetComponent<GUIText>();
+        txtDistance = distance.GetComponent<GUIText>();
         // The object destroys itself on its first frame, so the overlay only runs if this line is
         // removed.
         Destroy(gameObject);

@@ -169,8 +169,7 @@ public class HangarControl : MonoBehaviour
     #region Singleton
 
     /// <summary>
-    /// Instance() creates the component with new, which Unity does not support for MonoBehaviour;
-    /// the scene object is exposed through instance, set in Awake.
+    /// Instance() finds the scene object, which Awake also sets as instance.
     /// </summary>
     static HangarControl mIns;
 
@@ -178,7 +177,7 @@ public class HangarControl : MonoBehaviour
     {
         if (mIns == null)
         {
-            mIns = new HangarControl();
+            mIns = FindObjectOfType<HangarControl>();
         }
         return mIns;
     }

@@ -25,6 +25,8 @@ public class IonizationControl : ObjectControl
 	
 	private float lifeZ_collition;
 	
+	private float startZ_collition;
+	
 	private float lifeTime;
 	
 	private bool AddToCollision;
@@ -41,7 +43,7 @@ public class IonizationControl : ObjectControl
 	private Vector3 leftup;
 	void Awake()
 	{
-		
+		startZ_collition = z_collition;
 	}
 	
 	void Start()
@@ -68,6 +70,7 @@ public class IonizationControl : ObjectControl
 		// The box grows at the base rate z_collition/(LaserOverTime - StartLaserTime); equal times
 		// would divide by zero.
 		float laserTime = LaserOverTime - StartLaserTime;
+		z_collition = startZ_collition;
 		lifeZ_collition = z_collition/laserTime;
 		PrepareState = 0;
 		LaserState = 0 ;

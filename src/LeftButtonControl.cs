@@ -376,7 +376,7 @@ public class LeftButtonControl : MonoBehaviour
 		GameObject.DestroyObject(this.SuperFireTip);
 		foreach(var t in bg)
 		{
-			t.depth=100;
+			t.depth=-100;
 		}
 		SystemControl.instance.GameContinue();
 	}

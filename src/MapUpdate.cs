@@ -128,6 +128,8 @@ public class MapUpdate : MonoBehaviour
                     Vector3 newDBPos = CurrentBlocks[CurrentBlockNum].Block.transform.position + new Vector3(0, 0, CurrentBlocks[CurrentBlockNum].Height / 2 + MapBlocks[BlockNum + 1].Height / 2);
                     CurrentBlockNum++;
                     BlockNum++;
+                    if (MapBlocks[BlockNum].isloop)
+                        MapBlocks[BlockNum].loopCount -= 1;
                     //添加一个新地图信息块类
                     CurrentBlocks.Add(new MapBlock());
                     //将之前判定超出屏幕的地图信息包复制到新的地图信息块类中

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Plays a level's sounds by clip name (Resources "Sounds/" + name), one AudioSource per clip on
-/// this object. Nothing plays while MusicOn is false.
+/// this object. Nothing plays while MusicOn is false; the background tracks also need the music
+/// setting (DataManager.MusicState) on.
 /// </summary>
 public class MusicManager : MonoBehaviour
 {
@@ -53,7 +54,7 @@ public class MusicManager : MonoBehaviour
 			m_Background.Stop();
 		m_Background = GetSource(name);
 		m_Background.loop = true;
-		if (MusicOn)
+		if (MusicOn && DataManager.MusicState)
 			m_Background.Play();
 	}
 
@@ -92,7 +93,7 @@ public class MusicManager : MonoBehaviour
 			}
 			m_Paused.Clear();
 		}
-		else if (m_Background != null)
+		else if (m_Background != null && DataManager.MusicState)
 		{
 			m_Background.Play();
 		}

@@ -241,11 +241,11 @@ public void InitPlayerFire()
 			{
 
 				SystemControl.instance.mGameUIControl.Leftbutton.UpdateStorageBulletIcon();
+				if(fireState)
+					SystemControl.instance.mGameUIControl.Leftbutton.ButtonCanClick();
+				else
+					SystemControl.instance.mGameUIControl.Leftbutton.ButtonCannotClick();
 			}
-			if(fireState)
-				SystemControl.instance.mGameUIControl.Leftbutton.ButtonCanClick();
-			else
-				SystemControl.instance.mGameUIControl.Leftbutton.ButtonCannotClick();
         }
     }
     /// <summary>
@@ -305,11 +305,12 @@ public void InitPlayerFire()
                 return;
             }
             // In storage mode, the type changes without switching the new gun on, because the
-            // storage gun is the one firing.
+            // storage gun is the one firing; during a burst the new gun stays off too.
             if (fire && !IsUsingStorageBullet) {
                 fireType[bullettype].SetFire(false, bulletpower);
                 bullettype = type;
-                fireType[bullettype].SetFire(true, bulletpower);
+                if (!breakOut)
+                    fireType[bullettype].SetFire(true, bulletpower);
                 PlayMusic();
                 // liaoJi.BulletType cycles through 0, 1, 2 on each weapon change.
                 liaoJi.BulletType += 1;

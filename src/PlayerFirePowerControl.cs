@@ -28,6 +28,7 @@ public class PlayerFirePowerControl : MonoBehaviour {
             }
 
             if (fire) {
+                CancelInvoke("UnFire");
                 gameObject.SetActive(true);
             }
             else {

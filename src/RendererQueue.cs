@@ -13,6 +13,6 @@ public class RendererQueue : MonoBehaviour {
 	
 	void Update()
 	{
-		m_RenderQueue = renderer.material.renderQueue;
+		m_RenderQueue = renderer.sharedMaterial.renderQueue;
 	}
 }

@@ -13,7 +13,7 @@ public class SuperFireGuiTipControl : MonoBehaviour
         GameUIControl.instance.Leftbutton.UseStorageBullet();
     }
 
-    void OnEable()
+    void OnEnable()
     {
         go = GameUIControl.instance.HealthWarnnning.gameObject;
         if (go.activeSelf)
@@ -28,6 +28,7 @@ public class SuperFireGuiTipControl : MonoBehaviour
         // Shows the health warning again only if it was visible when this tip hid it.
         if (HealthWarnnningActive)
         {
+            HealthWarnnningActive = false;
             go.SetActive(true);
         }
     }

@@ -845,13 +845,12 @@ public class SystemControl : MonoBehaviour {
             }
         }
 
-        // The loop stops at the first null enemy instead of skipping it, so every enemy after a
-        // null entry goes unchecked this tick.
+        // A destroyed enemy still in the list is skipped.
         for (int i = 0; i < Enemys.Count; i++)
         {
             if (playerControl == null || Enemys[i] == null)
             {
-                break;
+                continue;
             }
             EnemyCollisionCheck(Enemys[i]);
         }

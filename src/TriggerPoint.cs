@@ -163,8 +163,11 @@ public class TriggerPoint : MonoBehaviour
         op.propsList.AddRange(propsList);
 
         //皮肤二等级作用部分
-        if (DataManager.GetInt("Key_CurrentPlaneType") == (int)PlayerData.PlaneType.SANDAN)
+        if (DataManager.GetInt("Key_CurrentPlaneType") == (int)PlayerData.PlaneType.SANDAN && op.propsList.Count > 1)
         {
+            // The raised count goes on a copy, so this point's own entry keeps its count.
+            Prop drop = op.propsList[1];
+            op.propsList[1] = new Prop { props = drop.props, probability = drop.probability, maxCount = drop.maxCount };
             switch (PlaneLevelControl.Instance().SecondPlaneLevel)
             {
                 case 1:

@@ -343,7 +343,7 @@ public class ViewModeBullet : ObjectControl
 		 					mindistance = distance;
 						}
 					}
-					else if(i == 0 || enemys[i].status == BodyStatus.notBeHit)
+					else if(targetEnemy == enemys[i] && (i == 0 || enemys[i].status == BodyStatus.notBeHit))
 		 				targetEnemy = null;
 				}
 			}

@@ -122,6 +122,10 @@ public class BossTests : GameTest
 	[Fact]
 	public void Boss1_ComesInAfterTheWarning_ThenOpensToHitsAndFires()
 	{
+		// Sound on, music off: the boss track stays silent.
+		EngineHost.RegisterResource("Sounds/bgm_boss", new AudioClip("bgm_boss", 60f));
+		DataManager.SoundState = true;
+		DataManager.MusicState = false;
 		Enter(5000f);
 		Assert.False(s.UI.WarningUI.activeSelf);
 		RunUntil(() => s.UI.WarningUI.activeSelf, 5f);
@@ -130,6 +134,7 @@ public class BossTests : GameTest
 
 		Arrive();
 		Assert.True(s.System.Distance > 40f);
+		Assert.False(s.System.musicManager.IsPlay("bgm_boss"));
 		EngineHost.Run(0.1f);
 		Assert.False(s.UI.WarningUI.activeSelf);
 		Assert.True(DataConfigs.BeginFightBossSencond > 0f);
@@ -255,5 +260,44 @@ public class BossTests : GameTest
 		Assert.True(arrow.gameObject.activeSelf);
 		EngineHost.Run(0.2f);
 		Assert.False(arrow.gameObject.activeSelf);
+	}
+
+	// The Boss_2 prefab as a level holds it: a BossAI for its arrival, the boss HP (high enough to
+	// stay a robot), three parts, short clips and twelve fire groups of one gun each.
+	[Fact]
+	public void Boss2_SweepsFromTheMiddleToTheLeft_FiringItsLeftGuns()
+	{
+		s = LevelScene.Load("Level_02_Easy", scene =>
+		{
+			GameObject go = LevelScene.Part("Boss_2", scene.Prefabs);
+			Animation clips = go.AddComponent<Animation>();
+			foreach (string clip in new[] { "taitou", "zhankai", "fire", "midToRight", "rightToMid", "midToLeft", "leftToMid" })
+				clips.AddClip(clip, 0.1f);
+			BossAI arrival = go.AddComponent<BossAI>();
+			arrival.distance_warnning = 5f;
+			arrival.distance_run = 10f;
+			go.AddComponent<BossControl>().HealthPoint = 1e6f;
+			Boss_2 ai = go.AddComponent<Boss_2>();
+			ai.bossControls = new BossControl[3];
+			for (int i = 0; i < 3; i++)
+				ai.bossControls[i] = LevelScene.Part<BossControl>("Body", go);
+			ai.hand = LevelScene.Part("hand", go).transform;
+			ai.yan = LevelScene.Part<ParticleSystem>("yan", scene.Prefabs);
+			ai.m_Points_XiaoFeiJI = new TriggerPoint[0];
+			for (int i = 0; i < 12; i++)
+			{
+				BossFireControl group = LevelScene.Part<BossFireControl>("Fire", go);
+				group.firePoint = new FireControl[] { LevelScene.Part<FireControl>("Gun", group.gameObject) };
+				ai.FireList.Add(group);
+			}
+			scene.System.BossPrefab = go;
+		});
+		s.Enter();
+		RunUntil(() => s.System.bossControl != null, 10f);
+		Boss_2 boss2 = s.System.bossControl.GetComponent<Boss_2>();
+		// Past the opening and the sweep right and back, it sweeps from the middle to the left.
+		RunUntil(() => boss2.animation.IsPlaying("midToLeft"), 15f);
+		Assert.True(boss2.FireList[4].firePoint[0].IsFire);
+		Assert.False(boss2.FireList[1].firePoint[0].IsFire);
 	}
 }

@@ -43,6 +43,48 @@ public class CombatTests : GameTest
 	}
 
 	[Fact]
+	public void SecondPlane_RaisesEachEnemysSecondDrop_AndAPointWithOneDropStillSpawnsItsEnemy()
+	{
+		DataManager.SaveValue("Key_CurrentPlaneType", (int)PlayerData.PlaneType.SANDAN);
+		DataManager.SaveValue("key_SecondPlaneLevel", 3);
+		LevelScene s = Enter(Tough);
+		TriggerPoint two = s.AddEnemies(new Vector3(-5f, 0f, 15f), num: 2);
+		two.propsList.Add(new Prop { props = s.Coin, maxCount = 1 });
+		two.propsList.Add(new Prop { props = s.PowerUpDrop, maxCount = 1 });
+		TriggerPoint one = s.AddEnemies(new Vector3(5f, 0f, 15f));
+		one.propsList.Add(new Prop { props = s.Coin, maxCount = 1 });
+		Run(1.5f);
+		Assert.Equal(3, s.System.Enemys.Count);
+		Assert.Equal(1, two.propsList[1].maxCount);
+		Assert.All(s.System.Enemys.FindAll(e => e.propsList.Count == 2), e => Assert.Equal(3, e.propsList[1].maxCount));
+		Assert.Single(s.System.Enemys.FindAll(e => e.propsList.Count == 1));
+	}
+
+	[Fact]
+	public void PlayerRocket_HomesOnTheNearestEnemyOnScreen_PastOneOffScreenAndUnhittable()
+	{
+		LevelScene s = Enter(Tough);
+		s.AddEnemies(new Vector3(8f, 0f, 10f));
+		RunUntil(() => s.System.Enemys.Count == 1);
+		s.AddEnemies(new Vector3(0f, 0f, 60f));
+		RunUntil(() => s.System.Enemys.Count == 2);
+		s.System.Enemys[1].status = BodyStatus.notBeHit;
+
+		GameObject prefab = LevelScene.Part("Rocket", s.Prefabs);
+		prefab.tag = "PlayerBullet";
+		BulletControl rocket = prefab.AddComponent<BulletControl>();
+		rocket.followRoket = true;
+		rocket.prepareTime = 0f;
+		rocket.speed = 10f;
+		rocket.followTime = 5f;
+		rocket.followAngle = 90f;
+		rocket = SystemControl.GetObject(prefab, s.Player.transform.position, Quaternion.identity).GetComponent<BulletControl>();
+		rocket.Reset();
+		Run(0.5f);
+		Assert.InRange(rocket.transform.eulerAngles.y, 20f, 60f);
+	}
+
+	[Fact]
 	public void EnemyBullets_LowerThePlayersHp()
 	{
 		LevelScene s = Enter(Tough);
@@ -54,6 +96,28 @@ public class CombatTests : GameTest
 		Assert.Equal(0f, (player.PlayerMaxHp - player.HealthPoint) % 25f);
 		Assert.Equal(player.HealthPoint / player.PlayerMaxHp, s.UI.PlayerHpSlider.value, 3);
 		Assert.DoesNotContain(s.System.EnemyBullets, b => b.CompareTag("EnemyBullet") && b.transform.position.z < -2f);
+	}
+
+	[Fact]
+	public void BossLaser_EachShotGrowsItsHitBoxFromTheSameStart()
+	{
+		LevelScene s = Enter();
+		GameObject go = LevelScene.Part("Laser", s.Root);
+		go.SetActive(false);
+		IonizationControl laser = go.AddComponent<IonizationControl>();
+		laser.prepareEffect = LevelScene.Part<ParticleSystem>("Charge", go);
+		laser.Anim = LevelScene.Part<NcSpriteAnimation>("Beam", go);
+		laser.x_collition = 1f;
+		laser.z_collition = 2f;
+		laser.StartLaserTime = 0.2f;
+		go.SetActive(true);
+		Run(1f);
+		float depth = laser.z_collition;
+		Assert.True(depth > 2f);
+		RunUntil(() => !go.activeSelf);
+		go.SetActive(true);
+		Run(1f);
+		Assert.Equal(depth, laser.z_collition, 2);
 	}
 
 	[Fact]
@@ -86,6 +150,27 @@ public class CombatTests : GameTest
 		s.Drop(s.PowerUpDrop, s.Player.transform.position + new Vector3(-1f, 0f, 0f));
 		Run(0.2f);
 		Assert.Equal(1, s.PlayerFire.getBulletPower());
+	}
+
+	[Fact]
+	public void PlayerGun_KeepsFiringThroughAQuickToggle_AndAGunChangeMidBurstWaitsForItsEnd()
+	{
+		LevelScene s = Enter();
+		PlayerFireControl fire = s.PlayerFire;
+		PlayerFirePowerControl level = fire.fireType[0].FirePower[0];
+		fire.SetFire(false);
+		fire.SetFire(true);
+		Run(0.1f);
+		Assert.True(level.gameObject.activeSelf);
+
+		fire.PowerUp();
+		fire.PowerUp();
+		Assert.True(fire.breakOut);
+		fire.setBulletType(1);
+		Assert.False(fire.fireType[1].FirePower[1].fire);
+		Run(5.5f);
+		Assert.False(fire.breakOut);
+		Assert.True(fire.fireType[1].FirePower[1].fire);
 	}
 
 	[Fact]

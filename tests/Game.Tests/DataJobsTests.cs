@@ -125,7 +125,7 @@ public class DataJobsTests : GameTest
 		Gold = 10000;
 		hangar.UpdateStrengthenButton();
 		Assert.True(hangar.StrengthenButton.activeSelf);
-		hangar.Strenthen();
+		HangarControl.Instance().Strenthen();
 		Assert.Equal(3, PlayerData.GetCurrentPlayerLevel());
 		Assert.Equal(10000 - DataConfigs.StrengthenCostGold[0, 0], Gold);
 		Assert.True(hangar.ViewControl.zhixiandanliaoji.activeSelf);

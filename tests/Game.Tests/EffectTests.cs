@@ -235,8 +235,12 @@ public class EffectTests : GameTest
 	public void FlameThrower_AimsTheEmitterAlongItsFacing()
 	{
 		var go = new GameObject("flame");
+		go.SetActive(false);
 		ParticleEmitter emitter = go.AddComponent<ParticleEmitter>();
 		go.AddComponent<FlameThrower>().mBeeLineSpeed = 10f;
+		go.SetActive(true);
+		EngineHost.Step();
+		Near(new Vector3(0f, 0f, 10f), emitter.worldVelocity);
 		go.transform.eulerAngles = new Vector3(0f, 90f, 0f);
 		EngineHost.Step();
 		Near(new Vector3(10f, 0f, 0f), emitter.worldVelocity);
@@ -410,6 +414,46 @@ public class EffectTests : GameTest
 		Assert.Empty(digits());
 		Assert.Equal(0f, comb.m_Panel.alpha);
 		Assert.Equal(10, DataConfigs.maxLianji);
+	}
+
+	[Fact]
+	public void BackGround_ChainsItsBlocksAndRepeatsTheLastOnceItsLoopsAreUsed()
+	{
+		BackGroundUpdate bg = null;
+		LevelScene s = LevelScene.Load("Level_01_Easy", scene =>
+		{
+			bg = LevelScene.Part<BackGroundUpdate>("BackGround", scene.Root);
+			for (int i = 0; i < 2; i++)
+			{
+				BackGroundBlock block = new BackGroundBlock();
+				block.mapBlock = LevelScene.Part("Block" + i, scene.Prefabs);
+				block.Height = 10f;
+				block.loopCount = 1;
+				bg.BgBlocks.Add(block);
+			}
+		});
+		s.Enter();
+		EngineHost.Run(5f);
+		Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Exception"));
+		List<BackGroundBlock> blocks = bg.CurrentBgBlocks;
+		Assert.True(blocks.Count > 4);
+		Assert.Equal("Block1", blocks[blocks.Count - 1].Block.name.Substring(0, 6));
+		Near(blocks[blocks.Count - 2].Block.transform.position.z + 10f, blocks[blocks.Count - 1].Block.transform.position.z, 0.01f);
+	}
+
+	[Fact]
+	public void HUDDebug_ShowsItsFirstReadingAndRemovesItself()
+	{
+		LevelScene s = LevelScene.Load();
+		s.Enter();
+		HUDDebug hud = LevelScene.Part<HUDDebug>("HUD", s.UI.gameObject);
+		hud.fps = LevelScene.Part<GUIText>("FPS", s.UI.gameObject).gameObject;
+		GUIText distance = LevelScene.Part<GUIText>("Distance", s.UI.gameObject);
+		hud.distance = distance.gameObject;
+		EngineHost.Step();
+		Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Exception"));
+		Assert.EndsWith(" M", distance.text);
+		Assert.True(hud == null);
 	}
 
 	[Fact]

@@ -33,6 +33,7 @@ public class LevelJobsTests : GameTest
 		bar.GameUIMask = LevelScene.Part<UISprite>("Mask", s.Prefabs).gameObject;
 		SuperFireTipControl tip = LevelScene.Part<SuperFireTipControl>("SuperFireTip", s.Prefabs);
 		tip.tip = LevelScene.Part("Tip", tip.gameObject);
+		tip.tip.AddComponent<SuperFireGuiTipControl>();
 		tip.Arrow = LevelScene.Part<TweenPosition>("Arrow", tip.gameObject);
 		bar.SuperFireTip = tip.gameObject;
 		bar.superfiretween = bar.StorageBulletButton.gameObject.AddComponent<TweenScale>();
@@ -193,7 +194,10 @@ public class LevelJobsTests : GameTest
 		fire.m_StorageBulletType = 1;
 		Gold = 0;
 		GameObject mask = s.ItemBar.GameUIMask;
+		GameObject warning = s.UI.HealthWarnnning.gameObject;
+		warning.SetActive(true);
 		s.ItemBar.SuperfireGui();
+		Assert.False(warning.activeSelf);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(s.ItemBar.TrySuperFire);
 		Assert.Equal(-1, fire.m_StorageBulletType);
@@ -207,6 +211,7 @@ public class LevelJobsTests : GameTest
 		Assert.Equal("免费", buy.money.text);
 		Assert.False(buy.gold.gameObject.activeSelf);
 		Assert.False(fire.IsUsingStorageBullet);
+		Assert.True(warning.activeSelf);
 
 		s.UI.BuyStorageBulletAddUse();
 		Assert.False(s.UI.BuyStorageBulletUI.activeSelf);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -137,6 +138,12 @@ public class MenuTests : GameTest
 		MainUIControl menu = BuildMenu();
 		AdroidBuyProps coins = PayButton(AdroidBuyProps.BuyType.Coin_4);
 		AdroidBuyProps magnet = PayButton(AdroidBuyProps.BuyType.Magnet_2);
+		GameObject buy = Go("BuyMagnet"), owned = Go("MagnetOwned", false);
+		Build<BuyCitie>("MagnetItem", b =>
+		{
+			b.DestroyObjects = new List<GameObject> { buy };
+			b.ActiveObjects = new List<GameObject> { owned };
+		});
 		Click(coins);
 		Click(magnet);
 		EngineHost.Step();
@@ -151,6 +158,9 @@ public class MenuTests : GameTest
 		Assert.Equal("2000", menu.Label_Gold_Count.text);
 		Assert.True(DataManager.IsGetCiTie);
 		Assert.Equal(new[] { "2", "7", "2", "7" }, phone.Payments);
+		BuyCitie.Instance().BuyCiTie();
+		Assert.False(buy.activeSelf);
+		Assert.True(owned.activeSelf);
 	}
 
 	[Fact]
