@@ -38,7 +38,7 @@ public class HangarControl : MonoBehaviour
 
     private int CurrentAttackLevel;
 
-    private int CurrentSpeedLevel;
+    private int CurrentBloodLevel;
     /// <summary>
     /// 等级的动画效果时间
     /// </summary>
@@ -143,7 +143,7 @@ public class HangarControl : MonoBehaviour
     /// value times spriteWidth, so a value of 8 gives a width of 144.
     /// </summary>
     private int[,] NewAttackLevel = new int[,] { { 4, 6, 8, 7, 12 }, { 6, 8, 8, 11, 14 }, { 8, 10, 12, 16, 20 }, { 10, 12, 16, 20, 24 } };
-    private int[,] NewSpeedLevel = new int[,] { { 5, 7, 9, 9, 15 }, { 4, 6, 6, 9, 13 }, { 6, 8, 10, 13, 17 }, { 8, 10, 13, 17, 21 } };
+    private int[,] NewBloodLevel = new int[,] { { 5, 7, 9, 9, 15 }, { 4, 6, 6, 9, 13 }, { 6, 8, 10, 13, 17 }, { 8, 10, 13, 17, 21 } };
 
     private int spriteWidth = 18;
     #endregion
@@ -221,7 +221,6 @@ public class HangarControl : MonoBehaviour
     public void EquidPlane() 
     {
         PlayerData.PlaneType currentType = (PlayerData.PlaneType)m_CurrentPlaneIndex;
-        string bustyType = PlayerData.TypeToKey(currentType);
         PlayerData.SetCurrentPlayerPlane(PlayerData.TypeToKey(currentType));
         UpdateButton();
     }
@@ -243,20 +242,20 @@ public class HangarControl : MonoBehaviour
             CurrentAttackLevel++;
             AttackLevelIcon.width = CurrentAttackLevel * spriteWidth;
         }
-        if (CurrentSpeedLevel < NewSpeedLevel[m_CurrentPlaneIndex, PlaneLevelControl.Instance().Levels[m_CurrentPlaneIndex]])
+        if (CurrentBloodLevel < NewBloodLevel[m_CurrentPlaneIndex, PlaneLevelControl.Instance().Levels[m_CurrentPlaneIndex]])
         {
-            CurrentSpeedLevel++;
-            BloodLevelIcon.width = CurrentSpeedLevel * spriteWidth;
+            CurrentBloodLevel++;
+            BloodLevelIcon.width = CurrentBloodLevel * spriteWidth;
         }
         if (CurrentAttackLevel > NewAttackLevel[m_CurrentPlaneIndex, PlaneLevelControl.Instance().Levels[m_CurrentPlaneIndex]])
         {
             CurrentAttackLevel--;
             AttackLevelIcon.width = CurrentAttackLevel * spriteWidth;
         }
-        if (CurrentSpeedLevel > NewSpeedLevel[m_CurrentPlaneIndex, PlaneLevelControl.Instance().Levels[m_CurrentPlaneIndex]])
+        if (CurrentBloodLevel > NewBloodLevel[m_CurrentPlaneIndex, PlaneLevelControl.Instance().Levels[m_CurrentPlaneIndex]])
         {
-            CurrentSpeedLevel--;
-            BloodLevelIcon.width = CurrentSpeedLevel * spriteWidth;
+            CurrentBloodLevel--;
+            BloodLevelIcon.width = CurrentBloodLevel * spriteWidth;
         }
         if (m_CurrentPlaneIndex == 0)
         {
@@ -362,8 +361,8 @@ public class HangarControl : MonoBehaviour
         // The bars restart from zero so Update animates them up to the new plane's values.
         CurrentAttackLevel = 0;
         AttackLevelIcon.width = CurrentAttackLevel * spriteWidth;
-        CurrentSpeedLevel = 0;
-        BloodLevelIcon.width = CurrentSpeedLevel * spriteWidth;
+        CurrentBloodLevel = 0;
+        BloodLevelIcon.width = CurrentBloodLevel * spriteWidth;
         UpdateDescribeLabel();
         Debug.Log(PlaneLevelControl.Instance().Levels[m_CurrentPlaneIndex]);
 
@@ -387,8 +386,8 @@ public class HangarControl : MonoBehaviour
         ShowAttackOrBloodBackground(m_CurrentPlaneIndex);
         CurrentAttackLevel = 0;
         AttackLevelIcon.width = CurrentAttackLevel * spriteWidth;
-        CurrentSpeedLevel = 0;
-        BloodLevelIcon.width = CurrentSpeedLevel * spriteWidth;
+        CurrentBloodLevel = 0;
+        BloodLevelIcon.width = CurrentBloodLevel * spriteWidth;
         UpdateDescribeLabel();
         Debug.Log(PlaneLevelControl.Instance().Levels[m_CurrentPlaneIndex]);
     }
@@ -403,8 +402,8 @@ public class HangarControl : MonoBehaviour
         ShowDescribe(m_CurrentPlaneIndex - 1);
         CurrentAttackLevel = 0;
         AttackLevelIcon.width = CurrentAttackLevel * spriteWidth;
-        CurrentSpeedLevel = 0;
-        BloodLevelIcon.width = CurrentSpeedLevel * spriteWidth;
+        CurrentBloodLevel = 0;
+        BloodLevelIcon.width = CurrentBloodLevel * spriteWidth;
         BuyPlaneButton.SetActive(true);
         UpdateDescribeLabel();
     }
@@ -466,7 +465,7 @@ public class HangarControl : MonoBehaviour
         int SpriteWidth = 23;
         int SpriteGap = 13;
         AttackBackground.width = NewAttackLevel[index, 4] * SpriteWidth + SpriteGap;
-        BloodBackground.width = NewSpeedLevel[index, 4] * SpriteWidth + SpriteGap;
+        BloodBackground.width = NewBloodLevel[index, 4] * SpriteWidth + SpriteGap;
 
     }
 
@@ -510,9 +509,9 @@ public class HangarControl : MonoBehaviour
         TalkingDataManager.OnPurchase(((PlayerData.PlaneType)m_CurrentPlaneIndex).ToString(), 1, DataConfigs.PlaneCostGold[m_CurrentPlaneIndex, 0]);
 
         PlayerData.PlaneType currentType = (PlayerData.PlaneType)m_CurrentPlaneIndex;
-        string PlaneTypeLoginMemory = PlayerData.TypeToKey(currentType);
+        string planeKey = PlayerData.TypeToKey(currentType);
         // Saving 1 makes the unlock value non-negative, so UpdateButton treats the plane as owned.
-        DataManager.SaveValue(PlaneTypeLoginMemory, 1);
+        DataManager.SaveValue(planeKey, 1);
 
         EquidPlane();
         UpdateStrengthenButton();
@@ -794,10 +793,10 @@ public class HangarControl : MonoBehaviour
 
             StrengthenButton.SetActive(false);
             MaxStrengthenButton.SetActive(false);
-            UIButton buyFuncation = NoStrenthenButton.GetComponent<UIButton>();
-            if (buyFuncation != null)
+            UIButton button = NoStrenthenButton.GetComponent<UIButton>();
+            if (button != null)
             {
-                Destroy(buyFuncation);
+                Destroy(button);
             }
             SendBuyFunction func = NoStrenthenButton.GetComponent<SendBuyFunction>();
 
@@ -812,13 +811,13 @@ public class HangarControl : MonoBehaviour
         {
             NoStrengthenButtonParent.SetActive(true);
             NoStrengthenButtonSprite.spriteName = "Button";
-            UIButtonActivate gold = NoStrenthenButton.GetComponent<UIButtonActivate>();
-            if (gold == null)
+            UIButtonActivate btn = NoStrenthenButton.GetComponent<UIButtonActivate>();
+            if (btn == null)
             {
-                gold = NoStrenthenButton.AddComponent<UIButtonActivate>();
+                btn = NoStrenthenButton.AddComponent<UIButtonActivate>();
             }
-            gold.target = ConfirmBuyPlaneWindow;
-            gold.state = true;
+            btn.target = ConfirmBuyPlaneWindow;
+            btn.state = true;
 
             StrengthenButton.SetActive(false);
             MaxStrengthenButton.SetActive(false);
@@ -828,13 +827,13 @@ public class HangarControl : MonoBehaviour
             {
                 Destroy(func);
             }
-            UIButton gold1 = NoStrenthenButton.GetComponent<UIButton>();
-            if (gold1 == null)
+            UIButton button = NoStrenthenButton.GetComponent<UIButton>();
+            if (button == null)
             {
-                gold1 = NoStrenthenButton.AddComponent<UIButton>();
+                button = NoStrenthenButton.AddComponent<UIButton>();
             }
             // EventDelegate.Add is called each time this branch runs on the same button.
-            EventDelegate.Add(gold1.onClick, SetPopBuyPlaneType);
+            EventDelegate.Add(button.onClick, SetPopBuyPlaneType);
         }
     }
 
@@ -842,31 +841,31 @@ public class HangarControl : MonoBehaviour
     {
         // The buy component is added on first use and its sound and plane type are set for the
         // plane shown.
-        AdroidBuyProps funcation = PopBuyPlaneButton.GetComponent<AdroidBuyProps>();
+        AdroidBuyProps buyProps = PopBuyPlaneButton.GetComponent<AdroidBuyProps>();
 
-        if (funcation == null)
+        if (buyProps == null)
         {
-            funcation = PopBuyPlaneButton.AddComponent<AdroidBuyProps>();
+            buyProps = PopBuyPlaneButton.AddComponent<AdroidBuyProps>();
 
         }
-        funcation.m_PayScucessSound = PaySuccess;
-        funcation.m_PayFailSound = PayFail;
+        buyProps.m_PayScucessSound = PaySuccess;
+        buyProps.m_PayFailSound = PayFail;
 
         switch (m_CurrentPlaneIndex)
         {
             case 1:
                 {
-                    funcation.buyType = AdroidBuyProps.BuyType.Fighter_2;
+                    buyProps.buyType = AdroidBuyProps.BuyType.Fighter_2;
                 }
                 break;
             case 2:
                 {
-                    funcation.buyType = AdroidBuyProps.BuyType.Fighter_4;
+                    buyProps.buyType = AdroidBuyProps.BuyType.Fighter_4;
                 }
                 break;
             case 3:
                 {
-                    funcation.buyType = AdroidBuyProps.BuyType.Fighter_6;
+                    buyProps.buyType = AdroidBuyProps.BuyType.Fighter_6;
                 }
                 break;
             default:
@@ -930,10 +929,10 @@ public class HangarControl : MonoBehaviour
         int level = GetLevelCost(m_CurrentPlaneIndex);
         //控制战机等级不能超过
         level = level > 3 ? 3 : level;
-        int goldState = DataConfigs.StrengthenCostGold[m_CurrentPlaneIndex, level];
-        StrenthenCostGold.text = string.Empty + goldState;
-        StrenthenCostGoldNotEnough.text = string.Empty + goldState;
-        return goldState;
+        int cost = DataConfigs.StrengthenCostGold[m_CurrentPlaneIndex, level];
+        StrenthenCostGold.text = string.Empty + cost;
+        StrenthenCostGoldNotEnough.text = string.Empty + cost;
+        return cost;
     }
 
     public UILabel AmountLabel;
@@ -981,8 +980,7 @@ public class HangarControl : MonoBehaviour
     /// </summary>
     public void UpdateBlood()
     {
-        int PlayerPlaneKey = DataManager.GetSavedInt(("Key_CurrentPlaneType"));
-        DataConfigs.SetBlood(PlayerPlaneKey);
+        DataConfigs.SetBlood(DataManager.GetSavedInt(("Key_CurrentPlaneType")));
     }
 
     //显示战机视图
