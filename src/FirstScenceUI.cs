@@ -41,15 +41,15 @@ public class FirstScenceUI : MonoBehaviour {
         Invoke("LoadMainUI", 3);
 
         DataConfigs.begintime = Time.realtimeSinceStartup;
-        string StarttoUpData = System.DateTime.Now.ToString();
-        Debug.Log("logintime:" + StarttoUpData);
-        Global.HandleSeriesLoginDays(StarttoUpData);
-        DataManager.LastLoginTime = StarttoUpData;
+        string loginTime = System.DateTime.Now.ToString();
+        Debug.Log("logintime:" + loginTime);
+        Global.HandleSeriesLoginDays(loginTime);
+        DataManager.LastLoginTime = loginTime;
 	}
 	
 	public	void	LoadMainUI()
 	{
-		AsyncOperation aso = Application.LoadLevelAsync("MainUI");	
+		Application.LoadLevelAsync("MainUI");	
 		// Freezes time as soon as the load starts; the main scene must set timeScale back.
 		Time.timeScale = 0.0f;
 	}
@@ -69,7 +69,7 @@ public class FirstScenceUI : MonoBehaviour {
 	
 	public	void	LoadStudyScence()
 	{
-        AsyncOperation aso = Application.LoadLevelAsync("Level_Study");
+        Application.LoadLevelAsync("Level_Study");
         Time.timeScale = 1.0f;		
 	}
 	

@@ -88,11 +88,11 @@ public class MainUIControl : MonoBehaviour {
 	void OnApplicationPause(bool pause){
 		if(pause){
 			float last =Time.realtimeSinceStartup-DataConfigs.begintime;
-			int temp = (int) last;
-			DataManager.GameDuration +=temp;
+			int seconds = (int) last;
+			DataManager.GameDuration +=seconds;
 			DataManager.LoginCount ++;
 			string key = "log"+DataManager.LoginCount.ToString();
-			string value =temp.ToString();
+			string value =seconds.ToString();
 			string value2 =DataManager.GameDuration.ToString();
 			Operator.Instance().logEvent(key,value,value2);
 			// Restarting the clock on both pause and resume keeps time spent in the background out
@@ -188,7 +188,7 @@ public class MainUIControl : MonoBehaviour {
 	public void FirstStartGame(){
 		// The loaded scene activates on a later frame, so the values set below are already in
 		// place when it starts.
-		AsyncOperation async = Application.LoadLevelAsync("LoadingScence");
+		Application.LoadLevelAsync("LoadingScence");
 		DataConfigs.CurrentFirePower = 0;
 		DataConfigs.CurrentStorageBulletType = -1;
 		DataConfigs.maxLianji = 0;
@@ -257,12 +257,12 @@ public class MainUIControl : MonoBehaviour {
 	public void ShowPlaneInfoWindow(){
 		ViewUI.SetActive(false);
 		Store_Window_PlaneInfo.SetActive(true);
-		string planeIndex = PlayerData.TypeToKey((PlayerData.PlaneType)HangarControl.m_CurrentPlaneIndex);
+		string planeKey = PlayerData.TypeToKey((PlayerData.PlaneType)HangarControl.m_CurrentPlaneIndex);
 		// Shows only the entry whose type key matches the plane selected in the hangar, hiding all
 		// the others.
 		foreach(var w in PlaneInfos){
 			string key = PlayerData.TypeToKey(w.m_Type);
-			if(key==planeIndex){
+			if(key==planeKey){
 				w.gameObject.SetActive(true);
 			}
 			else {
@@ -311,7 +311,7 @@ public class MainUIControl : MonoBehaviour {
 	///开始武器的学习
 	/// </summary>
 	public void LoadStudyScence(){
-		AsyncOperation async = Application.LoadLevelAsync("Level_Study");
+		Application.LoadLevelAsync("Level_Study");
 		Time.timeScale = 1;
 	}
 
@@ -407,11 +407,11 @@ public class MainUIControl : MonoBehaviour {
 	/// </summary>
 	public void QuitGame(){
 		float last =Time.realtimeSinceStartup-DataConfigs.begintime;
-		int temp = (int) last;
-		DataManager.GameDuration +=temp;
+		int seconds = (int) last;
+		DataManager.GameDuration +=seconds;
 		DataManager.LoginCount ++;
 		string key = "log"+DataManager.LoginCount.ToString();
-		string value =temp.ToString();
+		string value =seconds.ToString();
 		string value2 =DataManager.GameDuration.ToString();
 		Operator.Instance().logEvent(key,value,value2);
 		ConfirmQuitGameWindow.gameObject.SetActive(false);

@@ -34,8 +34,7 @@ public class MainUIManager : MonoBehaviour {
 
 	
 	private IEnumerator loadLevel(string levelname){
-		AsyncOperation async = Application.LoadLevelAsync(levelname);
-		yield return async;
+		yield return Application.LoadLevelAsync(levelname);
 		
 	}
 
