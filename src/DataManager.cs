@@ -96,7 +96,7 @@ public class DataManager
 		SaveValue("Key_Plane_SANDAN", -1);
 		SaveValue("Key_Plane_ZHIJIGUANG", -1);
 		SaveValue("Key_Plane_WANJIGUANG", -1);
-		SaveValue("Key_CurrentPlaneType", 0);
+		SaveValue("Key_CurrentPlaneType", (int)PlayerData.PlaneType.ZHIDAN);
 		SaveValue("key_FirstPlaneLevel", 0);
 		SaveValue("key_SecondPlaneLevel", 0);
 		SaveValue("key_ThirdPlaneLevel", 0);
@@ -106,7 +106,7 @@ public class DataManager
 		SaveValue("Key_Liaoji_ZhuiZongDaoDanLiaoJi", -1);
 		SaveValue("Key_Liaoji_ZhiXianJiGuangLiaoJI", -1);
 		SaveValue("Key_Liaoji_ZhuiZongJiGuangLiaoJI", -1);
-		SaveValue("Key_CurrentLiaoJiType", -1);
+		SaveValue("Key_CurrentLiaoJiType", (int)PlayerData.LiaojiType.None);
 
 		SaveValue("Key_Gold_Count", 0);
 		SaveValue("Key_Diamond_Count", 0);

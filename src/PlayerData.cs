@@ -20,8 +20,7 @@ public class PlayerData{
 	/// </summary>
 	public static PlaneType GetCurrentPlayerPlane()
 	{
-		int type = DataManager.GetSavedInt("Key_CurrentPlaneType");
-		return (PlaneType)type;
+		return (PlaneType)DataManager.GetSavedInt("Key_CurrentPlaneType");
 	}
 	/// <summary>
 	/// Returns an empty string when the saved type is not one of the four fighters.
@@ -94,27 +93,26 @@ public class PlayerData{
 	}
 	
 	/// <summary>
-	/// Must be the reverse of TypeToKey(PlaneType). The numbers written here have to match the enum
-	/// values, or the chosen fighter will load as a different one.
+	/// Must be the reverse of TypeToKey(PlaneType).
 	/// </summary>
 	public static void SetCurrentPlayerPlane(string PlaneKey)
 	{
 		switch(PlaneKey)
 		{
 		case "Key_Plane_SANDAN":
-			DataManager.SaveValue("Key_CurrentPlaneType",1);
+			DataManager.SaveValue("Key_CurrentPlaneType",(int)PlaneType.SANDAN);
 			break;
 			
 		case "Key_Plane_ZHIDAN":
-			DataManager.SaveValue("Key_CurrentPlaneType",0);
+			DataManager.SaveValue("Key_CurrentPlaneType",(int)PlaneType.ZHIDAN);
 			break;
 			
 		case "Key_Plane_ZHIJIGUANG":
-			DataManager.SaveValue("Key_CurrentPlaneType",2);
+			DataManager.SaveValue("Key_CurrentPlaneType",(int)PlaneType.ZHIJIGUANG);
 			break;
 			
 		case "Key_Plane_WANJIGUANG":
-			DataManager.SaveValue("Key_CurrentPlaneType",3);
+			DataManager.SaveValue("Key_CurrentPlaneType",(int)PlaneType.WANJIGUANG);
 			break;
 			
 		default:
@@ -165,8 +163,7 @@ public class PlayerData{
 	/// </summary>
 	public static int GetCurrentMaxBoomNum()
 	{
-		int type = (int)GetCurrentPlayerPlane();
-		return DataConfigs.BoomMaxCount[type];
+		return DataConfigs.BoomMaxCount[(int)GetCurrentPlayerPlane()];
 	}
 	
 	/// <summary>
@@ -205,8 +202,7 @@ public class PlayerData{
 	/// <returns>The current player liaoji.</returns>
 	public static LiaojiType GetCurrentLiaojiType()
 	{
-		int type = DataManager.GetSavedInt("Key_CurrentLiaoJiType");
-		return (LiaojiType)type;
+		return (LiaojiType)DataManager.GetSavedInt("Key_CurrentLiaoJiType");
 	}
 	
 	public static int GetCurrentLiaojiPowerLevel()
@@ -283,8 +279,7 @@ public class PlayerData{
 	
 	public static int GetLiaojiLevel(string liaojiKey)
 	{
-		int level = DataManager.GetSavedInt(liaojiKey);
-		return level;
+		return DataManager.GetSavedInt(liaojiKey);
 	}
 	
 	/// <summary>
@@ -296,19 +291,19 @@ public class PlayerData{
 		switch(LiaojiKey)
 		{
 		case "Key_Liaoji_ZhiXianDaoDanLiaoJi":
-			DataManager.SaveValue("Key_CurrentLiaoJiType",0);
+			DataManager.SaveValue("Key_CurrentLiaoJiType",(int)LiaojiType.ZHIXIANDAODAN);
 			break;
 			
 		case "Key_Liaoji_ZhuiZongDaoDanLiaoJi":
-			DataManager.SaveValue("Key_CurrentLiaoJiType",1);
+			DataManager.SaveValue("Key_CurrentLiaoJiType",(int)LiaojiType.ZHUIZONGDAODAN);
 			break;
 			
 		case "Key_Liaoji_ZhiXianJiGuangLiaoJI":
-			DataManager.SaveValue("Key_CurrentLiaoJiType",2);
+			DataManager.SaveValue("Key_CurrentLiaoJiType",(int)LiaojiType.ZHIXIANJIGUANG);
 			break;
 			
 		case "Key_Liaoji_ZhuiZongJiGuangLiaoJI":
-			DataManager.SaveValue("Key_CurrentLiaoJiType",3);
+			DataManager.SaveValue("Key_CurrentLiaoJiType",(int)LiaojiType.WANQUJIGUANG);
 			break;
 			
 		default:

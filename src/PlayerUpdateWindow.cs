@@ -35,7 +35,7 @@ public class PlayerUpdateWindow : MonoBehaviour
 
         // Level 5 is the cap. The buy buttons give way to the maxed marker, and the marker is
         // hidden.
-        if (Level >= 5)
+        if (Level >= PlayerData.MaxPlaneLevel)
         {
             ButtonUpdateDiamond.gameObject.SetActive(false); ;
             ButtonUpdateGold.gameObject.SetActive(false); ;
@@ -65,7 +65,7 @@ public class PlayerUpdateWindow : MonoBehaviour
     public void UpdatePlaneToMax()
     {
         // Jumps straight to level 5, the cap that Update treats as maxed.
-        DataManager.SaveValue(m_Key, 5);
+        DataManager.SaveValue(m_Key, PlayerData.MaxPlaneLevel);
     }
 
     public void BuyWEIXING()
