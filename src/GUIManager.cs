@@ -9,7 +9,7 @@ public class GUIManager : MonoBehaviour
 {
 	public static GUIManager instance;
 
-	private PlayerFireControl GameBodyB;
+	private PlayerFireControl fireControl;
 
 	private PlayerControl player;
 
@@ -25,7 +25,7 @@ public class GUIManager : MonoBehaviour
 	private void Start()
 	{
 		UnityEngine.Object.Destroy(base.gameObject);
-		GameBodyB = SystemControl.instance.Player.GetComponent<PlayerFireControl>();
+		fireControl = SystemControl.instance.Player.GetComponent<PlayerFireControl>();
 	}
 
 	private void OnGUI()
@@ -38,11 +38,11 @@ public class GUIManager : MonoBehaviour
 		}
 		if (GUI.Button(new Rect(0.4375f * (float)Screen.width, 0.010416667f * (float)Screen.width, 0.3125f * (float)Screen.width, 0.083333336f * (float)Screen.width), "bulletType"))
 		{
-			GameBodyB.NextBulletType();
+			fireControl.NextBulletType();
 		}
 		if (GUI.Button(new Rect(0.104166664f * (float)Screen.width, 0.104166664f * (float)Screen.width, 0.3125f * (float)Screen.width, 0.083333336f * (float)Screen.width), "bulletPower"))
 		{
-			GameBodyB.PowerupLoop();
+			fireControl.PowerupLoop();
 		}
 		if (GUI.Button(new Rect(0.4375f * (float)Screen.width, 0.104166664f * (float)Screen.width, 0.3125f * (float)Screen.width, 0.083333336f * (float)Screen.width), "AddGold1000"))
 		{

@@ -61,19 +61,19 @@ public class Operator
         }
     }
 
-    public void logEvent(string v1, string v2, string v3) {
+    public void logEvent(string eventName, string eventParams, string eventParams2) {
     	if( debugParms != null && debugParms.DontUseOperator){			
 			Debug.Log("------Operator------------------DontUseOperator------------------------");
-			Debug.Log("cName:" + v1);
-			Debug.Log("cParams:" + v2);
-			Debug.Log("cParams2:" + v3);
+			Debug.Log("cName:" + eventName);
+			Debug.Log("cParams:" + eventParams);
+			Debug.Log("cParams2:" + eventParams2);
 			return;
 		}
 		
         JSON j = new JSON();
-        j["cName"] = v1;
-        j["cParams"] = v2;
-        j["cParams2"] = v3;
+        j["cName"] = eventName;
+        j["cParams"] = eventParams;
+        j["cParams2"] = eventParams2;
         string args = j.serialized;
         Debug.Log("args:" + args);
         using (AndroidJavaClass jcPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
@@ -106,11 +106,11 @@ public class Operator
         {
             using (AndroidJavaObject joActivity = jcPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                string m = joActivity.Call<string>("getMusicState");
-                if (m.Equals("true")) {
+                string musicState = joActivity.Call<string>("getMusicState");
+                if (musicState.Equals("true")) {
                     return true;
                 }
-                else if (m.Equals("false")) {
+                else if (musicState.Equals("false")) {
                     return false;
                 }
                 else {

@@ -93,13 +93,13 @@ public class StartLoadLevel : MonoBehaviour
                 Draging = true;
                 // The centered object must itself carry StartLoadLevel; if nothing is centered
                 // yet, mCenteredObject is null and this throws.
-                GameObject Coll = center.mCenteredObject;
-                Coll.GetComponent<StartLoadLevel>().FinishTween.ResetToBeginning();
+                GameObject centered = center.mCenteredObject;
+                centered.GetComponent<StartLoadLevel>().FinishTween.ResetToBeginning();
                 // Forcing the factor and sample to 1 before playing backwards makes the finish
                 // effect fade out from its fully shown state.
-                Coll.GetComponent<StartLoadLevel>().FinishTween.tweenFactor = 1;
-                Coll.GetComponent<StartLoadLevel>().FinishTween.Sample(1, false);
-                Coll.GetComponent<StartLoadLevel>().FinishTween.Play(false);
+                centered.GetComponent<StartLoadLevel>().FinishTween.tweenFactor = 1;
+                centered.GetComponent<StartLoadLevel>().FinishTween.Sample(1, false);
+                centered.GetComponent<StartLoadLevel>().FinishTween.Play(false);
 
             }
 
@@ -115,9 +115,9 @@ public class StartLoadLevel : MonoBehaviour
         {
             // Only the label that ended up centered replays its finish effect, whichever label
             // received the drag.
-            GameObject Coll = center.mCenteredObject;
+            GameObject centered = center.mCenteredObject;
 
-            Coll.GetComponent<StartLoadLevel>().Show();
+            centered.GetComponent<StartLoadLevel>().Show();
 
             Draging = false;
         }
