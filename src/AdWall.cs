@@ -59,8 +59,7 @@ public class AdWall : MonoBehaviour
     public void OpenAdWall(string Id)
     {
         // Id must be a decimal integer string; int.Parse throws on anything else.
-        int temp = int.Parse(Id);
-        Debug.Log("Open AdWall " + temp);
+        Debug.Log("Open AdWall " + int.Parse(Id));
     }
     #endregion
 }

@@ -225,7 +225,6 @@ public class AttributeItems : MonoBehaviour
     public void BuyBoomToMax()
     {
         int maxBoomNum = PlayerData.GetCurrentMaxBoomNum();
-        int boomCount = DataManager.GetSavedInt("Key_Boom_Count");
         DataManager.SaveValue("Key_Boom_Count", maxBoomNum);
     }
 

@@ -12,8 +12,7 @@ public class HelpUIControl : MonoBehaviour
 	void Update()
 	{
         // Keeps player input blocked for every frame this help screen is shown.
-        bool canMove = SystemControl.instance.Player.GetComponent<InputControl>().canMove;
-        if (canMove)
+        if (SystemControl.instance.Player.GetComponent<InputControl>().canMove)
 		{
             SystemControl.instance.Player.GetComponent<InputControl>().canMove=false;
 		}

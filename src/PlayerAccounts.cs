@@ -80,9 +80,7 @@ public  class PlayerAccounts {
         {
             float percent = (float)enemyNum / allEnemys;
             percent = percent * 100;
-            int per = (int)(percent);
-
-            return per;
+            return (int)(percent);
         }
         else
         {

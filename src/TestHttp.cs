@@ -9,8 +9,6 @@ public class TestHttp : MonoBehaviour
 		// Prints "acdef g" letters joined with no separator, as a string-construction check.
 		char[] charArry = new char[]{'a', 'c', 'd', 'e', 'f', 'g'};
 		
-		string a = new string(charArry);
-		
-		print(a);
+		print(new string(charArry));
 	}
 }

@@ -89,9 +89,7 @@ public class AllPercentInfos {
     public void SaveData() {
         if (percentInfos != null && percentInfos.Length > 0)
         {
-            JSON js = ToJSON();
-            string res = js.serialized;
-            DataManager.SaveValue("Key_AllPercentInfos", res);
+            DataManager.SaveValue("Key_AllPercentInfos", ToJSON().serialized);
 
             //设置存储日期
             DataManager.SaveValue("key_lastDropdown", System.DateTime.Now.ToShortDateString());
