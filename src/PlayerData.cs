@@ -171,11 +171,11 @@ public class PlayerData{
 	/// </summary>
 	public static void UpdateMaxBoomNum()
 	{
-		int num = DataManager.GetSavedInt("Key_Boom_Max_Count");
-		num++;
-		if(num>MaxBoomNum)
-			num = MaxBoomNum;
-		DataManager.SaveValue("Key_Boom_Max_Count",num);
+		int maxCount = DataManager.GetSavedInt("Key_Boom_Max_Count");
+		maxCount++;
+		if(maxCount>MaxBoomNum)
+			maxCount = MaxBoomNum;
+		DataManager.SaveValue("Key_Boom_Max_Count",maxCount);
 	}
 	
 	#endregion
