@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class PropDropOutControl : MonoBehaviour 
 {
 	
-	public List<PropDrop0ut> propDropOutEvent = new List<PropDrop0ut> ();
+	public List<PropDropOut> propDropOutEvent = new List<PropDropOut> ();
 	
 	public List<Prop> dieToDrop = new List<Prop> ();
 
@@ -42,10 +42,10 @@ public class PropDropOutControl : MonoBehaviour
 		float percent = bc.HealthPoint / MaxHPPoint;
 		
 		if (propDropOutEvent != null && propDropOutEvent.Count > 0) {
-			foreach (PropDrop0ut p in propDropOutEvent) {
+			foreach (PropDropOut p in propDropOutEvent) {
 				// Checked every frame, so IsDroped is what stops an event from dropping again.
 				if (percent <= p.appearancePoint && p.IsDroped() == false) {
-					p.DrouOutProp (gameObject.transform);
+					p.DropOutProp (gameObject.transform);
 				}
 			}
 		}

@@ -218,13 +218,13 @@ public class BossTests : GameTest
 		Enter(500f, (scene, go) =>
 		{
 			PropDropOutControl drops = go.AddComponent<PropDropOutControl>();
-			PropDrop0ut half = new PropDrop0ut();
+			PropDropOut half = new PropDropOut();
 			half.appearancePoint = 0.5f;
 			half.props.Add(Drop(scene.Coin, 2));
-			PropDrop0ut fifth = new PropDrop0ut();
+			PropDropOut fifth = new PropDropOut();
 			fifth.appearancePoint = 0.2f;
 			fifth.props.Add(Drop(scene.HealthDrop, 1));
-			drops.propDropOutEvent = new List<PropDrop0ut> { half, fifth };
+			drops.propDropOutEvent = new List<PropDropOut> { half, fifth };
 			drops.dropByTime = new PropDropByTime();
 			drops.dropByTime.interval = 1.5f;
 			drops.dropByTime.props.Add(Drop(scene.PowerUpDrop, 1));

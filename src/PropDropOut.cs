@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// props appear at the boss, once.
 /// </summary>
 [System.Serializable]
-public class PropDrop0ut {
+public class PropDropOut {
 	public float appearancePoint;
 	public List<Prop> props = new List<Prop>();
 	private bool droped;
@@ -15,7 +15,7 @@ public class PropDrop0ut {
 		return droped;
 	}
 
-	public void DrouOutProp(Transform trans) {
+	public void DropOutProp(Transform trans) {
 		droped = true;
 		foreach (Prop prop in props) {
 			prop.Appear(trans.position, Global.GetLevel());
