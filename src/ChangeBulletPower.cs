@@ -60,7 +60,7 @@ public class ChangeBulletPower : MonoBehaviour
 	{
 		// Plane type 0 scales the straight bullets and type 1 the spread bullets; any other type
 		// leaves base power unchanged.
-		if(DataManager.GetInt("Key_CurrentPlaneType") == 0)
+		if(DataManager.GetInt("Key_CurrentPlaneType") == (int)PlayerData.PlaneType.ZHIDAN)
 		{
 			foreach(var item in ShuDan)
 			{
@@ -68,7 +68,7 @@ public class ChangeBulletPower : MonoBehaviour
 			}
 			Debug.Log("成功设置直弹威力等级" + PlaneLevelControl.Instance().FirstPlaneLevel);
 		}
-		if(DataManager.GetInt("Key_CurrentPlaneType") == 1)
+		if(DataManager.GetInt("Key_CurrentPlaneType") == (int)PlayerData.PlaneType.SANDAN)
 		{
 			foreach(var item in SanDan)
 			{

@@ -28,7 +28,7 @@ public class FirePointPlayer : FireControl {
         }
     }
     void FireBullet() {
-        GameObject Projectile = SystemControl.GetObject(bullet, transform.position, bullet.transform.rotation) as GameObject;
+        GameObject Projectile = SystemControl.GetObject(bullet, transform.position, bullet.transform.rotation);
         BulletControl script = Projectile.GetComponent<BulletControl>();
         // Bullets from this player type are added to EnemyBullets.
         SystemControl.instance.EnemyBullets.Add(script);

@@ -108,10 +108,10 @@ public class FirePointViewMode : FireControl {
     public override void FireBullet() {
         base.FireBullet();
         bulletMusic();
-        for (int num = 0; num < fireCount; num++) {
+        for (int i = 0; i < fireCount; i++) {
             // Offsets are centred on the fire point. For example, with fireCount 3 and
             // distanceInterval 1, the offsets are -1, 0 and 1.
-            float distance = (num + 1 - (fireCount + 1f) / 2f) * distanceInterval;
+            float distance = (i + 1 - (fireCount + 1f) / 2f) * distanceInterval;
             float angle_x;
             if (FireFollow)
                 angle_x = -(angleStart + angle_y + transform.eulerAngles.y) / 180 * Mathf.PI;
@@ -125,7 +125,7 @@ public class FirePointViewMode : FireControl {
             position.x = transform.position.x + x;
             position.z = transform.position.z + z;
             position += DistanceFire;
-            GameObject Projectile = SystemControl.GetObject(bullet, position, bullet.transform.rotation) as GameObject;
+            GameObject Projectile = SystemControl.GetObject(bullet, position, bullet.transform.rotation);
             // Bullets are parented to the fire point, so they move with it.
             Projectile.transform.parent = transform;
             BulletControl r = Projectile.GetComponent<BulletControl>();
@@ -133,9 +133,9 @@ public class FirePointViewMode : FireControl {
                 r.bulletSonControls[j].gameObject.SetActive(true);
             }
             if (FireFollow)
-                r.angle = angleStart + num * angleInterval + angle_y + transform.eulerAngles.y;
+                r.angle = angleStart + i * angleInterval + angle_y + transform.eulerAngles.y;
             else
-                r.angle = angleStart + num * angleInterval + angle_y;
+                r.angle = angleStart + i * angleInterval + angle_y;
 
             r.speed = bulletSpeed;
             r.av_speed = bulletAvSpeed;

@@ -90,7 +90,7 @@ public class PlayerFireControl : MonoBehaviour {
             CancelInvoke("RestoreDefaultType");
 			// Plane type 2 takes its duration from the third plane's level data. Every other plane
 			// type gets 10 seconds.
-			float duration = (DataManager.GetInt("Key_CurrentPlaneType") == 2)?  PlaneLevelControl.Instance().SetPlaneLevel(PlaneLevelControl.Instance().ThirdPlaneLevel).SuperPowerDuration : 10;
+			float duration = (DataManager.GetInt("Key_CurrentPlaneType") == (int)PlayerData.PlaneType.ZHIJIGUANG)?  PlaneLevelControl.Instance().SetPlaneLevel(PlaneLevelControl.Instance().ThirdPlaneLevel).SuperPowerDuration : 10;
 			manager.UseStorgeBullet(duration);
 			manager.fire = true;
         }
@@ -446,8 +446,7 @@ public void InitPlayerFire()
     private void _CloseBreakOut() {
         StorageBullet.SetFire(false);
         ReSetBreakOut();
-        bool fire = getFire();
-        fireType[bullettype].SetFire(fire,bulletpower);
+        fireType[bullettype].SetFire(getFire(),bulletpower);
 
     }
     private void ReSetBreakOut() {

@@ -20,11 +20,11 @@ public class PlayerFirePowerControl : MonoBehaviour {
             if (spring) {
                 spring.SetActive(fire);
             }
-            for (int num = 0; num < firePoint.Length; num++) {
+            for (int i = 0; i < firePoint.Length; i++) {
                 // Every fire point is reset whenever this level turns on or off, so each burst
                 // starts with fresh timers.
-                firePoint[num].IsFire = fire;
-                firePoint[num].Reset();
+                firePoint[i].IsFire = fire;
+                firePoint[i].Reset();
             }
 
             if (fire) {

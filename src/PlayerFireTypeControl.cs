@@ -24,9 +24,9 @@ public class PlayerFireTypeControl :MonoBehaviour{
 		else
 		{
 			// Switching off clears every level, not just the current one.
-			for (int num = 0; num < FirePower.Length; num++)
+			for (int i = 0; i < FirePower.Length; i++)
 			{
-				FirePower[num].SetFire(false);
+				FirePower[i].SetFire(false);
 			}
 		}
 	}
