@@ -303,7 +303,7 @@ public class PropPowerupMove : PropMoveControl {
 		else if(status == "circle")
 		{
 			// Angle step of speed*dt/(2*radius), in radians, negative for a clockwise turn.
-			speedAngle = (float)(-(CircleMoveStartSpeed*Time.deltaTime/(2.0f*Mathf.PI*CircleMoveStartRadius))*Mathf.PI);
+			speedAngle = -(CircleMoveStartSpeed*Time.deltaTime/(2.0f*Mathf.PI*CircleMoveStartRadius))*Mathf.PI;
 			m_AngleCircle += speedAngle;
 			
 			pos.x = m_CircleCenter.x + CircleMoveStartRadius * Mathf.Cos(m_AngleCircle);

@@ -23,9 +23,7 @@ public class PropsCircleControl : MonoBehaviour {
 	void OnEnable ()
 	{
 		if (canbeUse) {
-			PropsCircleControl pccThis = gameObject.GetComponent<PropsCircleControl>();
-			
-			SystemControl.instance.propsCircle.Add(pccThis);
+			SystemControl.instance.propsCircle.Add(gameObject.GetComponent<PropsCircleControl>());
 
 		}
 	}

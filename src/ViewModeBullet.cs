@@ -310,9 +310,7 @@ public class ViewModeBullet : ObjectControl
 			float fz = 0;
 			if(tag == "EnemyBullet" && player)
 			{
-				PlayerControl t_enemy = player.GetComponent<PlayerControl>();
-				
-	 			targetEnemy = t_enemy;
+				targetEnemy = player.GetComponent<PlayerControl>();
 			}
 			else
 			if(tag == "PlayerBullet")
