@@ -434,7 +434,7 @@ public class GameUIControl : MonoBehaviour
         // Boss fight timers are cleared and the camera stopped before the center window check, so
         // they reset even when the score screen is refused.
         DataConfigs.EndFightBossSencond = DataConfigs.BeginFightBossSencond = 0;
-       ((CameraControl) SystemControl.instance.CameraScence.GetComponent<CameraControl>()).speed = 0;
+       SystemControl.instance.CameraScence.GetComponent<CameraControl>().speed = 0;
         if (CenterWindowIsActive())
         {
             Debug.LogWarning("have a center window active already!!!");
@@ -460,8 +460,7 @@ public class GameUIControl : MonoBehaviour
             DataManager.GetInstance().AddGold(score);
 
             ScoreUI.SetActive(true);
-            ShowScoreItems so = ScoreUI.GetComponent<ShowScoreItems>();
-            so.ShowScoreUI();
+            ScoreUI.GetComponent<ShowScoreItems>().ShowScoreUI();
             // After the first finished run the trial prompts scheduled in Start stop appearing in
             // later runs.
             if (!DataManager.TryoutedCiTie)//测试过刺痛之后，再出现的那部分就不再出现了。
@@ -551,8 +550,7 @@ public class GameUIControl : MonoBehaviour
         te.label.depth = -110;
         //集中飘字颜色
         #region update
-        string s = ("+") + ScoreMultiple.ToString();
-        te.PlayTweens(s);
+        te.PlayTweens("+" + ScoreMultiple.ToString());
 
         _DrawComb.AddNum();
         _DrawComb.PlayMiaoshaTween(miaosha); //显示combo背景 ，绘制连击数字Sprite;

@@ -33,8 +33,7 @@ public class HUDDebug : MonoBehaviour
         {
             // display two fractional digits (f2 format)
             float fpstemp = accum / frames;
-            string format = System.String.Format("{0:F2} FPS", fpstemp);
-            txtFPS.text = format;
+            txtFPS.text = System.String.Format("{0:F2} FPS", fpstemp);
             if (fpstemp < 10)
             {
                 //red if rate drops below 10
@@ -57,8 +56,7 @@ public class HUDDebug : MonoBehaviour
             frames = 0;
 
             // Distance is refreshed on the same interval as the FPS text.
-            float distancetemp = SystemControl.instance.Distance;
-            txtDistance.text = string.Format("{0:F2} M", distancetemp);
+            txtDistance.text = string.Format("{0:F2} M", SystemControl.instance.Distance);
         }
     }
 }
