@@ -218,8 +218,7 @@ public class LevelScoreManager {
 	{
 		get
 		{
-			int score = DataManager.GetSavedInt(Key_1_easy_score);
-			return score;
+			return DataManager.GetSavedInt(Key_1_easy_score);
 		}
 		// Each setter reads the stored value before writing, so a score equal to the best is not
 		// written again.
@@ -233,8 +232,7 @@ public class LevelScoreManager {
 	{
 		get
 		{
-			int score = DataManager.GetSavedInt(Key_2_easy_score);
-			return score;
+			return DataManager.GetSavedInt(Key_2_easy_score);
 		}
 		set
 		{
@@ -246,8 +244,7 @@ public class LevelScoreManager {
 	{
 		get
 		{
-			int score = DataManager.GetSavedInt(Key_3_easy_score);
-			return score;
+			return DataManager.GetSavedInt(Key_3_easy_score);
 		}
 		set
 		{
@@ -259,8 +256,7 @@ public class LevelScoreManager {
 	{
 		get
 		{
-			int score = DataManager.GetSavedInt(Key_4_easy_score);
-			return score;
+			return DataManager.GetSavedInt(Key_4_easy_score);
 		}
 		set
 		{
@@ -272,8 +268,7 @@ public class LevelScoreManager {
 	{
 		get
 		{
-			int score = DataManager.GetSavedInt(Key_5_easy_score);
-			return score;
+			return DataManager.GetSavedInt(Key_5_easy_score);
 		}
 		set
 		{
@@ -285,8 +280,7 @@ public class LevelScoreManager {
 	{
 		get
 		{
-			int score = DataManager.GetSavedInt(Key_1_hard_score);
-			return score;
+			return DataManager.GetSavedInt(Key_1_hard_score);
 		}
 		set
 		{
@@ -298,8 +292,7 @@ public class LevelScoreManager {
 	{
 		get
 		{
-			int score = DataManager.GetSavedInt(Key_2_hard_score);
-			return score;
+			return DataManager.GetSavedInt(Key_2_hard_score);
 		}
 		set
 		{
@@ -311,8 +304,7 @@ public class LevelScoreManager {
 	{
 		get
 		{
-			int score = DataManager.GetSavedInt(Key_3_hard_score);
-			return score;
+			return DataManager.GetSavedInt(Key_3_hard_score);
 		}
 		set
 		{
@@ -324,8 +316,7 @@ public class LevelScoreManager {
 	{
 		get
 		{
-			int score = DataManager.GetSavedInt(Key_4_hard_score);
-			return score;
+			return DataManager.GetSavedInt(Key_4_hard_score);
 		}
 		set
 		{
@@ -337,8 +328,7 @@ public class LevelScoreManager {
 	{
 		get
 		{
-			int score = DataManager.GetSavedInt(Key_5_hard_score);
-			return score;
+			return DataManager.GetSavedInt(Key_5_hard_score);
 		}
 		set
 		{
