@@ -35,7 +35,7 @@ public class HealthPotManager : MonoBehaviour
     /// <summary>
     /// d must be above zero, or the fill ratio in Update divides by zero.
     /// </summary>
-    public void UseStorgeBullet(float d)
+    public void StartCooldown(float d)
     {
         duration = d;
         m_RemainingTime = duration;

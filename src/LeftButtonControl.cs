@@ -212,7 +212,7 @@ public class LeftButtonControl : MonoBehaviour
         // An owned shield opens, and is used up, when the dial runs out (ShieldManager.Update).
         if (DataManager.Shield > 0)
         {
-            shieldManager.UseStorgeBullet(2);
+            shieldManager.StartCooldown(2);
         }
         else
         {
@@ -322,7 +322,7 @@ public class LeftButtonControl : MonoBehaviour
             SystemControl.instance.AddPlayerHp((int)add);
             UpdateHealthpotsLable();
             // Starts a 2 s cooldown during which further potions are ignored.
-            healthPotManager.UseStorgeBullet(2);
+            healthPotManager.StartCooldown(2);
         }
         else
         {

@@ -34,7 +34,7 @@ public class ShieldManager : MonoBehaviour
         gameUIControl = SystemControl.instance.mGameUIControl;
 
         player = SystemControl.instance.playerControl;
-        // The component stays idle until UseStorgeBullet starts a countdown. Without this, Update
+        // The component stays idle until StartCooldown starts a countdown. Without this, Update
         // would run with a zero duration.
         enabled = false;
     }
@@ -44,7 +44,7 @@ public class ShieldManager : MonoBehaviour
     /// Starts a countdown of d seconds with a full dial. d must be above zero, because the fill is
     /// m_RemainingTime / d.
     /// </summary>
-    public void UseStorgeBullet(float d)
+    public void StartCooldown(float d)
     {
         duration = d;
         m_RemainingTime = duration;
