@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 23: the boss fight with Boss_1 as a level holds it, from the warning to the results.
+// The boss fight with Boss_1 as a level holds it, from the warning to the results.
 public class BossTests : GameTest
 {
 	// Counts the explosions the death chain spawns.

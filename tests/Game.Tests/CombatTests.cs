@@ -1,8 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 21, 22, 24, 27, 28, 31, 32: combat in a level, driven through SystemControl's collision
-// checks and the level's own buttons.
+// Combat in a level, driven through SystemControl's collision checks and the level's own buttons.
 public class CombatTests : GameTest
 {
 	static LevelScene Enter(System.Action<LevelScene> setup = null)

@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Job 38: the visual-effect, animation and layout behaviours, run through the engine loop (the
+// The visual-effect, animation and layout behaviours, run through the engine loop (the
 // ones needing project code in a level scene).
 public class EffectTests : GameTest
 {

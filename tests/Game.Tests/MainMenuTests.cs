@@ -6,8 +6,8 @@ using UnityEngine;
 using Xunit;
 using static MenuScene;
 
-// The main-menu jobs (jobs.md 4-6, 13, 15, 17-19) and the result buttons that lead back (34),
-// through the game's own classes.
+// The main menu (tabs, level map, prepare window, gold packs, ad wall, quitting, feedback, rating) and
+// the result buttons that lead back, through the game's own classes.
 public class MainMenuTests : GameTest
 {
 	// Steps frames until the scene has loaded (an asynchronous load takes a few frames).
@@ -85,7 +85,7 @@ public class MainMenuTests : GameTest
 		DataConfigs.GoldUpAttribute = DataConfigs.AutoBoomAttribute = DataConfigs.WeiXingAttribute = false;
 		EngineHost.Step();
 
-		// Level 2 chosen on the map (job 5).
+		// Level 2 chosen on the map.
 		UpdateCurrentLevelButton.levelIndex = 1;
 		menu.LoadLevel();
 		DataConfigs.CurrentLevelNum = 1;

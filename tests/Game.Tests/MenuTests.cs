@@ -9,8 +9,8 @@ using UnityEngine;
 using Xunit;
 using static MenuScene;
 
-// Jobs 7, 9, 13, 14, 30, 32, 33, 35, 36: carrier billing, pending purchases, revive, the result
-// window, the score server and the loading screen, through the game's own classes.
+// Carrier billing, pending purchases, revive, the result window, the score server and the loading
+// screen, through the game's own classes.
 public class MenuTests : GameTest
 {
 	#region scene building

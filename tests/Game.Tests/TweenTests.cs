@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Job 38: the visual and layout behaviours that need NGUI, iTween or FX Maker, run through the engine loop.
+// The visual and layout behaviours that need NGUI, iTween or FX Maker, run through the engine loop.
 public abstract class TweenTest : GameTest
 {
 	protected static void Near(float expected, float actual, float tolerance = 0.05f)

@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 using static MenuScene;
 
-// Issue 9: each plain slip, through the job it spoiled.
-public class SlipTests : GameTest
+// Small rules of play, each through the part of the game it shows in.
+public class DetailTests : GameTest
 {
 	// A saved game and the menu after its first frame.
 	static MainUIControl Menu()

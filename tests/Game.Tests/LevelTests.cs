@@ -3,9 +3,9 @@ using System.Text.Json;
 using UnityEngine;
 using Xunit;
 
-// Jobs 20, 25, 26, 29, 30, 37: tutorial, in-battle purchases, super-fire, the gold window, the
+// In a level: the tutorial, in-battle purchases, super-fire, the gold window, the
 // magnet trial and analytics, through a level scene with the windows' own controls added.
-public class LevelJobsTests : GameTest
+public class LevelTests : GameTest
 {
 	#region scene building
 	// The level's buy, help and gold windows with their controls, and the guide parts of the

@@ -4,8 +4,9 @@ using UnityEngine;
 using Xunit;
 using static MenuScene;
 
-// The menu and save jobs (jobs.md 1-3, 8-12, 16, 33, 36) through the game's own classes.
-public class DataJobsTests : GameTest
+// The save and what the menu keeps in it (first run, login days, gifts, hangar, wingmen, store,
+// settings, best scores), through the game's own classes.
+public class DataTests : GameTest
 {
 	#region scene building
 	static PhoneActivity Boot()
