@@ -32,7 +32,6 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Object> Resources = new Dictionary<string, Object>();
 		internal static AsyncOperation PendingLoad;
 		static readonly Queue<AsyncOperation> s_LoadQueue = new Queue<AsyncOperation>();
-		static int s_Order;
 		static float s_FixedTime;
 
 		internal static void Clear()
@@ -66,7 +65,6 @@ namespace UnityEngine
 
 		internal static void Added(MonoBehaviour mb)
 		{
-			mb.m_Order = ++s_Order;
 			s_Behaviours.Add(mb);
 			if (mb.gameObject.activeInHierarchy) Wake(mb);
 		}
@@ -76,18 +74,15 @@ namespace UnityEngine
 			if (!mb.m_Awoken)
 			{
 				mb.m_Awoken = true;
-				Call(mb, "Awake", null, false);
+				Call(mb, "Awake", null);
 			}
-			if (mb.isActiveAndEnabled && !mb.m_Destroyed) Call(mb, "OnEnable", null, false);
+			if (mb.isActiveAndEnabled && !mb.m_Destroyed) Call(mb, "OnEnable", null);
 		}
 
 		internal static void Activate(GameObject root)
 		{
 			foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
-			{
-				mb.m_Order = ++s_Order;
 				s_Behaviours.Add(mb);
-			}
 			foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
 				if (mb.gameObject.activeInHierarchy && !mb.m_Destroyed) Wake(mb);
 		}
@@ -110,7 +105,7 @@ namespace UnityEngine
 				if (now && !pair.Value) Wake(mb);
 				else if (!now && pair.Value)
 				{
-					if (mb.enabled) Call(mb, "OnDisable", null, false);
+					if (mb.enabled) Call(mb, "OnDisable", null);
 					StopCoroutines(mb, c => true);
 				}
 			}
@@ -120,7 +115,7 @@ namespace UnityEngine
 		{
 			bool now = mb.isActiveAndEnabled;
 			if (now && !wasActive) Wake(mb);
-			else if (!now && wasActive) Call(mb, "OnDisable", null, false);
+			else if (!now && wasActive) Call(mb, "OnDisable", null);
 		}
 
 		// ---- messages ----
@@ -163,7 +158,7 @@ namespace UnityEngine
 
 		static object Default(Type t) { return t.IsValueType ? Activator.CreateInstance(t) : null; }
 
-		internal static bool Call(MonoBehaviour mb, string name, object value, bool withValue)
+		internal static bool Call(MonoBehaviour mb, string name, object value)
 		{
 			object result = Invoke(mb, name, value);
 			if (result == Missing.Value) return false;
@@ -197,7 +192,7 @@ namespace UnityEngine
 					if (inv.Repeat > 0f) inv.At += inv.Repeat;
 					else s_Invokes.Remove(inv);
 					if (inv.Target.m_Destroyed) { s_Invokes.Remove(inv); break; }
-					if (inv.Target.gameObject.activeInHierarchy) Call(inv.Target, inv.Method, null, false);
+					if (inv.Target.gameObject.activeInHierarchy) Call(inv.Target, inv.Method, null);
 					if (inv.Repeat <= 0f) break;
 				}
 			}
@@ -322,8 +317,8 @@ namespace UnityEngine
 			if (c.m_Destroyed) return;
 			if (c is MonoBehaviour mb)
 			{
-				if (mb.isActiveAndEnabled) Call(mb, "OnDisable", null, false);
-				if (mb.m_Awoken) Call(mb, "OnDestroy", null, false);
+				if (mb.isActiveAndEnabled) Call(mb, "OnDisable", null);
+				if (mb.m_Awoken) Call(mb, "OnDestroy", null);
 				s_Behaviours.Remove(mb);
 				CancelInvoke(mb, null);
 				StopCoroutines(mb, x => true);
@@ -367,7 +362,7 @@ namespace UnityEngine
 			Scenes[index].Build?.Invoke();
 			if (!notify) return;
 			foreach (MonoBehaviour mb in Behaviours())
-				if (mb.isActiveAndEnabled) Call(mb, "OnLevelWasLoaded", index, true);
+				if (mb.isActiveAndEnabled) Call(mb, "OnLevelWasLoaded", index);
 		}
 
 		static void RunLoads()
@@ -396,7 +391,7 @@ namespace UnityEngine
 				if (!mb.m_Started && mb.m_Awoken && mb.isActiveAndEnabled)
 				{
 					mb.m_Started = true;
-					Call(mb, "Start", null, false);
+					Call(mb, "Start", null);
 				}
 			s_FixedTime += Time.deltaTime;
 			for (int n = 0; n < 5 && s_FixedTime >= Time.fixedDeltaTime; n++)
@@ -416,7 +411,7 @@ namespace UnityEngine
 		static void Each(string message)
 		{
 			foreach (MonoBehaviour mb in Behaviours())
-				if (mb.m_Started && !mb.m_Destroyed && mb.isActiveAndEnabled) Call(mb, message, null, false);
+				if (mb.m_Started && !mb.m_Destroyed && mb.isActiveAndEnabled) Call(mb, message, null);
 		}
 	}
 }

@@ -84,7 +84,7 @@ namespace UnityEngine
 		public static void ApplicationPause(bool paused)
 		{
 			foreach (MonoBehaviour mb in Engine.Behaviours())
-				if (mb.isActiveAndEnabled) Engine.Call(mb, "OnApplicationPause", paused, true);
+				if (mb.isActiveAndEnabled) Engine.Call(mb, "OnApplicationPause", paused);
 		}
 	}
 }

@@ -17,14 +17,12 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 
-		public GameObject(string name) : this(name, true) { }
-
-		public GameObject(string name, params Type[] components) : this(name, true)
+		public GameObject(string name, params Type[] components) : this(name)
 		{
 			foreach (Type t in components) AddComponent(t);
 		}
 
-		internal GameObject(string name, bool register)
+		public GameObject(string name)
 		{
 			this.name = name;
 			m_Transform = new Transform();
@@ -139,7 +137,7 @@ namespace UnityEngine
 			bool received = false;
 			foreach (Component c in m_Components.ToArray())
 				if (c is MonoBehaviour mb && !mb.m_Destroyed)
-					received |= Engine.Call(mb, methodName, value, true);
+					received |= Engine.Call(mb, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}

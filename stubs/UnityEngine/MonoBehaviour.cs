@@ -6,8 +6,7 @@ namespace UnityEngine
 {
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool m_Awoken, m_Started, m_EverEnabled;
-		internal int m_Order;
+		internal bool m_Awoken, m_Started;
 
 		public static void print(object message) { Debug.Log(message); }
 
@@ -36,7 +35,7 @@ namespace UnityEngine
 		internal override void ResetForClone(GameObject owner)
 		{
 			base.ResetForClone(owner);
-			m_Awoken = m_Started = m_EverEnabled = false;
+			m_Awoken = m_Started = false;
 		}
 	}
 

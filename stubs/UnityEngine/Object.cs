@@ -103,7 +103,7 @@ namespace UnityEngine
 
 		static GameObject CopyObjects(GameObject original, Dictionary<object, object> map)
 		{
-			var copy = new GameObject(original.name, false);
+			var copy = new GameObject(original.name);
 			map[original] = copy;
 			copy.tag = original.tag;
 			copy.layer = original.layer;
