@@ -106,7 +106,7 @@ namespace UnityEngine
 				else if (!now && pair.Value)
 				{
 					if (mb.enabled) Call(mb, "OnDisable", null);
-					StopCoroutines(mb, c => true);
+					StopCoroutines(mb);
 				}
 			}
 		}
@@ -162,7 +162,7 @@ namespace UnityEngine
 		{
 			object result = Invoke(mb, name, value);
 			if (result == Missing.Value) return false;
-			if (result is IEnumerator routine && !mb.m_Destroyed && mb.gameObject.activeInHierarchy) StartCoroutine(mb, routine, name);
+			if (result is IEnumerator routine && !mb.m_Destroyed && mb.gameObject.activeInHierarchy) StartCoroutine(mb, routine);
 			return true;
 		}
 
@@ -200,24 +200,24 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string name)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (!mb.gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { m_Owner = mb, m_Name = name };
+			var co = new Coroutine { m_Owner = mb };
 			co.m_Stack.Push(routine);
 			s_Coroutines.Add(co);
 			Advance(co);
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb, Predicate<Coroutine> which)
+		internal static void StopCoroutines(MonoBehaviour mb)
 		{
 			foreach (Coroutine c in s_Coroutines.ToArray())
-				if (c.m_Owner == (object)mb && which(c))
+				if (c.m_Owner == (object)mb)
 				{
 					c.m_Done = true;
 					s_Coroutines.Remove(c);
@@ -321,7 +321,7 @@ namespace UnityEngine
 				if (mb.m_Awoken) Call(mb, "OnDestroy", null);
 				s_Behaviours.Remove(mb);
 				CancelInvoke(mb, null);
-				StopCoroutines(mb, x => true);
+				StopCoroutines(mb);
 			}
 			c.m_Destroyed = true;
 		}

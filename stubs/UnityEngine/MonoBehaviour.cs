@@ -22,14 +22,14 @@ namespace UnityEngine
 
 		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			IEnumerator routine = Engine.Invoke(this, methodName, value) as IEnumerator;
-			return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
+			return routine == null ? null : Engine.StartCoroutine(this, routine);
 		}
 
 		internal override void ResetForClone(GameObject owner)
@@ -51,7 +51,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour m_Owner;
-		internal string m_Name;
 		internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal object m_Wait;
 		internal float m_WaitUntil;
