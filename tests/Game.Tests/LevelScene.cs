@@ -235,14 +235,14 @@ public class LevelScene
 		BombSuper.transform.localScale = new Vector3(40f, 1f, 40f);
 		BombSuper.AddComponent<PropsCircleControl>().AttackPowerSecond = 3000f;
 
-		Coin = Drop("gold_1", PropsType.gold_1);
-		HealthDrop = Drop("hpPlus", PropsType.hpPlus);
-		PowerUpDrop = Drop("PowerUp", PropsType.PowerUp);
+		Coin = BuildDrop("gold_1", PropsType.gold_1);
+		HealthDrop = BuildDrop("hpPlus", PropsType.hpPlus);
+		PowerUpDrop = BuildDrop("PowerUp", PropsType.PowerUp);
 
 		PlayerPrefab = BuildPlayer();
 	}
 
-	PropsControl Drop(string name, PropsType type)
+	PropsControl BuildDrop(string name, PropsType type)
 	{
 		GameObject go = Part(name, Prefabs);
 		PropsControl prop = go.AddComponent<PropsControl>();
