@@ -186,7 +186,7 @@ public class iTween : MonoBehaviour
 				break;
 			case Kind.Value:
 				Vector3 v = from + (to - from) * e;
-				object value = isVector ? (object)v : isInt ? (object)(int)Math.Round(v.x) : (object)v.x;
+				object value = isVector ? v : isInt ? (object)(int)Math.Round(v.x) : v.x;
 				Callback("onupdate", value);
 				break;
 			case Kind.Shake:
