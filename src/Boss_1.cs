@@ -68,12 +68,10 @@ public class Boss_1 : BossAI
 	private void ChangeTexture(int count)
 	{
 		Renderer[] componentsInChildren = gameObject.GetComponentsInChildren<Renderer>();
-		Renderer[] array = componentsInChildren;
-		foreach (Renderer renderer in array)
+		foreach (Renderer renderer in componentsInChildren)
 		{
 			Material[] materials = renderer.materials;
-			Material[] array2 = materials;
-			foreach (Material material in array2)
+			foreach (Material material in materials)
 			{
 				string name = material.name;
 				if (name.Equals("shenti (Instance)") || name.Equals("shenti"))
@@ -108,9 +106,9 @@ public class Boss_1 : BossAI
 		particleSystem.gameObject.SetActive(value: true);
 		particleSystem.Play();
 		// Only maoyan is range-checked; damageeffect must be at least as long.
-		ParticleSystem particleSystem2 = damageeffect[count];
-		particleSystem2.gameObject.SetActive(value: true);
-		particleSystem2.Play();
+		ParticleSystem damage = damageeffect[count];
+		damage.gameObject.SetActive(value: true);
+		damage.Play();
 	}
 
 	private void hideMaoyan()
@@ -154,7 +152,7 @@ public class Boss_1 : BossAI
 		}
 		// Reset sets state to 0, so state is forced back to the waiting state afterwards.
 		Reset();
-		state = -1;
+		state = state_wait;
 		fengdun.gameObject.SetActive(value: false);
 	}
 
@@ -186,14 +184,14 @@ public class Boss_1 : BossAI
 		}
 		switch (state)
 		{
-		case -1:
+		case state_wait:
 			// Waits until the level has scrolled distance_run before appearing.
 			if (distance_run <= SystemControl.instance.Distance)
 			{
-				state = 0;
+				state = state_normal;
 			}
 			break;
-		case 0:
+		case state_normal:
 			// Reset also moves the boss off to (1000,1000,1000) and re-reads BossHPStart every
 			// frame spent in this state until enter switches to state 1.
 			Reset();
@@ -207,7 +205,7 @@ public class Boss_1 : BossAI
 				mark = 0;
 			}
 			break;
-		case 1:
+		case state_enter_1:
 			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan"))
 			{
 				if (anim == 0)
@@ -227,16 +225,16 @@ public class Boss_1 : BossAI
 				SystemControl.instance.Player.GetComponent<PlayerFireControl>().SetFire(true);
 				// Screen.height / 3 * 4 uses integer division first, so a 1080 high screen gives
 				// 360*4 = 1440, above the top edge.
-				Vector3 vector = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 3 * 4, playerz + 15f));
-				iTween.MoveTo(base.gameObject, iTween.Hash("position", vector, "speed", 40, "easetype", iTween.EaseType.linear));
+				Vector3 target = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 3 * 4, playerz + 15f));
+				iTween.MoveTo(base.gameObject, iTween.Hash("position", target, "speed", 40, "easetype", iTween.EaseType.linear));
 				mark++;
 			}
 			if (base.GetComponent<iTween>() == null && mark == 1)
 			{
-				state = 2;
+				state = state_enter_2;
 			}
 			break;
-		case 2:
+		case state_enter_2:
 			if (base.GetComponent<iTween>() == null)
 			{
 				foreach (AnimationState item in animation)
@@ -248,10 +246,9 @@ public class Boss_1 : BossAI
 					// Starts every clip halfway through its length.
 					item.time = item.length / 2f;
 				}
-				Vector3 eulerAngles = new Vector3(0f, 180f, 0f);
-				base.transform.eulerAngles = eulerAngles;
-				Vector3 vector2 = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
-				iTween.MoveTo(base.gameObject, iTween.Hash("position", vector2, "movetopath", false, "time", 2, "oncomplete", "run_zhankai", "easetype", iTween.EaseType.easeInOutQuad));
+				base.transform.eulerAngles = new Vector3(0f, 180f, 0f);
+				Vector3 target = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
+				iTween.MoveTo(base.gameObject, iTween.Hash("position", target, "movetopath", false, "time", 2, "oncomplete", "run_zhankai", "easetype", iTween.EaseType.easeInOutQuad));
 				tempTag = true;
 			}
 			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan"))
@@ -259,26 +256,26 @@ public class Boss_1 : BossAI
 				animation.Play("youzou");
 			}
 			break;
-		case 4:
+		case state_run_shuiping:
 			enter_run();
 			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
 			{
 				animation.Play("youzou");
 			}
 			break;
-		case 5:
+		case state_run_left:
 			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
 			{
 				animation.Play("youzou");
 			}
 			break;
-		case 6:
+		case state_run_right:
 			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
 			{
 				animation.Play("youzou");
 			}
 			break;
-		case 7:
+		case state_run_zhankai:
 			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai") && tempTag)
 			{
 				// BossHPStart * 0 is 0, and Update returns earlier when HP is 0 or below, so this
@@ -300,46 +297,46 @@ public class Boss_1 : BossAI
 			// finish before the sweep.
 			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai") && !tempTag)
 			{
-				state = 4;
+				state = state_run_shuiping;
 			}
 			break;
-		case 8:
+		case state_run_impact_vertical:
 			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
 			{
 				animation.Play("youzou");
 			}
 			break;
-		case 9:
+		case state_run_impact_vertical_up:
 			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
 			{
 				animation.Play("youzou");
 			}
 			break;
-		case 10:
+		case state_run_impact_left_down:
 			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
 			{
 				animation.Play("youzou");
 			}
 			break;
-		case 11:
+		case state_run_impact_right_down:
 			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
 			{
 				animation.Play("youzou");
 			}
 			break;
-		case 12:
+		case state_run_impact_left_up:
 			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
 			{
 				animation.Play("youzou");
 			}
 			break;
-		case 13:
+		case state_run_impact_right_up:
 			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
 			{
 				animation.Play("youzou");
 			}
 			break;
-		case 14:
+		case state_return:
 			if (!animation.IsPlaying("youzou") && !animation.IsPlaying("fanzhuan") && !animation.IsPlaying("zhankai"))
 			{
 				animation.Play("youzou");
@@ -350,7 +347,7 @@ public class Boss_1 : BossAI
 
 	private void Reset()
 	{
-		state = 0;
+		state = state_normal;
 		foreach (BossControl bossControl in bossControls)
 		{
 			bossControl.AttackPower = 0f;
@@ -365,7 +362,7 @@ public class Boss_1 : BossAI
 
 	private void enter()
 	{
-		state = 1;
+		state = state_enter_1;
 		cameramain = SystemControl.instance.CameraMain;
 		camerascence = SystemControl.instance.CameraScence;
 		// Depth 8 units past the player; the paths add 15 more so the boss moves behind the player
@@ -378,31 +375,31 @@ public class Boss_1 : BossAI
 		this.path[4] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
 		path_impact_vertical[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
 		path_impact_vertical[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, -Screen.height, playerz + 15f));
-		Vector3[] array = new Vector3[2];
-		// Starts below the screen (-1.5 screen heights); array[1] is not used later.
-		array[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, -Screen.height / 2 * 3, playerz + 15f));
-		array[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 3, playerz));
-		base.transform.position = array[0];
+		Vector3[] entry = new Vector3[2];
+		// Starts below the screen (-1.5 screen heights); entry[1] is not used later.
+		entry[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, -Screen.height / 2 * 3, playerz + 15f));
+		entry[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 3, playerz));
+		base.transform.position = entry[0];
 		Vector3[] path = iTweenPath.GetPath("bosspath_2");
-		Vector3[] array2 = new Vector3[path.Length];
-		MapBlock[] array3 = SystemControl.instance.mapUpdate.CurrentBlocks.ToArray();
+		Vector3[] enterPath = new Vector3[path.Length];
+		MapBlock[] blocks = SystemControl.instance.mapUpdate.CurrentBlocks.ToArray();
 		// This value is overwritten on the first loop pass, where it becomes path[0] - path[0],
-		// which is zero, so array2 equals the bosspath_2 points.
-		Vector3 vector = array3[array3.Length - 1].Block.transform.position - new Vector3(0f, 0f, array3[array3.Length - 1].Height);
+		// which is zero, so enterPath equals the bosspath_2 points.
+		Vector3 offset = blocks[blocks.Length - 1].Block.transform.position - new Vector3(0f, 0f, blocks[blocks.Length - 1].Height);
 		for (int i = 0; i < path.Length; i++)
 		{
 			if (i == 0)
 			{
-				array2[i] = path[i];
-				vector = path[i] - array2[i];
+				enterPath[i] = path[i];
+				offset = path[i] - enterPath[i];
 			}
 			else
 			{
-				array2[i] = path[i] - vector;
+				enterPath[i] = path[i] - offset;
 			}
 		}
 		animation.Play("youzou");
-		iTween.MoveTo(base.gameObject, iTween.Hash("path", array2, "movetopath", false, "time", 6f, "easetype", iTween.EaseType.linear, "orienttopath", true));
+		iTween.MoveTo(base.gameObject, iTween.Hash("path", enterPath, "movetopath", false, "time", 6f, "easetype", iTween.EaseType.linear, "orienttopath", true));
 	}
 
 	private void enter_1()
@@ -410,13 +407,13 @@ public class Boss_1 : BossAI
 		Vector3 position = camerascence.WorldToScreenPoint(base.transform.position);
 		position = cameramain.ScreenToWorldPoint(position);
 		base.transform.position = position;
-		Vector3 vector = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 3 * 4, playerz + 15f));
-		iTween.MoveTo(base.gameObject, iTween.Hash("position", vector, "speed", 40, "easetype", iTween.EaseType.linear));
+		Vector3 target = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 3 * 4, playerz + 15f));
+		iTween.MoveTo(base.gameObject, iTween.Hash("position", target, "speed", 40, "easetype", iTween.EaseType.linear));
 	}
 
 	private void enter_2()
 	{
-		state = 3;
+		state = state_enter_3;
 		foreach (AnimationState item in animation)
 		{
 			if (item.name == "youzou")
@@ -424,10 +421,9 @@ public class Boss_1 : BossAI
 				item.speed = 0.2f;
 			}
 		}
-		Vector3 eulerAngles = new Vector3(0f, 180f, 0f);
-		base.transform.eulerAngles = eulerAngles;
-		Vector3 vector = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
-		iTween.MoveTo(base.gameObject, iTween.Hash("position", vector, "movetopath", false, "time", 2, "oncomplete", "run_zhankai", "easetype", iTween.EaseType.easeInOutQuad));
+		base.transform.eulerAngles = new Vector3(0f, 180f, 0f);
+		Vector3 target = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
+		iTween.MoveTo(base.gameObject, iTween.Hash("position", target, "movetopath", false, "time", 2, "oncomplete", "run_zhankai", "easetype", iTween.EaseType.easeInOutQuad));
 		tempTag = true;
 	}
 
@@ -436,30 +432,30 @@ public class Boss_1 : BossAI
 		// Only starts the next leg once the previous tween has finished.
 		if (base.GetComponent<iTween>() == null)
 		{
-			float num = 2f;
-			float num2 = 3f;
+			float legTime = 2f;
+			float legDelay = 3f;
 			if (shuiPingPath == 1)
 			{
-				num = 1.5f;
+				legTime = 1.5f;
 				// At half HP or lower the pause before the first leg drops from 6 s to 0.01 s.
 				if (Boss.HealthPoint <= BossHPStart * 0.5f)
 				{
-					num2 = 0.01f;
+					legDelay = 0.01f;
 				}
 				else
 				{
-					num2 = 6f;
+					legDelay = 6f;
 				}
 				// Negative speed plays fanzhuan backwards from its end, turning the other way on
 				// legs 1 and 4.
-				Ani_fanzhuan.speed = (0f - Ani_fanzhuan.length) / num;
+				Ani_fanzhuan.speed = (0f - Ani_fanzhuan.length) / legTime;
 				Ani_fanzhuan.time = Ani_fanzhuan.length;
 			}
 			else if (shuiPingPath == 2)
 			{
-				num = 1.5f;
-				num2 = 6f;
-				Ani_fanzhuan.speed = Ani_fanzhuan.length / num;
+				legTime = 1.5f;
+				legDelay = 6f;
+				Ani_fanzhuan.speed = Ani_fanzhuan.length / legTime;
 				if (Boss.HealthPoint <= BossHPStart * 0f)
 				{
 					FireControl("left");
@@ -471,9 +467,9 @@ public class Boss_1 : BossAI
 			}
 			else if (shuiPingPath == 3)
 			{
-				num = 1.5f;
-				num2 = 16f;
-				Ani_fanzhuan.speed = Ani_fanzhuan.length / num;
+				legTime = 1.5f;
+				legDelay = 16f;
+				Ani_fanzhuan.speed = Ani_fanzhuan.length / legTime;
 				if (Boss.HealthPoint <= BossHPStart * 0f)
 				{
 					FireControl("middle2");
@@ -485,9 +481,9 @@ public class Boss_1 : BossAI
 			}
 			else if (shuiPingPath == 4)
 			{
-				num = 1.5f;
-				num2 = 6f;
-				Ani_fanzhuan.speed = (0f - Ani_fanzhuan.length) / num;
+				legTime = 1.5f;
+				legDelay = 6f;
+				Ani_fanzhuan.speed = (0f - Ani_fanzhuan.length) / legTime;
 				if (Boss.HealthPoint <= BossHPStart * 0f)
 				{
 					FireControl("right");
@@ -503,7 +499,7 @@ public class Boss_1 : BossAI
 			{
 				// The delay is the pause before the leg; onstart flips the boss and turns on
 				// rocket fire when it begins moving.
-				iTween.MoveTo(base.gameObject, iTween.Hash("delay", num2, "onstart", "AnimationPlayFanZhuan", "position", path[shuiPingPath], "movetopath", false, "time", num, "easetype", iTween.EaseType.linear));
+				iTween.MoveTo(base.gameObject, iTween.Hash("delay", legDelay, "onstart", "AnimationPlayFanZhuan", "position", path[shuiPingPath], "movetopath", false, "time", legTime, "easetype", iTween.EaseType.linear));
 				shuiPingPath++;
 			}
 			else
@@ -511,7 +507,7 @@ public class Boss_1 : BossAI
 				shuiPingPath = 1;
 				if (Boss.HealthPoint <= BossHPStart * 0f)
 				{
-					state = 7;
+					state = state_run_zhankai;
 					animation.Stop("youzou");
 				}
 				else
@@ -554,11 +550,11 @@ public class Boss_1 : BossAI
 		// sweep.
 		if (Boss.HealthPoint <= BossHPStart * 0.5f)
 		{
-			state = 4;
+			state = state_run_shuiping;
 		}
 		else
 		{
-			state = 7;
+			state = state_run_zhankai;
 			tempTag = true;
 			foreach (BossControl bossControl in bossControls)
 			{
@@ -589,24 +585,22 @@ public class Boss_1 : BossAI
 
 	private void ChangeAngle(float angle)
 	{
-		float startRotation = AngleToRadian(angle);
 		// ParticleSystem.startRotation takes radians.
-		fengdun.startRotation = startRotation;
+		fengdun.startRotation = AngleToRadian(angle);
 	}
 
 	private void return_screen()
 	{
 		OnCompleteFengDun();
 		Ani_youzou.speed = 0.1f;
-		state = 14;
+		state = state_return;
 		FireControl(string.Empty);
-		Vector3 eulerAngles = new Vector3(0f, 180f, 0f);
-		base.transform.eulerAngles = eulerAngles;
+		base.transform.eulerAngles = new Vector3(0f, 180f, 0f);
 		ChangeAngle(180f);
-		Vector3[] array = new Vector3[2];
-		array[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2 * 3, playerz + 15f));
-		array[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
-		iTween.MoveTo(base.gameObject, iTween.Hash("path", array, "movetopath", false, "speed", 40, "oncomplete", "run_zhankai", "easetype", iTween.EaseType.easeInOutQuad));
+		Vector3[] returnPath = new Vector3[2];
+		returnPath[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2 * 3, playerz + 15f));
+		returnPath[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 10 * 7, playerz + 15f));
+		iTween.MoveTo(base.gameObject, iTween.Hash("path", returnPath, "movetopath", false, "speed", 40, "oncomplete", "run_zhankai", "easetype", iTween.EaseType.easeInOutQuad));
 	}
 
 	public float AngleToRadian(float ang)
@@ -623,7 +617,7 @@ public class Boss_1 : BossAI
 		fengdun.gameObject.SetActive(value: true);
 		ChangeAngle(180f);
 		fengdun.Play();
-		state = 8;
+		state = state_run_impact_vertical;
 		// onUpdate passes each interpolated value to UpdateAni.
 		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0.1f, "to", 0.8f, "time", 3, "onUpdate", "UpdateAni"));
 		tempTag = true;
@@ -634,34 +628,32 @@ public class Boss_1 : BossAI
 	private void impact_vertical_up()
 	{
 		tempTag = true;
-		state = 9;
+		state = state_run_impact_vertical_up;
 		Ani_youzou.speed = 0.8f;
 		SetArrowActive(0f, 180f);
 		FireControl(string.Empty);
-		Vector3[] array = new Vector3[2];
+		Vector3[] dashPath = new Vector3[2];
 		// -Screen.height / 2 is below the screen and Screen.height / 2 * 3 is above it, so the
 		// dash crosses the whole view.
-		array[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, -Screen.height / 2, playerz + 15f));
-		array[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2 * 3, playerz + 15f));
-		Vector3 eulerAngles = new Vector3(0f, 0f, 0f);
-		base.transform.eulerAngles = eulerAngles;
+		dashPath[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, -Screen.height / 2, playerz + 15f));
+		dashPath[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2 * 3, playerz + 15f));
+		base.transform.eulerAngles = new Vector3(0f, 0f, 0f);
 		ChangeAngle(0f);
-		iTween.MoveTo(base.gameObject, iTween.Hash("delay", 1, "path", array, "movetopath", false, "orienttopath", true, "time", 3, "onstart", "SwimFire", "easetype", iTween.EaseType.linear, "oncomplete", "DashPlayerSelect"));
+		iTween.MoveTo(base.gameObject, iTween.Hash("delay", 1, "path", dashPath, "movetopath", false, "orienttopath", true, "time", 3, "onstart", "SwimFire", "easetype", iTween.EaseType.linear, "oncomplete", "DashPlayerSelect"));
 	}
 
 	private void impact_vertical_left_down()
 	{
-		state = 10;
+		state = state_run_impact_left_down;
 		SetArrowActive(2.5f, 135f);
 		FireControl(string.Empty);
-		Vector3 eulerAngles = new Vector3(0f, 135f, 0f);
-		base.transform.eulerAngles = eulerAngles;
+		base.transform.eulerAngles = new Vector3(0f, 135f, 0f);
 		ChangeAngle(135f);
-		Vector3[] array = new Vector3[2];
+		Vector3[] dashPath = new Vector3[2];
 		// Width/3 past each side, so diagonal dashes start and end off screen.
-		array[0] = cameramain.ScreenToWorldPoint(new Vector3(-Screen.width / 3, Screen.height, playerz + 15f));
-		array[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 3 * 4, 0f, playerz + 15f));
-		iTween.MoveTo(base.gameObject, iTween.Hash("delay", 1, "path", array, "movetopath", false, "orienttopath", true, "time", 4, "onstart", "SwimFire", "oncomplete", "DashPlayerSelect", "easetype", iTween.EaseType.linear));
+		dashPath[0] = cameramain.ScreenToWorldPoint(new Vector3(-Screen.width / 3, Screen.height, playerz + 15f));
+		dashPath[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 3 * 4, 0f, playerz + 15f));
+		iTween.MoveTo(base.gameObject, iTween.Hash("delay", 1, "path", dashPath, "movetopath", false, "orienttopath", true, "time", 4, "onstart", "SwimFire", "oncomplete", "DashPlayerSelect", "easetype", iTween.EaseType.linear));
 	}
 
 	private void impact_vertical_right_down()
@@ -671,11 +663,11 @@ public class Boss_1 : BossAI
 		FireControl(string.Empty);
 		base.transform.eulerAngles = eulerAngles;
 		ChangeAngle(-135f);
-		state = 11;
-		Vector3[] array = new Vector3[2];
-		array[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 3 * 4, Screen.height, playerz + 15f));
-		array[1] = cameramain.ScreenToWorldPoint(new Vector3(-Screen.width / 3, 0f, playerz + 15f));
-		iTween.MoveTo(base.gameObject, iTween.Hash("delay", 1, "path", array, "movetopath", false, "orienttopath", true, "time", 4, "onstart", "SwimFire", "oncomplete", "DashPlayerSelect", "easetype", iTween.EaseType.linear));
+		state = state_run_impact_right_down;
+		Vector3[] dashPath = new Vector3[2];
+		dashPath[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 3 * 4, Screen.height, playerz + 15f));
+		dashPath[1] = cameramain.ScreenToWorldPoint(new Vector3(-Screen.width / 3, 0f, playerz + 15f));
+		iTween.MoveTo(base.gameObject, iTween.Hash("delay", 1, "path", dashPath, "movetopath", false, "orienttopath", true, "time", 4, "onstart", "SwimFire", "oncomplete", "DashPlayerSelect", "easetype", iTween.EaseType.linear));
 	}
 
 	private void impact_vertical_left_up()
@@ -685,11 +677,11 @@ public class Boss_1 : BossAI
 		FireControl(string.Empty);
 		base.transform.eulerAngles = eulerAngles;
 		ChangeAngle(45f);
-		state = 12;
-		Vector3[] array = new Vector3[2];
-		array[0] = cameramain.ScreenToWorldPoint(new Vector3(-Screen.width / 3, 0f, playerz + 15f));
-		array[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 3 * 4, Screen.height, playerz + 15f));
-		iTween.MoveTo(base.gameObject, iTween.Hash("delay", 1, "path", array, "movetopath", false, "orienttopath", true, "time", 3, "onstart", "SwimFire", "oncomplete", "DashPlayerSelect", "easetype", iTween.EaseType.linear));
+		state = state_run_impact_left_up;
+		Vector3[] dashPath = new Vector3[2];
+		dashPath[0] = cameramain.ScreenToWorldPoint(new Vector3(-Screen.width / 3, 0f, playerz + 15f));
+		dashPath[1] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 3 * 4, Screen.height, playerz + 15f));
+		iTween.MoveTo(base.gameObject, iTween.Hash("delay", 1, "path", dashPath, "movetopath", false, "orienttopath", true, "time", 3, "onstart", "SwimFire", "oncomplete", "DashPlayerSelect", "easetype", iTween.EaseType.linear));
 	}
 
 	private void impact_vertical_right_up()
@@ -699,11 +691,11 @@ public class Boss_1 : BossAI
 		FireControl(string.Empty);
 		base.transform.eulerAngles = eulerAngles;
 		ChangeAngle(315f);
-		state = 13;
-		Vector3[] array = new Vector3[2];
-		array[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 3 * 4, 0f, playerz + 15f));
-		array[1] = cameramain.ScreenToWorldPoint(new Vector3(-Screen.width / 3, Screen.height, playerz + 15f));
-		iTween.MoveTo(base.gameObject, iTween.Hash("delay", 1, "path", array, "movetopath", false, "orienttopath", true, "time", 3, "onstart", "SwimFire", "oncomplete", "DashPlayerSelect", "easetype", iTween.EaseType.linear));
+		state = state_run_impact_right_up;
+		Vector3[] dashPath = new Vector3[2];
+		dashPath[0] = cameramain.ScreenToWorldPoint(new Vector3(Screen.width / 3 * 4, 0f, playerz + 15f));
+		dashPath[1] = cameramain.ScreenToWorldPoint(new Vector3(-Screen.width / 3, Screen.height, playerz + 15f));
+		iTween.MoveTo(base.gameObject, iTween.Hash("delay", 1, "path", dashPath, "movetopath", false, "orienttopath", true, "time", 3, "onstart", "SwimFire", "oncomplete", "DashPlayerSelect", "easetype", iTween.EaseType.linear));
 	}
 
 	private void SwimFire()
@@ -714,7 +706,7 @@ public class Boss_1 : BossAI
 
 	private void SetArrowActive(float x, float angle)
 	{
-		if ((bool)Arrow.Instance)
+		if (Arrow.Instance)
 		{
 			Arrow.Instance.Active(x, angle);
 		}
