@@ -114,8 +114,6 @@ public class SystemControl : MonoBehaviour {
 
     public DebugParms debugParms;
 
-    public static int tetttt;
-
     private void CreatModel()
     {
         if(Player==null)
@@ -123,9 +121,9 @@ public class SystemControl : MonoBehaviour {
             // The saved plane choice is cast to PlayerData.PlaneType and mapped to a prefab index.
             // PlayerModel must hold 4 entries in the Yellow, Green, Purple, Blue order that
             // SelectAModel uses.
-            PlayerData.PlaneType GOCarEdition = (PlayerData.PlaneType)PlayerData.GetCurrentPlayerPlane();
-            GameObject GOPlanel = SelectAModel((int)GOCarEdition);
-            Player = (GameObject)Instantiate(GOPlanel);
+            PlayerData.PlaneType planeType = (PlayerData.PlaneType)PlayerData.GetCurrentPlayerPlane();
+            GameObject planeModel = SelectAModel((int)planeType);
+            Player = (GameObject)Instantiate(planeModel);
             Player.name = "Player";
             Player.transform.parent = transform;
             Player.transform.localPosition = new Vector3(0, 0, 0);
@@ -203,8 +201,8 @@ public class SystemControl : MonoBehaviour {
         TalkingDataManager.MissionOnBegin(Application.loadedLevelName);
         string target = "mission"+Global.GetNormalLevel() ;
         string name = "begin";
-        string num = PlayerData.GetCurrentPlayerPlaneKey();
-        Operator.Instance().logEvent(target, name, num);
+        string planeKey = PlayerData.GetCurrentPlayerPlaneKey();
+        Operator.Instance().logEvent(target, name, planeKey);
     }
 
     public float timescale = 0.5f;
@@ -440,9 +438,9 @@ public class SystemControl : MonoBehaviour {
 
             string target = "log" + DataManager.LoginCount.ToString();
             string name = "" + tempGameDuration;
-            string num = "" + DataManager.GameDuration;
+            string totalDuration = "" + DataManager.GameDuration;
 
-            Operator.Instance().logEvent(target, name, num);
+            Operator.Instance().logEvent(target, name, totalDuration);
             DataConfigs.begintime = Time.realtimeSinceStartup;
         }
         else
@@ -880,10 +878,10 @@ public class SystemControl : MonoBehaviour {
                     {
                         if (Enemys[j] != null && Enemys[j].status != BodyStatus.notBeHit)
                         {
-                            bool flag1 = IsCollided(Enemys[j].mPosition.x, Enemys[j].mPosition.z, 2 * Enemys[j].x_collition, 2 * Enemys[j].z_collition,
+                            bool collided = IsCollided(Enemys[j].mPosition.x, Enemys[j].mPosition.z, 2 * Enemys[j].x_collition, 2 * Enemys[j].z_collition,
                             temp.transform.position.x, temp.transform.position.z, 2 * temp.x_collition, 2 * temp.z_collition);
 
-                            if (flag1)
+                            if (collided)
                             {
                                 float z2 = Enemys[j].mPosition.z - z1;
                                 // z2 > 0 keeps enemies behind the laser's start from stopping the
@@ -912,10 +910,10 @@ public class SystemControl : MonoBehaviour {
                     //loadRocket碰撞检测
                     for (int k = 0; k < EnemyRockets.Count; k++)
                     {
-                        bool flag1 = IsCollided(EnemyRockets[k].transform.position.x, EnemyRockets[k].transform.position.z, 2 * EnemyRockets[k].x_collition, 2 * EnemyRockets[k].z_collition,
+                        bool collided = IsCollided(EnemyRockets[k].transform.position.x, EnemyRockets[k].transform.position.z, 2 * EnemyRockets[k].x_collition, 2 * EnemyRockets[k].z_collition,
                                          temp.transform.position.x, temp.transform.position.z, 2 * temp.x_collition, 2 * temp.z_collition);
 
-                        if (flag1)
+                        if (collided)
                         {
                             float z2 = EnemyRockets[k].transform.position.z - z1;
                             if (temp.LaserLength >= z2)
@@ -948,9 +946,9 @@ public class SystemControl : MonoBehaviour {
 
                     if (playerControl.status == BodyStatus.canBeHit)
                     {
-                        bool flag1 = IsCollided(playerControl.transform.position.x, playerControl.transform.position.z, 2 * playerControl.x_collition, 2 * playerControl.z_collition,
+                        bool collided = IsCollided(playerControl.transform.position.x, playerControl.transform.position.z, 2 * playerControl.x_collition, 2 * playerControl.z_collition,
                             temp.transform.position.x, temp.transform.position.z, 2 * temp.x_collition, 2 * temp.z_collition);
-                        if (flag1)
+                        if (collided)
                         {
                             // Ends the beam a third of the player's half-depth past the player's
                             // centre, so the beam appears to reach into the hull.
@@ -967,9 +965,9 @@ public class SystemControl : MonoBehaviour {
 
         if (ionizationLaser != null && playerControl.status == BodyStatus.canBeHit)
         {
-            bool flag1 = IsCollided(playerControl.transform.position.x, playerControl.transform.position.z, 2 * playerControl.x_collition, 2 * playerControl.z_collition,
+            bool collided = IsCollided(playerControl.transform.position.x, playerControl.transform.position.z, 2 * playerControl.x_collition, 2 * playerControl.z_collition,
                     ionizationLaser.transform.position.x, ionizationLaser.transform.position.z, 2 * ionizationLaser.x_collition, 2 * ionizationLaser.z_collition);
-            if (flag1)
+            if (collided)
             {
                 // Unlike the other lasers, this damage uses a fixed 0.02 factor per check rather
                 // than Time.deltaTime.
@@ -988,7 +986,7 @@ public class SystemControl : MonoBehaviour {
             float minDis = 300f;
             float dis = 0;
             int minIndex = -1;
-            float baseMoveSpeed = 5;
+            float screenMargin = 5;
 
             for (int i = 0; i < Enemys.Count; i++)
             {
@@ -1013,8 +1011,8 @@ public class SystemControl : MonoBehaviour {
                             // screen edge to be picked. Once picked it is flagged, and after that
                             // any on-screen position counts, so targets at the edge are not
                             // dropped and picked again.
-                            if (ScreenPosition.x > baseMoveSpeed && ScreenPosition.x < Screen.width - baseMoveSpeed
-                                && ScreenPosition.y > baseMoveSpeed && ScreenPosition.y < Screen.height - baseMoveSpeed)
+                            if (ScreenPosition.x > screenMargin && ScreenPosition.x < Screen.width - screenMargin
+                                && ScreenPosition.y > screenMargin && ScreenPosition.y < Screen.height - screenMargin)
                             {
                                 minDis = dis;
                                 minIndex = i;
@@ -1638,10 +1636,8 @@ public class SystemControl : MonoBehaviour {
         // Axis-aligned box overlap on the x/z plane, where w and h are full widths. Callers pass 2
         // * x_collition because x_collition is a half-extent. Two boxes 4 wide whose centres are 3
         // apart overlap, since 3 * 2 = 6 < 8. Touching edges do not count.
-        bool flag = Mathf.Abs(x1 - x2) * 2 < (w1 + w2)
+        return Mathf.Abs(x1 - x2) * 2 < (w1 + w2)
             && Mathf.Abs(y1 - y2) * 2 < (h1 + h2);
-
-        return flag;
     }
 
     public static void AutoDetectQuality()
