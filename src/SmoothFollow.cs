@@ -61,15 +61,15 @@ public class SmoothFollow : MonoBehaviour
 			particleEmitter.localVelocity = localVelocity;
 		}
 		ParticleEmitter[] smallFlares = playerControl.flaringback_small;
-		foreach (ParticleEmitter particleEmitter2 in smallFlares)
+		foreach (ParticleEmitter particleEmitter in smallFlares)
 		{
-			particleEmitter2.minSize = 0.8f;
-			particleEmitter2.maxSize = 1f;
-			particleEmitter2.minEmission = 10f;
-			particleEmitter2.maxEmission = 10f;
-			Vector3 localVelocity2 = particleEmitter2.localVelocity;
-			localVelocity2.z = -1.5f;
-			particleEmitter2.localVelocity = localVelocity2;
+			particleEmitter.minSize = 0.8f;
+			particleEmitter.maxSize = 1f;
+			particleEmitter.minEmission = 10f;
+			particleEmitter.maxEmission = 10f;
+			Vector3 localVelocity = particleEmitter.localVelocity;
+			localVelocity.z = -1.5f;
+			particleEmitter.localVelocity = localVelocity;
 		}
 		// Scene camera stays off until complete() switches it back on.
 		SystemControl.instance.CameraScence.gameObject.SetActive(false);
@@ -109,13 +109,13 @@ public class SmoothFollow : MonoBehaviour
 				player = SystemControl.instance.Player.transform;
 				// Keeps the player's current depth from the scene camera, so the craft moves to
 				// one third up the screen, centred, without changing distance.
-				float z = SystemControl.instance.CameraScence.WorldToScreenPoint(((Component)player).transform.position).z;
+				float z = SystemControl.instance.CameraScence.WorldToScreenPoint(player.transform.position).z;
 				position = SystemControl.instance.CameraScence.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 3, z));
 				follow = false;
 				iTween.MoveTo(base.gameObject, iTween.Hash("position", SystemControl.instance.CameraScence.transform.position, "time", 0.5f, "easetype", iTween.EaseType.linear, "oncomplete", "complete"));
-				iTween.MoveTo(((Component)player).gameObject, iTween.Hash("position", position, "time", 0.5f, "easetype", iTween.EaseType.linear));
-				((Behaviour)SystemControl.instance.Player.GetComponents<NcCurveAnimation>()[0]).enabled = false;
-				((Behaviour)SystemControl.instance.Player.GetComponents<NcCurveAnimation>()[1]).enabled = false;
+				iTween.MoveTo(player.gameObject, iTween.Hash("position", position, "time", 0.5f, "easetype", iTween.EaseType.linear));
+				SystemControl.instance.Player.GetComponents<NcCurveAnimation>()[0].enabled = false;
+				SystemControl.instance.Player.GetComponents<NcCurveAnimation>()[1].enabled = false;
 			}
 		}
 		// Follow runs in Update, after the handover check, so a frame that clears follow no longer
@@ -130,10 +130,9 @@ public class SmoothFollow : MonoBehaviour
 
 	public void updatesmoke(float value)
 	{
-		TrailRenderer[] trails = trs;
-		foreach (TrailRenderer trailRenderer in trails)
+		foreach (TrailRenderer trailRenderer in trs)
 		{
-			((Component)trailRenderer).GetComponent<TrailRenderer>().time = value;
+			trailRenderer.GetComponent<TrailRenderer>().time = value;
 		}
 	}
 
@@ -147,7 +146,7 @@ public class SmoothFollow : MonoBehaviour
 		trs = playerControl.smokes;
 		// Fades the smoke trails to zero over 1.5 seconds, starting from the first trail's time;
 		// assumes smokes is non-empty.
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", ((Component)trs[0]).GetComponent<TrailRenderer>().time, "to", 0, "time", 1.5f, "easetype", iTween.EaseType.linear, "onupdate", "updatesmoke"));
+		iTween.ValueTo(base.gameObject, iTween.Hash("from", trs[0].GetComponent<TrailRenderer>().time, "to", 0, "time", 1.5f, "easetype", iTween.EaseType.linear, "onupdate", "updatesmoke"));
 		ParticleEmitter[] bigFlares = playerControl.flaringback_big;
 		foreach (ParticleEmitter particleEmitter in bigFlares)
 		{
@@ -158,18 +157,17 @@ public class SmoothFollow : MonoBehaviour
 			particleEmitter.localVelocity = localVelocity;
 		}
 		ParticleEmitter[] smallFlares = playerControl.flaringback_small;
-		foreach (ParticleEmitter particleEmitter2 in smallFlares)
+		foreach (ParticleEmitter particleEmitter in smallFlares)
 		{
-			particleEmitter2.minSize = 0.5f;
-			particleEmitter2.maxSize = 1f;
-			particleEmitter2.minEmission = 5f;
-			particleEmitter2.maxEmission = 5f;
-			Vector3 localVelocity2 = particleEmitter2.localVelocity;
-			localVelocity2.z = -0.5f;
-			particleEmitter2.localVelocity = localVelocity2;
+			particleEmitter.minSize = 0.5f;
+			particleEmitter.maxSize = 1f;
+			particleEmitter.minEmission = 5f;
+			particleEmitter.maxEmission = 5f;
+			Vector3 localVelocity = particleEmitter.localVelocity;
+			localVelocity.z = -0.5f;
+			particleEmitter.localVelocity = localVelocity;
 		}
-		CameraControl[] components = SystemControl.instance.CameraScence.GetComponents<CameraControl>();
-		CameraControl[] cameraControls = components;
+		CameraControl[] cameraControls = SystemControl.instance.CameraScence.GetComponents<CameraControl>();
 		foreach (CameraControl cameraControl in cameraControls)
 		{
 			cameraControl.CurrentState = CameraState.Entace;
