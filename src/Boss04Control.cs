@@ -62,10 +62,10 @@ public class Boss04Control : MonoBehaviour {
 
 	void ChangeTexture (){
 		//获取基础物体及其子物体组件
-		Renderer[] r2 = transform.gameObject.GetComponentsInChildren<Renderer>();
-		foreach (Renderer r01 in r2)
+		Renderer[] renderers = transform.gameObject.GetComponentsInChildren<Renderer>();
+		foreach (Renderer rend in renderers)
 		{
-			Material myMat = r01.material;
+			Material myMat = rend.material;
 			// Matches only renderers whose runtime material instance comes from the BOSS04tietu
 			// material. Reading .material creates a copy of the material for each renderer.
 			if(myMat.name.Equals("BOSS04tietu (Instance)")){

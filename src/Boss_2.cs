@@ -172,9 +172,9 @@ public class Boss_2 : MonoBehaviour
 		pos.z = SystemControl.instance.CameraScence.transform.position.z;
 		SystemControl.instance.CameraMain.transform.position = pos;
 
-		Vector3 ppppp = SystemControl.instance.Player.transform.position;
-		ppppp.z += moveOffsetZ;
-		SystemControl.instance.Player.transform.position = ppppp;
+		Vector3 playerPos = SystemControl.instance.Player.transform.position;
+		playerPos.z += moveOffsetZ;
+		SystemControl.instance.Player.transform.position = playerPos;
 
 		SystemControl.instance.InitScreenPos();
 		// end

@@ -38,10 +38,10 @@ public class ExplosionToDie : MonoBehaviour {
     }
     void HideBoss()
     {
-        Renderer[] ads = this.GetComponentsInChildren<Renderer>();
-        for (int i = 0; i < ads.Length; i++)
+        Renderer[] renderers = this.GetComponentsInChildren<Renderer>();
+        for (int i = 0; i < renderers.Length; i++)
         {
-            ads[i].enabled = false;
+            renderers[i].enabled = false;
         }
     }
     
@@ -67,14 +67,13 @@ public class ExplosionToDie : MonoBehaviour {
     string getExplosionMusicstring( )
     {
         // The int overload excludes the upper bound, so this picks 1, 2 or 3.
-        int ExPRandom = (int)UnityEngine.Random.Range(1, 4);
+        int ExPRandom = UnityEngine.Random.Range(1, 4);
         return "game_explodebig_0" + ExPRandom;
     }
 
     void PlayExplosionMusic()
     {
-        string str = getExplosionMusicstring();
-        MusicManager.Instance.Play(str);
+        MusicManager.Instance.Play(getExplosionMusicstring());
     }
 
 

@@ -73,13 +73,11 @@ public class GameTimer : MonoBehaviour
     public int GetSecond()
     {
         // Seconds within the current minute: 125.7 s gives 5.
-        float modValue = f_CurTime % 60;
-        return (int)modValue;
+        return (int)(f_CurTime % 60);
     }
     public int GetMinute()
     {
         // Whole minutes elapsed: 125.7 s gives 2.
-        float modValue = f_CurTime / 60;
-        return (int)modValue;
+        return (int)(f_CurTime / 60);
     }
 }

@@ -10,7 +10,7 @@ public class bossl : MonoBehaviour {
     public Vector3 endpos=new Vector3();
     public Vector3 angle = new Vector3();
     float distance;
-    int num;
+    int tileCount;
     List<GameObject> list = new List<GameObject>();
 	// Use this for initialization
 	void Start () {
@@ -31,20 +31,20 @@ public class bossl : MonoBehaviour {
         distance = Vector3.Distance(startpos, endpos);
         // Whole intervals only; for example a distance of 10 with interval 3 gives 3 tiles. An
         // interval of zero divides by zero.
-        num = Mathf.FloorToInt(distance / intervaldistance);
-        Vector3 tempv3;
-        tempv3 = endpos - startpos;
+        tileCount = Mathf.FloorToInt(distance / intervaldistance);
+        Vector3 direction;
+        direction = endpos - startpos;
         angle.x = 0;
         // Atan2(x, z) gives the heading from +Z, which is the Y rotation Unity expects.
-        angle.y = Mathf.Atan2(tempv3.x, tempv3.z)*Mathf.Rad2Deg;
+        angle.y = Mathf.Atan2(direction.x, direction.z)*Mathf.Rad2Deg;
         angle.z = 0;
         // Atan2(z, x) is measured from +X, so cos and sin split speed along X and Z; for a
         // direction of (3,0,4) and speed 5 this gives (3,0,4).
-        speed3.x = Mathf.Cos(Mathf.Atan2(tempv3.z, tempv3.x)) * (speed);
+        speed3.x = Mathf.Cos(Mathf.Atan2(direction.z, direction.x)) * (speed);
         speed3.y = 0;
-        speed3.z = Mathf.Sin(Mathf.Atan2(tempv3.z, tempv3.x)) * (speed);
+        speed3.z = Mathf.Sin(Mathf.Atan2(direction.z, direction.x)) * (speed);
         line.transform.position = (startpos+ endpos) / 2;
         line.transform.eulerAngles = angle;
-        line.m_fTilingY = num;
+        line.m_fTilingY = tileCount;
     }
 }
