@@ -574,9 +574,9 @@ public class Boss_2 : MonoBehaviour
 							sfxFlyList[i].gameObject.SetActive(true);		// 喷火粒子气流效果
 						}
 						
-						Vector3 tuoposca = FlyHead.transform.localScale;
-						tuoposca *= 0.8f;
-						FlyHead.transform.localScale = tuoposca;
+						Vector3 headScale = FlyHead.transform.localScale;
+						headScale *= 0.8f;
+						FlyHead.transform.localScale = headScale;
 					
 						BodyState = "superFly";
 						durationTime = 2.5f;

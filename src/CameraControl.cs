@@ -139,10 +139,10 @@ public class CameraControl : MonoBehaviour
 		
 		mSystemControl = SystemControl.instance;
 		// The camera is parented so shakes move the parent without touching the scroll position.
-		GameObject positon = new GameObject();
-		positon.name = "CameraScence";
+		GameObject cameraParent = new GameObject();
+		cameraParent.name = "CameraScence";
 		mTransform = transform;
-        transform.parent = positon.transform;
+        transform.parent = cameraParent.transform;
         transform.position = Position;
         transform.eulerAngles = Angles;
         // Sorted by distance because Update only checks the next point, one per frame.
@@ -180,10 +180,10 @@ public class CameraControl : MonoBehaviour
 				if(!enter)
 				{
 					// These points are computed but never used.
-					Vector3[] vector = new Vector3[2];
+					Vector3[] enterPath = new Vector3[2];
 					float depth = Camera.main.WorldToScreenPoint(player.transform.position).z;
-					vector[0] = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, -Screen.height / 2, depth));
-			        vector[1] = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 3, depth));
+					enterPath[0] = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, -Screen.height / 2, depth));
+			        enterPath[1] = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 3, depth));
 			        enter = true;
 			        // The entrance starts at 30 and eases to OrgionSpeed over 2 s.
 			        speed = 30;
