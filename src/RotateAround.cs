@@ -8,30 +8,30 @@ public class RotateAround : MonoBehaviour {
     public float speed;
     public float Angle;
 
-    float currentAngle;
+    float currentTime;
 
     void Start()
     {
-        currentAngle = 0;
+        currentTime = 0;
     }
     void Update()
     {
-        // The first Angle seconds turn forward and the next Angle seconds turn back. currentAngle
-        // counts seconds, not degrees, so the sweep is speed times Angle degrees.
-        if (currentAngle < Angle)
+        // The first Angle seconds turn forward and the next Angle seconds turn back; Angle is a
+        // time, not degrees, so the sweep is speed times Angle degrees.
+        if (currentTime < Angle)
         {
             transform.RotateAround(RotateAroundBy.transform.position, RotateAxis, speed * Time.deltaTime);
-            currentAngle += Time.deltaTime;
+            currentTime += Time.deltaTime;
         }
-        else if (currentAngle < Angle * 2)
+        else if (currentTime < Angle * 2)
         {
             transform.RotateAround(RotateAroundBy.transform.position, RotateAxis, -speed * Time.deltaTime);
-            currentAngle += Time.deltaTime;
+            currentTime += Time.deltaTime;
         }
         else
         {
             // Resetting here costs one frame with no rotation at the end of each cycle.
-            currentAngle = 0;
+            currentTime = 0;
         }
 
     }
