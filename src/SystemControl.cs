@@ -1412,12 +1412,12 @@ public class SystemControl : MonoBehaviour {
         // Depth 65 is the plane the corners are projected onto. The top-right screen corner maps
         // to lefttop and the bottom-left to rightbottom, and AutoDestroyBullet uses them as the
         // max and min world bounds.
-        Vector3 topleft = new Vector3(cam_width, cam_height, 65);
-        lefttop = CameraMain.ScreenToWorldPoint(topleft);
+        Vector3 screenCorner = new Vector3(cam_width, cam_height, 65);
+        lefttop = CameraMain.ScreenToWorldPoint(screenCorner);
 
-        topleft = new Vector3(cam_width_min, cam_height_min, 65);
+        screenCorner = new Vector3(cam_width_min, cam_height_min, 65);
 
-        rightbottom = CameraMain.ScreenToWorldPoint(topleft);
+        rightbottom = CameraMain.ScreenToWorldPoint(screenCorner);
     }
 
     private Vector3 emenyBulletPos;
