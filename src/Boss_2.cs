@@ -172,9 +172,9 @@ public class Boss_2 : MonoBehaviour
 		pos.z = SystemControl.instance.CameraScence.transform.position.z;
 		SystemControl.instance.CameraMain.transform.position = pos;
 
-		Vector3 ppppp = SystemControl.instance.Player.transform.position;
-		ppppp.z += moveOffsetZ;
-		SystemControl.instance.Player.transform.position = ppppp;
+		Vector3 playerPos = SystemControl.instance.Player.transform.position;
+		playerPos.z += moveOffsetZ;
+		SystemControl.instance.Player.transform.position = playerPos;
 
 		SystemControl.instance.InitScreenPos();
 		// end
@@ -574,9 +574,9 @@ public class Boss_2 : MonoBehaviour
 							sfxFlyList[i].gameObject.SetActive(true);		// 喷火粒子气流效果
 						}
 						
-						Vector3 tuoposca = FlyHead.transform.localScale;
-						tuoposca *= 0.8f;
-						FlyHead.transform.localScale = tuoposca;
+						Vector3 headScale = FlyHead.transform.localScale;
+						headScale *= 0.8f;
+						FlyHead.transform.localScale = headScale;
 					
 						BodyState = "superFly";
 						durationTime = 2.5f;
