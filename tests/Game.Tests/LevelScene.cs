@@ -164,7 +164,7 @@ public class LevelScene
 		// Run state as the prepare window leaves it; no first-run trial prompts, no wingman.
 		DataManager.TryoutedCiTie = true;
 		if (!PlayerPrefs.HasKey("Key_CurrentLiaoJiType"))
-			DataManager.SaveValue("Key_CurrentLiaoJiType", -1);
+			DataManager.SaveValue("Key_CurrentLiaoJiType", (int)PlayerData.LiaojiType.None);
 
 		Root = new GameObject("Level");
 		Root.SetActive(false);
