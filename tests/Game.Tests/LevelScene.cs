@@ -291,11 +291,11 @@ public class LevelScene
 	PlayerLiaoJiControl BuildWingman()
 	{
 		PlayerLiaoJiControl wingman = Part<PlayerLiaoJiControl>("LiaoJi", Root);
-		GameObject hard = Part("WingmanBullet", Prefabs);
-		hard.tag = "PlayerBullet";
-		hard.AddComponent<BulletControl>().AttackPower = 20f;
+		GameObject strongBullet = Part("WingmanBullet", Prefabs);
+		strongBullet.tag = "PlayerBullet";
+		strongBullet.AddComponent<BulletControl>().AttackPower = 20f;
 		PlayerFireTypeControl gun = Part<PlayerFireTypeControl>("Gun", wingman.gameObject);
-		gun.FirePower = new PlayerFirePowerControl[] { PowerLevel(gun.gameObject, 0.1f), PowerLevel(gun.gameObject, 0.1f, hard) };
+		gun.FirePower = new PlayerFirePowerControl[] { PowerLevel(gun.gameObject, 0.1f), PowerLevel(gun.gameObject, 0.1f, strongBullet) };
 		wingman.FirePower = new PlayerFireTypeControl[] { gun, gun, gun };
 		return wingman;
 	}

@@ -100,21 +100,21 @@ public static class MenuScene
 	{
 		UIScrollView scroll = Add<UIScrollView>("LevelScroll");
 		scroll.gameObject.AddComponent<UIPanel>();
-		return Build<UpdateCurrentLevelButton>("LevelGrid", m =>
+		return Build<UpdateCurrentLevelButton>("LevelGrid", map =>
 		{
-			m.transform.parent = scroll.transform;
-			m.gameObject.AddComponent<UICenterOnChild>();
-			m.StartItem_Window = menu != null ? menu.StartItem_Window : Go("StartItem");
-			m.LockSprites = new GameObject[10];
-			m.PlaySprites = new GameObject[10];
-			m.LevelSprites = new GameObject[10];
+			map.transform.parent = scroll.transform;
+			map.gameObject.AddComponent<UICenterOnChild>();
+			map.StartItem_Window = menu != null ? menu.StartItem_Window : Go("StartItem");
+			map.LockSprites = new GameObject[10];
+			map.PlaySprites = new GameObject[10];
+			map.LevelSprites = new GameObject[10];
 			for (int i = 0; i < 10; i++)
 			{
-				m.LockSprites[i] = Go("Lock" + i);
-				m.PlaySprites[i] = Go("Play" + i);
-				m.LevelSprites[i] = Go("Level" + i);
+				map.LockSprites[i] = Go("Lock" + i);
+				map.PlaySprites[i] = Go("Play" + i);
+				map.LevelSprites[i] = Go("Level" + i);
 				StartLoadLevel card = Add<StartLoadLevel>("Card" + i);
-				card.transform.parent = m.transform;
+				card.transform.parent = map.transform;
 				card.mainUIControl = menu;
 				card.DiifficultyObjects = new GameObject[] { Go("Easy"), Go("Normal") };
 				card.gameObject.AddComponent<UISprite>();
@@ -123,7 +123,7 @@ public static class MenuScene
 				card.tween.enabled = false;
 				card.SucessAudio = new AudioClip("click_ok", 0.2f);
 				card.FailAudio = new AudioClip("click_fail", 0.2f);
-				m.list.Add(card.transform);
+				map.list.Add(card.transform);
 			}
 		});
 	}
