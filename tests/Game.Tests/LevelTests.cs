@@ -230,9 +230,9 @@ public class LevelTests : GameTest
 		LevelScene s = Enter();
 		Gold = 123;
 		s.ItemBar.UseShieldButton();
-		GoToGoldWindow go = LevelScene.Part<GoToGoldWindow>("GetCrystals", s.UI.BuyShieldUI);
-		go.CurruntWindow = s.UI.BuyShieldUI;
-		go.gameObject.SendMessage("OnClick");
+		GoToGoldWindow toGoldWindow = LevelScene.Part<GoToGoldWindow>("GetCrystals", s.UI.BuyShieldUI);
+		toGoldWindow.CurruntWindow = s.UI.BuyShieldUI;
+		toGoldWindow.gameObject.SendMessage("OnClick");
 		GoldWindow window = s.UI.BuyGoldWindow.GetComponent<GoldWindow>();
 		Assert.False(s.UI.BuyShieldUI.activeSelf);
 		Assert.True(s.UI.BuyGoldWindow.activeSelf);

@@ -78,10 +78,10 @@ public class MenuTests : GameTest
 	// The stand-in score server on a free port, named by the SCORE_SERVER_URL setting.
 	static void WithServer(Action<ScoreServer.Server> test)
 	{
-		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
 		string setting = Environment.GetEnvironmentVariable("SCORE_SERVER_URL");
 		Environment.SetEnvironmentVariable("SCORE_SERVER_URL", "http://127.0.0.1:" + port);
 		try

@@ -87,15 +87,15 @@ public class TweenNguiTests : TweenTest
 		var scroll = new GameObject("ItemScroll");
 		var panel = scroll.AddComponent<UIPanel>();
 		panel.clipRange = new Vector4(0f, 0f, 400f, 300f);
-		var ash = Add<AutoSetScrollHeight>(scroll, a => { a.panel = panel; a.Top = top; a.StartPos = new Vector3(0f, -100f, 0f); });
+		var scrollHeight = Add<AutoSetScrollHeight>(scroll, a => { a.panel = panel; a.Top = top; a.StartPos = new Vector3(0f, -100f, 0f); });
 		EngineHost.Step();
 		Assert.Equal(200f, scroll.transform.position.y);
 		// 480x800: 10 * 480 / 800 = 6.
 		Assert.Equal(new Vector4(0f, -141f, 400f, 270f), panel.clipRange);
 
 		// What MainUIManager.ShowItemScroll does: 466*480/800 - 20*480/800 = 279 - 12; 53*480/800 = 31.
-		ash.AutoSet();
-		ash.enabled = false;
+		scrollHeight.AutoSet();
+		scrollHeight.enabled = false;
 		EngineHost.Step();
 		Assert.Equal(new Vector4(0f, -139.5f, 400f, 267f), panel.clipRange);
 		Assert.Equal(298f, scroll.transform.localPosition.y);
