@@ -94,7 +94,7 @@ namespace UnityEngine
 			GameObject root = CopyObjects(original, map);
 			root.name = original.name + "(Clone)";
 			foreach (var pair in map)
-				if (pair.Value is Component comp && !(comp is Transform)) RemapFields(pair.Key, comp, map);
+				if (pair.Value is Component comp && !(comp is Transform)) RemapFields(comp, map);
 			root.transform.SetParent(parent, false);
 			root.m_ActiveSelf = original.activeSelf;
 			Engine.Activate(root);
@@ -130,7 +130,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		static void RemapFields(object source, Component target, Dictionary<object, object> map)
+		static void RemapFields(Component target, Dictionary<object, object> map)
 		{
 			for (Type type = target.GetType(); type != null && type != typeof(Component); type = type.BaseType)
 			{
