@@ -164,7 +164,7 @@ public class LevelScene
 		// Run state as the prepare window leaves it; no first-run trial prompts, no wingman.
 		DataManager.TryoutedCiTie = true;
 		if (!PlayerPrefs.HasKey("Key_CurrentLiaoJiType"))
-			DataManager.SaveValue("Key_CurrentLiaoJiType", -1);
+			DataManager.SaveValue("Key_CurrentLiaoJiType", (int)PlayerData.LiaojiType.None);
 
 		Root = new GameObject("Level");
 		Root.SetActive(false);
@@ -291,11 +291,11 @@ public class LevelScene
 	PlayerLiaoJiControl BuildWingman()
 	{
 		PlayerLiaoJiControl wingman = Part<PlayerLiaoJiControl>("LiaoJi", Root);
-		GameObject hard = Part("WingmanBullet", Prefabs);
-		hard.tag = "PlayerBullet";
-		hard.AddComponent<BulletControl>().AttackPower = 20f;
+		GameObject strongBullet = Part("WingmanBullet", Prefabs);
+		strongBullet.tag = "PlayerBullet";
+		strongBullet.AddComponent<BulletControl>().AttackPower = 20f;
 		PlayerFireTypeControl gun = Part<PlayerFireTypeControl>("Gun", wingman.gameObject);
-		gun.FirePower = new PlayerFirePowerControl[] { PowerLevel(gun.gameObject, 0.1f), PowerLevel(gun.gameObject, 0.1f, hard) };
+		gun.FirePower = new PlayerFirePowerControl[] { PowerLevel(gun.gameObject, 0.1f), PowerLevel(gun.gameObject, 0.1f, strongBullet) };
 		wingman.FirePower = new PlayerFireTypeControl[] { gun, gun, gun };
 		return wingman;
 	}
