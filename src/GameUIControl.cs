@@ -308,14 +308,14 @@ public class GameUIControl : MonoBehaviour
                 return;
             }
             //显示界面次数冷却
-            String s = DataManager.GetString("key_lastShowEvaluateUITime");
+            String savedTime = DataManager.GetString("key_lastShowEvaluateUITime");
             // Without a saved time the prompt shows right away; otherwise only after
             // ShowEvaluateUITimeCDhours have passed since the last show.
-            if (!string.IsNullOrEmpty(s))//int 上次冷却时间
+            if (!string.IsNullOrEmpty(savedTime))//int 上次冷却时间
             {
                 // The stored time is parsed with the device culture it was written in by
                 // DateTime.ToString.
-                DateTime lastTime = Convert.ToDateTime(s);
+                DateTime lastTime = Convert.ToDateTime(savedTime);
                 DateTime now = DateTime.Now;
                 TimeSpan diffTime = now - lastTime;
                 double totalHous = diffTime.TotalHours;
@@ -456,8 +456,8 @@ public class GameUIControl : MonoBehaviour
         }else
         {
             // The run's gold is added to the saved total only on the success path.
-            int score = SystemControl.instance.Deciphering(systemControl.currentGold);
-            DataManager.GetInstance().AddGold(score);
+            int gold = SystemControl.instance.Deciphering(systemControl.currentGold);
+            DataManager.GetInstance().AddGold(gold);
 
             ScoreUI.SetActive(true);
             ScoreUI.GetComponent<ShowScoreItems>().ShowScoreUI();
@@ -475,7 +475,7 @@ public class GameUIControl : MonoBehaviour
             Operator.Instance().logEvent(mlevel, key, value1);
 
             String key1 = "rewardbaoshi";
-            String value2 = score + "";
+            String value2 = gold + "";
             String mlevel2 = "mission" + Global.GetNormalLevel()+"";
             Operator.Instance().logEvent(key1, value2, mlevel2);
         }

@@ -80,15 +80,15 @@ public class RedWarningManager : MonoBehaviour {
 			}
 		}
 		foreach(var r in RedWarnings){
-		SetGameObjectAlpha(r,currentAlpha);}
+		SetSpriteAlpha(r,currentAlpha);}
 	}
-	private void SetGameObjectAlpha(UISprite go,float alphaValue){
-		Color c = go.color;
+	private void SetSpriteAlpha(UISprite sprite,float alphaValue){
+		Color c = sprite.color;
 		// Skips the assignment when alpha is unchanged, so an unchanged color is never written
 		// back.
 		if(c.a!=alphaValue){
 			c.a = alphaValue;
-			go.color = c;
+			sprite.color = c;
 		}
 		
 		

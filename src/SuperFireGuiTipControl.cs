@@ -7,7 +7,7 @@ using UnityEngine;
 public class SuperFireGuiTipControl : MonoBehaviour
 {
     private bool HealthWarnnningActive = false;
-    private GameObject go;
+    private GameObject healthWarning;
     void OnClick()
     {
         GameUIControl.instance.Leftbutton.UseStorageBullet();
@@ -15,11 +15,11 @@ public class SuperFireGuiTipControl : MonoBehaviour
 
     void OnEnable()
     {
-        go = GameUIControl.instance.HealthWarnnning.gameObject;
-        if (go.activeSelf)
+        healthWarning = GameUIControl.instance.HealthWarnnning.gameObject;
+        if (healthWarning.activeSelf)
         {
             HealthWarnnningActive = true;
-            go.SetActive(false);
+            healthWarning.SetActive(false);
         }
     }
 
@@ -29,7 +29,7 @@ public class SuperFireGuiTipControl : MonoBehaviour
         if (HealthWarnnningActive)
         {
             HealthWarnnningActive = false;
-            go.SetActive(true);
+            healthWarning.SetActive(true);
         }
     }
 }
