@@ -85,13 +85,13 @@ public class PropsShowFire : MonoBehaviour {
 
     public void BulletUp(int style)
     {
-        PlayerFireControl playerControl = SystemControl.instance.Player.GetComponent<PlayerFireControl>();
-        int bulletPower = playerControl.getBulletPower();
+        PlayerFireControl playerFire = SystemControl.instance.Player.GetComponent<PlayerFireControl>();
+        int bulletPower = playerFire.getBulletPower();
         bulletPower++;
         // Bullet power rises by one per pickup and stops at 4.
         if (bulletPower > 4)
             bulletPower = 4;
-        playerControl.setBulletType(style);
-        playerControl.setBulletPower(bulletPower);
+        playerFire.setBulletType(style);
+        playerFire.setBulletPower(bulletPower);
     }
 }
