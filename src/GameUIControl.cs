@@ -378,8 +378,7 @@ public class GameUIControl : MonoBehaviour
     }
     public bool CanUseBomp() {
         //那最后的时间
-        float utcurrent = Time.time;
-        float interval = utcurrent - LastUseBomp;
+        float interval = Time.time - LastUseBomp;
         if (interval >= BompInterval)
         {
             return true;
@@ -688,7 +687,7 @@ public class GameUIControl : MonoBehaviour
 
         Global.loadLevelName = Application.loadedLevelName;
 
-        AsyncOperation async = Application.LoadLevelAsync("LoadingScence");
+        Application.LoadLevelAsync("LoadingScence");
 
     }
     #region 有无激活UI
@@ -838,10 +837,9 @@ public class GameUIControl : MonoBehaviour
         else
         {
             GoldWindow.CurrentWindow = SystemControl.instance.mGameUIControl.BuyStorageBulletUI;
-            int BulletType = pfc.m_StorageBulletType;
 
             // Payment is only taken when no storage bullet type is held, marked by -1.
-            if (BulletType == -1)
+            if (pfc.m_StorageBulletType == -1)
             {
                 //购买-1 型号盾牌
                 int costGold = JewelCostTab.GetInstance().SuperFire;

@@ -318,8 +318,7 @@ public class LeftButtonControl : MonoBehaviour
         {
             DataManager.HealthPots--;
             // Heals half of max HP, rounded down: max 150 gives 75.
-            float add = SystemControl.instance.playerControl.PlayerMaxHp * 0.5f;
-            SystemControl.instance.AddPlayerHp((int)add);
+            SystemControl.instance.AddPlayerHp((int)(SystemControl.instance.playerControl.PlayerMaxHp * 0.5f));
             UpdateHealthpotsLable();
             // Starts a 2 s cooldown during which further potions are ignored.
             healthPotManager.StartCooldown(2);
