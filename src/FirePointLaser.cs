@@ -186,10 +186,9 @@ public class FirePointLaser : FireControl {
         if (SystemControl.instance == null) {
             return;
         }
-        List<BulletLaserControl> check = SystemControl.instance.LaserAll;
         // The Contains check keeps the same beam from being added twice when OnEnable and the
         // start branch both register it.
-        if (Laser != null && !check.Contains(Laser)) {
+        if (Laser != null && !SystemControl.instance.LaserAll.Contains(Laser)) {
             SystemControl.instance.LaserAll.Add(Laser);
         }
     }
@@ -200,8 +199,7 @@ public class FirePointLaser : FireControl {
         if (SystemControl.instance == null) {
             return;
         }
-        List<BulletLaserControl> check = SystemControl.instance.LaserAll;
-        if (Laser != null && check.Contains(Laser)) {
+        if (Laser != null && SystemControl.instance.LaserAll.Contains(Laser)) {
             SystemControl.instance.LaserAll.Remove(Laser);
         }
     }

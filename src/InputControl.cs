@@ -53,8 +53,7 @@ public class InputControl : MonoBehaviour
 
     Vector3 GetWorldPos(Vector2 screenPos)
     {
-        Camera cam = Camera.main;
-        return cam.ScreenToWorldPoint(new Vector3(screenPos.x, screenPos.y, 15));
+        return Camera.main.ScreenToWorldPoint(new Vector3(screenPos.x, screenPos.y, 15));
     }
 
     Vector3 GetPosition(Ray ray)

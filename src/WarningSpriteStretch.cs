@@ -4,7 +4,7 @@ public class WarningSpriteStretch : MonoBehaviour
 {
 	void OnEnable () 
 	{
-        float ratio = (float)Screen.currentResolution.height / (float)Screen.currentResolution.width;
+        float ratio = (float)Screen.currentResolution.height / Screen.currentResolution.width;
         Debug.Log(Screen.height + "," + Screen.width + "ratio" + ratio);
         if ( ratio < 1.499f)
         {
