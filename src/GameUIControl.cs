@@ -308,14 +308,14 @@ public class GameUIControl : MonoBehaviour
                 return;
             }
             //显示界面次数冷却
-            String s = DataManager.GetString("key_lastShowEvaluateUITime");
+            String savedTime = DataManager.GetString("key_lastShowEvaluateUITime");
             // Without a saved time the prompt shows right away; otherwise only after
             // ShowEvaluateUITimeCDhours have passed since the last show.
-            if (!string.IsNullOrEmpty(s))//int 上次冷却时间
+            if (!string.IsNullOrEmpty(savedTime))//int 上次冷却时间
             {
                 // The stored time is parsed with the device culture it was written in by
                 // DateTime.ToString.
-                DateTime lastTime = Convert.ToDateTime(s);
+                DateTime lastTime = Convert.ToDateTime(savedTime);
                 DateTime now = DateTime.Now;
                 TimeSpan diffTime = now - lastTime;
                 double totalHous = diffTime.TotalHours;
@@ -378,8 +378,7 @@ public class GameUIControl : MonoBehaviour
     }
     public bool CanUseBomp() {
         //那最后的时间
-        float utcurrent = Time.time;
-        float interval = utcurrent - LastUseBomp;
+        float interval = Time.time - LastUseBomp;
         if (interval >= BompInterval)
         {
             return true;
@@ -456,8 +455,8 @@ public class GameUIControl : MonoBehaviour
         }else
         {
             // The run's gold is added to the saved total only on the success path.
-            int score = SystemControl.instance.Deciphering(systemControl.currentGold);
-            DataManager.GetInstance().AddGold(score);
+            int gold = SystemControl.instance.Deciphering(systemControl.currentGold);
+            DataManager.GetInstance().AddGold(gold);
 
             ScoreUI.SetActive(true);
             ScoreUI.GetComponent<ShowScoreItems>().ShowScoreUI();
@@ -475,7 +474,7 @@ public class GameUIControl : MonoBehaviour
             Operator.Instance().logEvent(mlevel, key, value1);
 
             String key1 = "rewardbaoshi";
-            String value2 = score + "";
+            String value2 = gold + "";
             String mlevel2 = "mission" + Global.GetNormalLevel()+"";
             Operator.Instance().logEvent(key1, value2, mlevel2);
         }
@@ -688,7 +687,7 @@ public class GameUIControl : MonoBehaviour
 
         Global.loadLevelName = Application.loadedLevelName;
 
-        AsyncOperation async = Application.LoadLevelAsync("LoadingScence");
+        Application.LoadLevelAsync("LoadingScence");
 
     }
     #region 有无激活UI
@@ -838,10 +837,9 @@ public class GameUIControl : MonoBehaviour
         else
         {
             GoldWindow.CurrentWindow = SystemControl.instance.mGameUIControl.BuyStorageBulletUI;
-            int BulletType = pfc.m_StorageBulletType;
 
             // Payment is only taken when no storage bullet type is held, marked by -1.
-            if (BulletType == -1)
+            if (pfc.m_StorageBulletType == -1)
             {
                 //购买-1 型号盾牌
                 int costGold = JewelCostTab.GetInstance().SuperFire;
