@@ -32,19 +32,19 @@ public class GUIManager : MonoBehaviour
 	{
 		// Rects scale with Screen.width only, so buttons keep their proportions; e.g. at width 960
 		// the first is at x=100, y=10, sized 300 by 80.
-		if (GUI.Button(new Rect(0.104166664f * (float)Screen.width, 0.010416667f * (float)Screen.width, 0.3125f * (float)Screen.width, 0.083333336f * (float)Screen.width), "无敌状态"))
+		if (GUI.Button(new Rect(0.104166664f * Screen.width, 0.010416667f * Screen.width, 0.3125f * Screen.width, 0.083333336f * Screen.width), "无敌状态"))
 		{
 			SystemControl.instance.playerControl.HealthPoint = 1E+08f;
 		}
-		if (GUI.Button(new Rect(0.4375f * (float)Screen.width, 0.010416667f * (float)Screen.width, 0.3125f * (float)Screen.width, 0.083333336f * (float)Screen.width), "bulletType"))
+		if (GUI.Button(new Rect(0.4375f * Screen.width, 0.010416667f * Screen.width, 0.3125f * Screen.width, 0.083333336f * Screen.width), "bulletType"))
 		{
 			fireControl.NextBulletType();
 		}
-		if (GUI.Button(new Rect(0.104166664f * (float)Screen.width, 0.104166664f * (float)Screen.width, 0.3125f * (float)Screen.width, 0.083333336f * (float)Screen.width), "bulletPower"))
+		if (GUI.Button(new Rect(0.104166664f * Screen.width, 0.104166664f * Screen.width, 0.3125f * Screen.width, 0.083333336f * Screen.width), "bulletPower"))
 		{
 			fireControl.PowerupLoop();
 		}
-		if (GUI.Button(new Rect(0.4375f * (float)Screen.width, 0.104166664f * (float)Screen.width, 0.3125f * (float)Screen.width, 0.083333336f * (float)Screen.width), "AddGold1000"))
+		if (GUI.Button(new Rect(0.4375f * Screen.width, 0.104166664f * Screen.width, 0.3125f * Screen.width, 0.083333336f * Screen.width), "AddGold1000"))
 		{
 			DataManager.GetInstance().Value_Gold_Count += 1000;
 		}
