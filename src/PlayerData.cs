@@ -138,21 +138,16 @@ public class PlayerData{
 	public static int GetCurrentPlayerLevel()
 	{
 		int type = DataManager.GetSavedInt("Key_CurrentPlaneType");
-		int level;
-		switch(type)
+		switch((PlaneType)type)
 		{
-		case 0:
-			level = DataManager.GetSavedInt("key_FirstPlaneLevel");
-			return level;
-		case 1:
-			level = DataManager.GetSavedInt("key_SecondPlaneLevel");
-			return level;
-		case 2:
-			level = DataManager.GetSavedInt("key_ThirdPlaneLevel");
-			return level;
-		case 3:
-			level = DataManager.GetSavedInt("key_FourthPlaneLevel");
-			return level;
+		case PlaneType.ZHIDAN:
+			return DataManager.GetSavedInt("key_FirstPlaneLevel");
+		case PlaneType.SANDAN:
+			return DataManager.GetSavedInt("key_SecondPlaneLevel");
+		case PlaneType.ZHIJIGUANG:
+			return DataManager.GetSavedInt("key_ThirdPlaneLevel");
+		case PlaneType.WANJIGUANG:
+			return DataManager.GetSavedInt("key_FourthPlaneLevel");
 		}
 		return 0;
 	}
