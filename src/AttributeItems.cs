@@ -115,11 +115,6 @@ public class AttributeItems : MonoBehaviour
         {
             go.SetActive(true);
 
-            bool isActive = false;
-            if (go.activeSelf)
-            {
-                isActive = true;
-            }
             // Buttons in ShowButtons face forward, while hideButtons are turned edge-on at 90°.
             // Their tweens are rewound so a later flip starts from the beginning.
             go.transform.localEulerAngles = new Vector3(0, 0, 0);
@@ -224,8 +219,7 @@ public class AttributeItems : MonoBehaviour
     /// </summary>
     public void BuyBoomToMax()
     {
-        int maxBoomNum = PlayerData.GetCurrentMaxBoomNum();
-        DataManager.SaveValue("Key_Boom_Count", maxBoomNum);
+        DataManager.SaveValue("Key_Boom_Count", PlayerData.GetCurrentMaxBoomNum());
     }
 
     public void BuyHealthPots()

@@ -108,8 +108,7 @@ public  class PlayerAccounts {
     {
         float kill = this.GetKilledPercent();
         float clear = this.GetClearancePercent();
-        Appraise appraise = getAppraise(kill,clear);
-        return appraise;
+        return getAppraise(kill,clear);
     }
     /// <summary>
     /// Returns null for any grade not listed, after logging an error.

@@ -23,8 +23,7 @@ public class UpScore : MonoBehaviour
         DontDestroyOnLoad(this.gameObject);
 
 
-        string url = HttpConfigs.UploadScoreURL;
-        yield return StartCoroutine(POST(url, jsonstring));
+        yield return StartCoroutine(POST(HttpConfigs.UploadScoreURL, jsonstring));
 
         if (mJindu == 1)
         {
