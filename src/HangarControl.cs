@@ -220,8 +220,7 @@ public class HangarControl : MonoBehaviour
 
     public void EquidPlane() 
     {
-        PlayerData.PlaneType currentType = (PlayerData.PlaneType)m_CurrentPlaneIndex;
-        PlayerData.SetCurrentPlayerPlane(PlayerData.TypeToKey(currentType));
+        PlayerData.SetCurrentPlayerPlane(PlayerData.TypeToKey((PlayerData.PlaneType)m_CurrentPlaneIndex));
         UpdateButton();
     }
 
@@ -414,7 +413,7 @@ public class HangarControl : MonoBehaviour
     /// <param name="index">战机索引</param>
     public void ShowPlane(int index)
     {
-        for (int i = ViewPlanes.Length, j = 0; j < i; j++)
+        for (int count = ViewPlanes.Length, j = 0; j < count; j++)
         {
             if (j == index)
             {
