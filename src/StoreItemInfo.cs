@@ -22,7 +22,7 @@ public class StoreItemInfo : CellLengthHeight
 	BoxCollider boxCollider;
 	UIGrid uiGrid;
 	[HideInInspector]
-	public static UIScrollView panel;
+	public static UIScrollView scrollView;
 
 
 	public enum ItemInfoState
@@ -35,8 +35,8 @@ public class StoreItemInfo : CellLengthHeight
 	void Start () {
 		boxCollider = this.gameObject.GetComponent<BoxCollider>();
 		// Expects the item to sit under a UIGrid whose parent holds the UIScrollView. Every item
-		// writes to the same static panel.
-		panel = this.transform.parent.parent.GetComponent<UIScrollView>();
+		// writes to the same static scrollView.
+		scrollView = this.transform.parent.parent.GetComponent<UIScrollView>();
 		uiGrid = this.transform.parent.GetComponent<UIGrid>();
 	}
 
@@ -60,7 +60,7 @@ public class StoreItemInfo : CellLengthHeight
 
 	/// <summary>
 	/// Swaps this item for its other-state copy. Before a show copy opens, the open one is toggled
-	/// back, so only one entry is expanded at a time. The grid is repositioned and the panel
+	/// back, so only one entry is expanded at a time. The grid is repositioned and the scroll view
 	/// clamped so the list closes the gap left by the size change.
 	/// </summary>
 	public void ChageState()
@@ -80,6 +80,6 @@ public class StoreItemInfo : CellLengthHeight
 
 		uiGrid.Reposition();
 		uiGrid.Reposition();
-		panel.RestrictWithinBounds(true);
+		scrollView.RestrictWithinBounds(true);
 	}
 }
