@@ -8,12 +8,12 @@ public class EndAbout : MonoBehaviour {
 	/// after the delay.
 	/// </summary>
 	public float ExitDistance;
-	bool first;
+	bool reloaded;
 	float delay;
 	GameObject Player;
 	void Start () {
 		exit = false;
-		first = false;
+		reloaded = false;
 		delay = 4;
 		Player = SystemControl.instance.Player;
 		// Made invincible from the start, so nothing can kill the player while it leaves.
@@ -32,11 +32,11 @@ public class EndAbout : MonoBehaviour {
 		if (exit) 
 		{
 			delay -= Time.deltaTime;
-			// first keeps the reload from running twice even if the component is enabled again.
-			if (delay <= 0 && !first) 
+			// reloaded keeps the reload from running twice even if the component is enabled again.
+			if (delay <= 0 && !reloaded) 
 			{
 				ExitAbout();
-				first = true;
+				reloaded = true;
 				enabled = false;
 			}
 		}
