@@ -118,10 +118,10 @@ public class SystemControl : MonoBehaviour {
     {
         if(Player==null)
         {
-            // The saved plane choice is cast to PlayerData.PlaneType and mapped to a prefab index.
+            // The saved plane choice is mapped to a prefab index.
             // PlayerModel must hold 4 entries in the Yellow, Green, Purple, Blue order that
             // SelectAModel uses.
-            PlayerData.PlaneType planeType = (PlayerData.PlaneType)PlayerData.GetCurrentPlayerPlane();
+            PlayerData.PlaneType planeType = PlayerData.GetCurrentPlayerPlane();
             GameObject planeModel = SelectAModel((int)planeType);
             Player = (GameObject)Instantiate(planeModel);
             Player.name = "Player";
