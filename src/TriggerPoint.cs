@@ -133,64 +133,64 @@ public class TriggerPoint : MonoBehaviour
         GameObject go = GamePool.Spawn(Enemy.transform, pos, transform.rotation).gameObject;
         //真是小计了个聪明的机智，至少这次我没在SendOption里加if因为我觉得处理起来麻烦，就在构造里加了
         //将要初始化的部分改为获得的实体，而对于敌人工厂不进行改动，保证了频繁初始化才用生成工厂的稳定性
-        EnemyControl op = go.GetComponent<EnemyControl>();
+        EnemyControl enemy = go.GetComponent<EnemyControl>();
         //将生成的敌人加入数组名单，方便进行各种操作
-        SystemControl.instance.Enemys.Add(op);
+        SystemControl.instance.Enemys.Add(enemy);
         //初始化每个敌人血量
         if (restoreHP)
         {
             // restoreHP uses the enemy's own value; otherwise this point's HealthPoint, 999 by
             // default.
-            op.HealthPoint = op.restoreHP;
+            enemy.HealthPoint = enemy.restoreHP;
         }
         else
         {
-            op.HealthPoint = HealthPoint;
+            enemy.HealthPoint = HealthPoint;
         }
-        op.Reset();
+        enemy.Reset();
         //初始化对话
-        op.about = about;
-        op.aboutScale = aboutScale;
+        enemy.about = about;
+        enemy.aboutScale = aboutScale;
         //初始化显示时间
-        op.ShowTime = ShowTime;
+        enemy.ShowTime = ShowTime;
         //初始化敌人之前是否需要待定于循环
-        op.EndLoop = EndLoop;
+        enemy.EndLoop = EndLoop;
 
-        op.isTank = IsTank;
+        enemy.isTank = IsTank;
         //初始化敌人的动作队列
-        op.PathList.AddRange(MovePaths);
+        enemy.PathList.AddRange(MovePaths);
 
-        op.propsList.AddRange(propsList);
+        enemy.propsList.AddRange(propsList);
 
         //皮肤二等级作用部分
-        if (DataManager.GetInt("Key_CurrentPlaneType") == (int)PlayerData.PlaneType.SANDAN && op.propsList.Count > 1)
+        if (DataManager.GetInt("Key_CurrentPlaneType") == (int)PlayerData.PlaneType.SANDAN && enemy.propsList.Count > 1)
         {
             // The raised count goes on a copy, so this point's own entry keeps its count.
-            Prop drop = op.propsList[1];
-            op.propsList[1] = new Prop { props = drop.props, probability = drop.probability, maxCount = drop.maxCount };
+            Prop drop = enemy.propsList[1];
+            enemy.propsList[1] = new Prop { props = drop.props, probability = drop.probability, maxCount = drop.maxCount };
             switch (PlaneLevelControl.Instance().SecondPlaneLevel)
             {
                 case 1:
-                    if (op.propsList[1].maxCount != 0)
-                        op.propsList[1].maxCount += 1;//UFO子弹是爆炸子弹
+                    if (enemy.propsList[1].maxCount != 0)
+                        enemy.propsList[1].maxCount += 1;//UFO子弹是爆炸子弹
                     break;
                 case 2:
-                    if (op.propsList[1].maxCount != 0)
-                        op.propsList[1].maxCount += 1;
+                    if (enemy.propsList[1].maxCount != 0)
+                        enemy.propsList[1].maxCount += 1;
                     break;
                 case 3:
-                    if (op.propsList[1].maxCount != 0)
-                        op.propsList[1].maxCount += 2;
+                    if (enemy.propsList[1].maxCount != 0)
+                        enemy.propsList[1].maxCount += 2;
                     break;
                 case 4:
-                    if (op.propsList[1].maxCount != 0)
-                        op.propsList[1].maxCount += 2;
+                    if (enemy.propsList[1].maxCount != 0)
+                        enemy.propsList[1].maxCount += 2;
                     break;
             }
         }
 
         // Move runs after every field is set, since it starts the path.
-        op.Move();
+        enemy.Move();
         //Last操作
         //由于是重复生成，因此每生成一个就将剩余生成数减一
         RemainNum--;
@@ -203,7 +203,7 @@ public class TriggerPoint : MonoBehaviour
 
     public void GetPath()//原为路径注册函数。route-move正确版本
     {
-        iTweenPath[] arr = GetComponents<iTweenPath>();
+        iTweenPath[] tweenPaths = GetComponents<iTweenPath>();
         //获取一个敌人的移动路径数量
         int numMove = MovePaths.Count;
 
@@ -214,7 +214,7 @@ public class TriggerPoint : MonoBehaviour
         {
             //在一个地图生成敌人脚本上查找对应的路径
             Vector3[] path = null;
-            foreach (iTweenPath p in arr)
+            foreach (iTweenPath p in tweenPaths)
             {
                 if (MovePaths[j].pathName == p.pathName)
                 {
@@ -241,7 +241,7 @@ public class TriggerPoint : MonoBehaviour
     /// </summary>
     public void GetPath(Vector3 stp)
     {
-        iTweenPath[] arr = GetComponents<iTweenPath>();
+        iTweenPath[] tweenPaths = GetComponents<iTweenPath>();
         //获取一个敌人的移动路径数量
         int numMove = MovePaths.Count;
 
@@ -250,7 +250,7 @@ public class TriggerPoint : MonoBehaviour
         {
             //在一个地图生成敌人脚本上查找对应的路径
             Vector3[] path = null;
-            foreach (iTweenPath p in arr)
+            foreach (iTweenPath p in tweenPaths)
             {
                 if (MovePaths[j].pathName == p.pathName)
                 {
@@ -316,7 +316,7 @@ public class MovePath
         pathName = name;
     }
     //用来作为Sort的条件,按照距离升序排列
-    private static int SortTestObj2Compare(TriggerPoint obj1, TriggerPoint obj2)
+    private static int CompareByDistance(TriggerPoint obj1, TriggerPoint obj2)
     {
         int ret = 0;
         if (obj1 == null && obj2 == null)
