@@ -147,11 +147,11 @@ public class Boss_2 : MonoBehaviour
 
 		// 场景调整
 		Vector3 cScence = cameraScence.WorldToScreenPoint(transform.position);
-		Vector3 save = Camera.main.ScreenToWorldPoint(cScence);
-		Vector3 moveSpeedInv = transform.position - save;
+		Vector3 mainPos = Camera.main.ScreenToWorldPoint(cScence);
+		Vector3 cameraOffset = transform.position - mainPos;
 
 		// main camera
-		cameraMain.transform.position += moveSpeedInv;
+		cameraMain.transform.position += cameraOffset;
 		SystemControl.instance.Enemys.AddRange(bossControls);
 		Boss = SystemControl.instance.bossControl;
 		BossHPStart = Boss.HealthPoint;
@@ -184,7 +184,7 @@ public class Boss_2 : MonoBehaviour
 		for (int i = 0; i < pointNum; i++)
 		{
 			// Trace points get the same camera offset before their paths are built.
-			m_Points_XiaoFeiJI[i].StartPos += moveSpeedInv;
+			m_Points_XiaoFeiJI[i].StartPos += cameraOffset;
 			m_Points_XiaoFeiJI[i].GetPath();
 		}
 
@@ -198,7 +198,7 @@ public class Boss_2 : MonoBehaviour
 
 	public void RuchangMaoYan()
 	{
-		GameObject explode = SystemControl.GetObject(yan, transform.position, new Quaternion(0, 0, 0, 0));
+		SystemControl.GetObject(yan, transform.position, new Quaternion(0, 0, 0, 0));
 	}
 	
 	private void Update()
@@ -380,7 +380,7 @@ public class Boss_2 : MonoBehaviour
 					if (stepAction == 1 && durationTime <= 0)
 					{
 						// 展开爆炸烟雾
-						GameObject explode = SystemControl.GetObject(yan, transform.position, new Quaternion(0, 0, 0, 0));
+						SystemControl.GetObject(yan, transform.position, new Quaternion(0, 0, 0, 0));
 
 						// taitou
 						durationTime = Ani_TaiTou.length / Ani_TaiTou.speed;
@@ -535,14 +535,14 @@ public class Boss_2 : MonoBehaviour
 					// points get big blasts 0.8 s apart, with the head fall, sound and head path.
 					if (ExplosionNum <= 3)
 					{
-						GameObject explode = SystemControl.GetObject(BossExplosion, BombBody[ExplosionNum].transform.position, BossExplosion.transform.rotation);
+						SystemControl.GetObject(BossExplosion, BombBody[ExplosionNum].transform.position, BossExplosion.transform.rotation);
 						durationTime = 0.5f;
 						ExplosionNum += 1;
 						SystemControl.instance.CameraScence.GetComponent<CameraControl>().ShakeSmall(1f);
 					}
 					else if (ExplosionNum < BombBody.Count)
 					{
-						GameObject explode = SystemControl.GetObject(BossExplosionSuper, BombBody[ExplosionNum].transform.position, BossExplosionSuper.transform.rotation);
+						SystemControl.GetObject(BossExplosionSuper, BombBody[ExplosionNum].transform.position, BossExplosionSuper.transform.rotation);
 						durationTime = 0.8f;
 						ExplosionNum += 1;
 						SystemControl.instance.CameraScence.GetComponent<CameraControl>().ShakeBig(2f);
@@ -597,10 +597,10 @@ public class Boss_2 : MonoBehaviour
 	{
 		Vector3[] path = iTweenPath.GetPath(name);
 		Vector3 pos = body.transform.position;
-		Vector3[] path2 = iTweenPath.GetPath(name);
-		for (int i = 0; i < path2.Length; i++)
+		Vector3[] nodes = iTweenPath.GetPath(name);
+		for (int i = 0; i < nodes.Length; i++)
 		{
-			path[i] = pos + path2[i] - path2[0];
+			path[i] = pos + nodes[i] - nodes[0];
 		}
 		// Robot头部飞行
 		return path;
@@ -680,10 +680,10 @@ public class Boss_2 : MonoBehaviour
 					// After the wait, the flame's downward velocity rises by 20 per second in y.
 					// When y reaches -2 the flame is hidden, the body becomes hittable and flight
 					// firing begins.
-					Vector3 ph = sfxFlyList[2].worldVelocity;
-					ph.y += 20 * Time.deltaTime;
-					ph.z += 15 * Time.deltaTime;		// 跟据动画调整
-					sfxFlyList[2].worldVelocity = ph;
+					Vector3 velocity = sfxFlyList[2].worldVelocity;
+					velocity.y += 20 * Time.deltaTime;
+					velocity.z += 15 * Time.deltaTime;		// 跟据动画调整
+					sfxFlyList[2].worldVelocity = velocity;
 					if (sfxFlyList[2].worldVelocity.y >= -2)
 					{
 						sfxFlyList[2].gameObject.SetActive(false);
@@ -1146,10 +1146,10 @@ public class Boss_2 : MonoBehaviour
 	{
 		if (bumFlame == "on")
 		{
-			Vector3 ph = sfxFlyList[2].worldVelocity;
-			ph.y += -20 * Time.deltaTime;
-			ph.z += -15 * Time.deltaTime;
-			sfxFlyList[2].worldVelocity = ph;
+			Vector3 velocity = sfxFlyList[2].worldVelocity;
+			velocity.y += -20 * Time.deltaTime;
+			velocity.z += -15 * Time.deltaTime;
+			sfxFlyList[2].worldVelocity = velocity;
 			if (sfxFlyList[2].worldVelocity.y <= -40)
 			{
 				sfxFlyList[2].gameObject.SetActive(false);
@@ -1158,10 +1158,10 @@ public class Boss_2 : MonoBehaviour
 		}
 		else if (bumFlame == "off")
 		{
-			Vector3 ph = sfxFlyList[2].worldVelocity;
-			ph.y += 20 * Time.deltaTime;
-			ph.z += 15 * Time.deltaTime;		// 跟据动画调整
-			sfxFlyList[2].worldVelocity = ph;
+			Vector3 velocity = sfxFlyList[2].worldVelocity;
+			velocity.y += 20 * Time.deltaTime;
+			velocity.z += 15 * Time.deltaTime;		// 跟据动画调整
+			sfxFlyList[2].worldVelocity = velocity;
 			if (sfxFlyList[2].worldVelocity.y >= -2)
 			{
 				sfxFlyList[2].gameObject.SetActive(false);
@@ -1265,9 +1265,9 @@ public class Boss_2 : MonoBehaviour
 		}
 		else
 		{
-			float temp = Time.deltaTime - time;
+			float moreTime = Time.deltaTime - time;
 			time = 0f;
-			return temp;
+			return moreTime;
 		}
 	}
 #endregion
