@@ -67,11 +67,9 @@ public class Boss_1 : BossAI
 	/// </summary>
 	private void ChangeTexture(int count)
 	{
-		Renderer[] componentsInChildren = gameObject.GetComponentsInChildren<Renderer>();
-		foreach (Renderer renderer in componentsInChildren)
+		foreach (Renderer renderer in gameObject.GetComponentsInChildren<Renderer>())
 		{
-			Material[] materials = renderer.materials;
-			foreach (Material material in materials)
+			foreach (Material material in renderer.materials)
 			{
 				string name = material.name;
 				if (name.Equals("shenti (Instance)") || name.Equals("shenti"))
@@ -122,9 +120,9 @@ public class Boss_1 : BossAI
 		}
 		if (damageeffect != null && damageeffect.Count > 0)
 		{
-			foreach (ParticleSystem item2 in damageeffect)
+			foreach (ParticleSystem item in damageeffect)
 			{
-				item2.gameObject.SetActive(value: false);
+				item.gameObject.SetActive(value: false);
 			}
 		}
 	}
