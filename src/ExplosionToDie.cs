@@ -88,18 +88,18 @@ public class ExplosionToDie : MonoBehaviour {
             {
                 PlayExplosionMusic();
 
-                ExplosionBody temp = ExplosionBodys[explosionCount];
-                delayTime = temp.mDelayTime;
-                durationTime = temp.mDurationTime;
-                SystemControl.GetObject(temp.mExplosion, temp.mBody.transform.position, temp.mExplosion.transform.rotation);
-                SystemControl.instance.CameraScence.GetComponent<CameraControl>().ShakeSmallPhone(temp.mShakeTime, temp.mShakePhone);
+                ExplosionBody entry = ExplosionBodys[explosionCount];
+                delayTime = entry.mDelayTime;
+                durationTime = entry.mDurationTime;
+                SystemControl.GetObject(entry.mExplosion, entry.mBody.transform.position, entry.mExplosion.transform.rotation);
+                SystemControl.instance.CameraScence.GetComponent<CameraControl>().ShakeSmallPhone(entry.mShakeTime, entry.mShakePhone);
                 explosionCount ++;
             }else {
                 if( mActionCompleteObserver != null ) {
-                    PropDropOutControl temp = this.gameObject.GetComponent<PropDropOutControl>();
-                    if (temp != null)
+                    PropDropOutControl dropOut = this.gameObject.GetComponent<PropDropOutControl>();
+                    if (dropOut != null)
                     {
-                        temp.DropPropAfterDead(this.gameObject.transform);
+                        dropOut.DropPropAfterDead(this.gameObject.transform);
                     }
                     mActionCompleteObserver.OnComplete( this.gameObject );
                     startAnim=false;
