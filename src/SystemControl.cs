@@ -366,9 +366,9 @@ public class SystemControl : MonoBehaviour {
         {
             p.minSize = 1.5f;
             p.maxSize = 1.5f;
-            Vector3 temp = p.localVelocity;
-            temp.z = -5f;
-            p.localVelocity = temp;
+            Vector3 localVelocity = p.localVelocity;
+            localVelocity.z = -5f;
+            p.localVelocity = localVelocity;
         }
 
         foreach (ParticleEmitter p in playerControl.flaringback_small)
@@ -377,9 +377,9 @@ public class SystemControl : MonoBehaviour {
             p.maxSize = 1f;
             p.minEmission = 5f;
             p.maxEmission = 5f;
-            Vector3 temp = p.localVelocity;
-            temp.z = -0.5f;
-            p.localVelocity = temp;
+            Vector3 localVelocity = p.localVelocity;
+            localVelocity.z = -0.5f;
+            p.localVelocity = localVelocity;
         }
 
         CameraControl[] tempCam = CameraScence.GetComponents<CameraControl>();
@@ -412,17 +412,17 @@ public class SystemControl : MonoBehaviour {
     //飞机退出场景
     public void PlayerExitScence()
     {
-        Vector3[] ts = new Vector3[2];
+        Vector3[] exitPath = new Vector3[2];
         //判断是否超过屏幕
         float playZ = Camera.main.WorldToScreenPoint(Player.transform.position).z;
         float playX = Camera.main.WorldToScreenPoint(Player.transform.position).x;
 
-        ts[0] = Player.transform.position;
+        exitPath[0] = Player.transform.position;
         // Aims at 1.5 times the screen height, so the plane leaves through the top of the screen
         // at its current x. It uses integer division, so an odd height is rounded down before the
         // 3 is applied.
-        ts[1] = Camera.main.ScreenToWorldPoint(new Vector3(playX, Screen.height/2*3, playZ));
-        iTween.MoveTo(instance.Player, iTween.Hash("movetopath", false, "path", ts, "time", 3, "onstart", "ExitStart", "oncomplete", "ExitComplete", "easetype", iTween.EaseType.easeInCubic));
+        exitPath[1] = Camera.main.ScreenToWorldPoint(new Vector3(playX, Screen.height/2*3, playZ));
+        iTween.MoveTo(instance.Player, iTween.Hash("movetopath", false, "path", exitPath, "time", 3, "onstart", "ExitStart", "oncomplete", "ExitComplete", "easetype", iTween.EaseType.easeInCubic));
     }
 
     void OnApplicationPause(bool pause)
@@ -862,16 +862,16 @@ public class SystemControl : MonoBehaviour {
                 if (LaserAll[i].CompareTag("Player"))
                 {
                    
-                    BulletLaserControl temp = LaserAll[i];
+                    BulletLaserControl laser = LaserAll[i];
                     // z1 is the laser's rear end, since the laser is centred on its transform. The
                     // loop below shortens LaserLength to the nearest enemy it overlaps, so the
                     // beam stops at the first target.
-                    float z1 = temp.transform.position.z - temp.LaserLength / 2;
+                    float z1 = laser.transform.position.z - laser.LaserLength / 2;
                     // Lets the beam grow back by 5 per tick after its target is gone, up to twice
                     // z_collition.
-                    if (temp.LaserLength <= temp.z_collition * 2)
+                    if (laser.LaserLength <= laser.z_collition * 2)
                     {
-                        temp.LaserLength = temp.LaserLength + 5;
+                        laser.LaserLength = laser.LaserLength + 5;
                     }
                     int Index = -1;
                     for (int a = Enemys.Count, j = 0; j < a; j++)
@@ -879,7 +879,7 @@ public class SystemControl : MonoBehaviour {
                         if (Enemys[j] != null && Enemys[j].status != BodyStatus.notBeHit)
                         {
                             bool collided = IsCollided(Enemys[j].mPosition.x, Enemys[j].mPosition.z, 2 * Enemys[j].x_collition, 2 * Enemys[j].z_collition,
-                            temp.transform.position.x, temp.transform.position.z, 2 * temp.x_collition, 2 * temp.z_collition);
+                            laser.transform.position.x, laser.transform.position.z, 2 * laser.x_collition, 2 * laser.z_collition);
 
                             if (collided)
                             {
@@ -887,9 +887,9 @@ public class SystemControl : MonoBehaviour {
                                 // z2 > 0 keeps enemies behind the laser's start from stopping the
                                 // beam. A smaller z2 replaces a larger one, so the closest enemy
                                 // wins.
-                                if (temp.LaserLength >= z2 && z2 > 0)
+                                if (laser.LaserLength >= z2 && z2 > 0)
                                 {
-                                    temp.LaserLength = z2;
+                                    laser.LaserLength = z2;
                                     Index = j;
                                     isSpark = true;
                                 }
@@ -902,8 +902,8 @@ public class SystemControl : MonoBehaviour {
                     // Time.deltaTime so the damage follows the per-second figure.
                     if (Index >= 0 && Enemys[Index] != null && Enemys[Index].status != BodyStatus.notBeHit)
                     {
-                        temp.AttackPower = temp.AttackPowerSecond * Time.deltaTime;
-                        Enemys[Index].InCollision(temp);
+                        laser.AttackPower = laser.AttackPowerSecond * Time.deltaTime;
+                        Enemys[Index].InCollision(laser);
                         Enemys[Index].CheckHealthPoint();
                     }
 
@@ -911,14 +911,14 @@ public class SystemControl : MonoBehaviour {
                     for (int k = 0; k < EnemyRockets.Count; k++)
                     {
                         bool collided = IsCollided(EnemyRockets[k].transform.position.x, EnemyRockets[k].transform.position.z, 2 * EnemyRockets[k].x_collition, 2 * EnemyRockets[k].z_collition,
-                                         temp.transform.position.x, temp.transform.position.z, 2 * temp.x_collition, 2 * temp.z_collition);
+                                         laser.transform.position.x, laser.transform.position.z, 2 * laser.x_collition, 2 * laser.z_collition);
 
                         if (collided)
                         {
                             float z2 = EnemyRockets[k].transform.position.z - z1;
-                            if (temp.LaserLength >= z2)
+                            if (laser.LaserLength >= z2)
                             {
-                                EnemyRockets[k].InCollision(temp);
+                                EnemyRockets[k].InCollision(laser);
                                 EnemyRockets[k].CheckHealthPoint();
                             }
                         }
@@ -926,36 +926,36 @@ public class SystemControl : MonoBehaviour {
                     //显示火花效果
                     if (isSpark)
                     {
-                        if (!temp.Spark.activeSelf)
-                            temp.Spark.SetActive(true);
+                        if (!laser.Spark.activeSelf)
+                            laser.Spark.SetActive(true);
                     }
                     else
                     {
-                        if (temp.Spark.activeSelf)
-                            temp.Spark.SetActive(false);
+                        if (laser.Spark.activeSelf)
+                            laser.Spark.SetActive(false);
                     }
                 }
                 else if (LaserAll[i].CompareTag("Enemy"))
                 {
-                    BulletLaserControl temp = LaserAll[i];
+                    BulletLaserControl laser = LaserAll[i];
                     // Enemy lasers fire toward -z, so z1 is their front end. The beam is reset to
                     // its full collider length every tick and is cut short only when it meets the
                     // player.
-                    float z1 = temp.transform.position.z + temp.LaserLength / 2;
-                    temp.LaserLength = temp.z_collition * 2;
+                    float z1 = laser.transform.position.z + laser.LaserLength / 2;
+                    laser.LaserLength = laser.z_collition * 2;
 
                     if (playerControl.status == BodyStatus.canBeHit)
                     {
                         bool collided = IsCollided(playerControl.transform.position.x, playerControl.transform.position.z, 2 * playerControl.x_collition, 2 * playerControl.z_collition,
-                            temp.transform.position.x, temp.transform.position.z, 2 * temp.x_collition, 2 * temp.z_collition);
+                            laser.transform.position.x, laser.transform.position.z, 2 * laser.x_collition, 2 * laser.z_collition);
                         if (collided)
                         {
                             // Ends the beam a third of the player's half-depth past the player's
                             // centre, so the beam appears to reach into the hull.
                             float z2 = z1 - (playerControl.transform.position.z + playerControl.z_collition / 3);
-                            temp.LaserLength = z2;
-                            temp.AttackPower = temp.AttackPowerSecond * Time.deltaTime;
-                            playerControl.InCollision(temp);
+                            laser.LaserLength = z2;
+                            laser.AttackPower = laser.AttackPowerSecond * Time.deltaTime;
+                            playerControl.InCollision(laser);
                             playerControl.CheckHealthPoint();
                         }
                     }
@@ -1096,7 +1096,7 @@ public class SystemControl : MonoBehaviour {
         //Rocket碰撞检测
         for (int i = 0; i < EnemyRockets.Count; i++)
         {
-            bool go = false;
+            bool destroyed = false;
             for (int j = 0; j < propsCircle.Count; j++)
             {
                 float zLength = EnemyRockets[i].transform.position.z - propsCircle[j].transform.position.z;
@@ -1112,13 +1112,13 @@ public class SystemControl : MonoBehaviour {
                     // this tick.
                     if (EnemyRockets[i].CheckHealthPoint() == -1)
                     {
-                        go = true;
+                        destroyed = true;
                         break;
                     }
                 }
             }
 
-            if (go)
+            if (destroyed)
             {
                 // Leaves the rocket loop entirely, so the remaining rockets skip both the circle
                 // and player checks this tick.
@@ -1179,9 +1179,9 @@ public class SystemControl : MonoBehaviour {
                 {
                     // A width and height of 0 make the bullet a point tested against the rocket's
                     // box.
-                    bool checkVlaue = IsCollided(x1: position.x, y1: position.z, w1: 0f, h1: 0f,
+                    bool collided = IsCollided(x1: position.x, y1: position.z, w1: 0f, h1: 0f,
                         x2: EnemyRockets[j].transform.position.x, y2: EnemyRockets[j].transform.position.z, w2: 2 * EnemyRockets[j].x_collition, h2: 2 * EnemyRockets[j].z_collition);
-                    if (checkVlaue)
+                    if (collided)
                     {
                         enemyBullet.InCollision(EnemyRockets[j]);
                         EnemyRockets[j].InCollision(enemyBullet);
@@ -1192,7 +1192,7 @@ public class SystemControl : MonoBehaviour {
             }
             else if (enemyBullet.CompareTag("EnemyBullet"))
             {
-                bool go = false;
+                bool destroyed = false;
                 for (int j = 0; j < propsCircle.Count; j++)
                 {
                     float zLength = enemyBullet.transform.position.z - propsCircle[j].transform.position.z;
@@ -1204,13 +1204,13 @@ public class SystemControl : MonoBehaviour {
                         enemyBullet.AttackInCollision(propsCircle[j].AttackPower);
                         if (enemyBullet.CheckHealthPoint() == -1)
                         {
-                            go = true;
+                            destroyed = true;
                             break;
                         }
                     }
 
                 }
-                if (go)
+                if (destroyed)
                 {
                     // A bullet destroyed by a circle ends the whole bullet loop for this tick, so
                     // later bullets skip their checks.
@@ -1582,9 +1582,7 @@ public class SystemControl : MonoBehaviour {
             GamePool = PoolManager.Pools["Pool"];
         }
 
-        Transform temp = GamePool.Spawn(GO.transform, pos, quat);
-
-        return temp.gameObject;
+        return GamePool.Spawn(GO.transform, pos, quat).gameObject;
 
     }
 
@@ -1595,9 +1593,7 @@ public class SystemControl : MonoBehaviour {
             GamePool = PoolManager.Pools["Pool"];
         }
 
-        Transform temp = GamePool.Spawn(GO.transform, pos, quat);
-
-        return temp.gameObject;
+        return GamePool.Spawn(GO.transform, pos, quat).gameObject;
 
     }
 
@@ -1608,9 +1604,7 @@ public class SystemControl : MonoBehaviour {
             GamePool = PoolManager.Pools["Pool"];
         }
 
-        ParticleSystem temp = GamePool.Spawn(GO, pos, quat);
-
-        return temp.gameObject;
+        return GamePool.Spawn(GO, pos, quat).gameObject;
 
     }
 
