@@ -63,11 +63,11 @@ public class CameraControl : MonoBehaviour
 	
 	private GameObject player;
 	
-	private iTween[] parents;
+	private iTween[] parentTweens;
 	
-	private iTween[] UIcameras;
+	private iTween[] uiCameraTweens;
 	
-	private iTween[] CameraMains;//main跟着摄像机移动
+	private iTween[] mainCameraTweens;//main跟着摄像机移动
 
 	private bool enter;//入场标记
 
@@ -97,33 +97,33 @@ public class CameraControl : MonoBehaviour
 		
 		// Caches the tweens so frameRecover enables those same ones.
 		if(gameObject.transform.parent.gameObject!=null)
-			parents = gameObject.transform.parent.gameObject.GetComponentsInChildren<iTween>();
+			parentTweens = gameObject.transform.parent.gameObject.GetComponentsInChildren<iTween>();
 		if(UIcamera.gameObject!=null)
-			UIcameras = UIcamera.gameObject.GetComponentsInChildren<iTween>();
+			uiCameraTweens = UIcamera.gameObject.GetComponentsInChildren<iTween>();
 		if(SystemControl.instance.CameraMain.gameObject)
-			CameraMains = SystemControl.instance.CameraMain.gameObject.GetComponentsInChildren<iTween>();
+			mainCameraTweens = SystemControl.instance.CameraMain.gameObject.GetComponentsInChildren<iTween>();
 				
-		if(parents!=null&&parents.Length>0)
-    	foreach (iTween t in parents) 
+		if(parentTweens!=null&&parentTweens.Length>0)
+    	foreach (iTween t in parentTweens) 
 			t.enabled = false;
-		if(UIcameras!=null&&UIcameras.Length>0)
-		foreach (iTween t in UIcameras) 
+		if(uiCameraTweens!=null&&uiCameraTweens.Length>0)
+		foreach (iTween t in uiCameraTweens) 
 			t.enabled = false;
-		if(CameraMains!=null&&CameraMains.Length>0)
-		foreach (iTween t in CameraMains) 
+		if(mainCameraTweens!=null&&mainCameraTweens.Length>0)
+		foreach (iTween t in mainCameraTweens) 
 			t.enabled = false;	
 	}
 	
 	void frameRecover()
 	{	
-		if(parents!=null&&parents.Length>0)
-    	foreach (iTween t in parents) 
+		if(parentTweens!=null&&parentTweens.Length>0)
+    	foreach (iTween t in parentTweens) 
 			t.enabled = true;
-		if(UIcameras!=null&&UIcameras.Length>0)
-		foreach (iTween t in UIcameras) 
+		if(uiCameraTweens!=null&&uiCameraTweens.Length>0)
+		foreach (iTween t in uiCameraTweens) 
 			t.enabled = true;
-		if(CameraMains!=null&&CameraMains.Length>0)
-		foreach (iTween t in CameraMains) 
+		if(mainCameraTweens!=null&&mainCameraTweens.Length>0)
+		foreach (iTween t in mainCameraTweens) 
 			t.enabled = true;
 	}
 	
