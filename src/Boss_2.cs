@@ -1127,13 +1127,13 @@ public class Boss_2 : MonoBehaviour
 	/// </summary>
 	private void WeiYanArm()	// 炮口微焰
 	{
-		float curjaorandians = transform.eulerAngles.y / 180 * Mathf.PI;
+		float yawRadians = transform.eulerAngles.y / 180 * Mathf.PI;
 		int count = 2;
 		for (int i = 0; i < count; i++)
 		{
 			speed = sfxFlyList[i].worldVelocity;
-			speed.x = -20 * Mathf.Sin(curjaorandians);
-			speed.z = -20 * Mathf.Cos(curjaorandians);
+			speed.x = -20 * Mathf.Sin(yawRadians);
+			speed.z = -20 * Mathf.Cos(yawRadians);
 			sfxFlyList[i].worldVelocity = speed;
 		}
 	}
